@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class MiniGameTester : MonoBehaviour {
+	
+	private GameStepManager manager;
+	
+	public GameStepInfo startAtStep;
+	
+	public FruitType fruitType;
+	public AnimalType animalType;
+	
+	private bool active = false;
+	
+	private void Awake(){
+		// Only the first tester survives; extras destroy themselves.
+		MiniGameTester[] testers = FindObjectsOfType(typeof(MiniGameTester)) as MiniGameTester[];
+		if(testers.Length > 1)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		manager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
+		// Only active when opening a mini-game scene directly with no manager; it builds the
+		// manager and end sequence the Loader would otherwise provide.
+		if(manager == null){
+			active = true;
+			GameObject go = new GameObject();
+			DontDestroyOnLoad(go);
+			manager = go.AddComponent<GameStepManager>();
+			manager.fruitType = fruitType;
+			manager.animalType = animalType;
+			Application.LoadLevelAdditive("endsequence");
+		}
+		else
+		{
+			Destroy(gameObject);
+		}
+	}
+	
+	private void Start(){
+		if(!active)return;
+		manager.Reset();
+		
+		if(startAtStep != null)
+		{
+			// Starts at the chosen step instead of the first one.
+			manager.ForceStartStep(startAtStep);
+		}
+		else
+		{
+			manager.StepComplete();
+		}
+		
+		tk2dTextureLoader x = FindObjectOfType(typeof(tk2dTextureLoader)) as tk2dTextureLoader;
+	}
+	
+	private void Update(){
+	}
+}

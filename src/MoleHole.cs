@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The isMoleInside flag is not read by the shown code.
+/// </summary>
+public class MoleHole : MonoBehaviour {
+	public bool isMoleInside = false;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+}
