@@ -6,7 +6,7 @@ using System.Linq;
 /// Draws one Vectrosity line through the positions of every descendant and then this object,
 /// skipping descendants that carry their own drawer.
 /// </summary>
-public class VectrosityGameObjectLineDrawer : MonoBehaviour {
+public partial class VectrosityGameObjectLineDrawer : MonoBehaviour {
 	public bool pauseDrawing = false;
 	public bool drawImmediately = false;
 	public bool looped = true;
@@ -14,19 +14,11 @@ public class VectrosityGameObjectLineDrawer : MonoBehaviour {
 	
 	private VectorLine vectorLine;
 
-	void Awake() {
-		// Destroy if Vectrose is not feasible
-		if (!VectorManager.useDraw3D) {
-			// Only the component is removed; the GameObject and its children stay.
-			Destroy(this);
-		}
-	}
-
 	// Use this for initialization
 	void Start () {
 		UpdateLine();
 		if (drawImmediately) {
-			StartDrawing();
+			StartHierarchyLine();
 		}
 	}
 	
@@ -50,7 +42,7 @@ public class VectrosityGameObjectLineDrawer : MonoBehaviour {
 				}
 				
 				// Points are only refreshed each frame; the array is sized when the line is
-				// created, so children added later need StartDrawing to rebuild it.
+				// created, so children added later need StartHierarchyLine to rebuild it.
 				vectorLine.points3[linePointIndex] = child.position;
 				linePointIndex++;
 			}
@@ -62,7 +54,7 @@ public class VectrosityGameObjectLineDrawer : MonoBehaviour {
 		}
 	}
 	
-	public void SetColor(Color newColor) {
+	public void SetHierarchyColor(Color newColor) {
 		vectorLine.SetColor(newColor);
 	}
 	
@@ -74,7 +66,7 @@ public class VectrosityGameObjectLineDrawer : MonoBehaviour {
 	}
 	
 	// Stop Vectrose
-	public void StopDrawing() {
+	public void StopHierarchyLine() {
 		if (vectorLine != null) {
 			VectorLineStop();
 		}
@@ -83,7 +75,7 @@ public class VectrosityGameObjectLineDrawer : MonoBehaviour {
 	
 	// Initiate Vectrose
 	// NOTE: Updates the line
-	public void StartDrawing() {
+	public void StartHierarchyLine() {
 		VectorLineDrawBeforeStarting(true);
 	}
 	

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class VectrosityGameObjectLineDrawer : MonoBehaviour
+public partial class VectrosityGameObjectLineDrawer : MonoBehaviour
 {
 
 	//Public  variables
@@ -23,11 +23,12 @@ public class VectrosityGameObjectLineDrawer : MonoBehaviour
 		drawer.material = material;
 	}
 
-	private void Start() {
-	}
-
 	public void SetColor(Color _color) {
 		drawer.SetColor(_color);
+		// The hierarchy line (.2.cs) takes the colour too, while it exists.
+		if (vectorLine != null) {
+			SetHierarchyColor(_color);
+		}
 	}
 
 	/// <summary>
@@ -42,6 +43,10 @@ public class VectrosityGameObjectLineDrawer : MonoBehaviour
 	}
 	public void StopDrawing() {
 		drawer.StopDrawing();
+		// Stops the hierarchy line (.2.cs) too, while it exists.
+		if (vectorLine != null) {
+			StopHierarchyLine();
+		}
 	}
 	public void Clear() {
 		drawer.Clear();

@@ -1,0 +1,25 @@
+// Stand-in for Unity's Debug (UnityEngine): messages go to standard output.
+using System;
+
+namespace UnityEngine {
+
+	public class Debug {
+
+		public static void Log(object message) {
+			Console.WriteLine(message);
+		}
+
+		public static void Log(object message, Object context) {
+			Log(message);
+		}
+
+		public static void LogWarning(object message) {
+			Console.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message) {
+			Engine.errorCount++;
+			Console.WriteLine("Error: " + message);
+		}
+	}
+}
