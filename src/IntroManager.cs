@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds no behaviour of its own.
+/// Starts the game: the first scene hands over to the shop through the Loader.
 /// </summary>
 public class IntroManager : MonoBehaviour
 {
 	// Use this for initialization
 	void Start ()
 	{
-		
+		Loader.LoadShop(false);
 	}
 	
 }

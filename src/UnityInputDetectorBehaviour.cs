@@ -87,21 +87,23 @@ public class UnityInputDetectorBehaviour : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The set camera while it lives and is enabled, then the other enabled cameras, highest depth
-	/// first (equal depths keep their order).
+	/// The set camera while it lives and is enabled (on an active object), then the other enabled
+	/// cameras, highest depth first (equal depths keep their order).
 	/// </summary>
 	private static List<Camera> CamerasInOrder(){
-		List<Camera> others = new List<Camera>();
+		List<Camera> ordered = new List<Camera>();
+		bool setCameraLive = false;
 		foreach(Camera cam in Camera.allCameras){
-			if(cam == null || !cam.enabled || cam == inputCamera) continue;
+			if(cam == inputCamera){
+				setCameraLive = true;
+				continue;
+			}
 			int i = 0;
-			while(i < others.Count && others[i].depth >= cam.depth) i++;
-			others.Insert(i, cam);
+			while(i < ordered.Count && ordered[i].depth >= cam.depth) i++;
+			ordered.Insert(i, cam);
 		}
-		if(inputCamera != null && inputCamera.enabled){
-			others.Insert(0, inputCamera);
-		}
-		return others;
+		if(setCameraLive) ordered.Insert(0, inputCamera);
+		return ordered;
 	}
 	
 	private void Send(string message){

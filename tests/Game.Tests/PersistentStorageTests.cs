@@ -15,7 +15,7 @@ public class PersistentStorageTests {
 		data.vehicleAnimalType = AnimalType.Cow;
 		data.deliveryWaiting = true;
 		PersistentStorageManager.Save();
-		World.ForgetSavedData();
+		World.Restart();
 
 		PersistentData read = PersistentStorageManager.data;
 		Assert.NotSame(data, read);

@@ -1,20 +1,55 @@
+using System;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// Puts the stand-in engine and the game's static state back to a new start between tests.
+/// Puts the stand-in engine and the game's static state back to a new start between tests, as a new run of
+/// the host would have them, and opens scenes the way the host does.
 public static class World {
 
+	private static bool registered;
+
+	/// A new player: nothing saved, and a new run.
 	public static void Fresh() {
-		Engine.Reset();
-		PlayerPrefs.DeleteAll();
-		ForgetSavedData();
+		PlayerPrefs.UseFile(null);
+		Restart();
 	}
 
-	/// The game reads its saved data once a run; a new run reads PlayerPrefs again.
-	public static void ForgetSavedData() {
-		typeof(PersistentStorageManager).GetField("_data", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	/// A new run of the game on what is saved: the world and the game's static state start again.
+	public static void Restart() {
+		Engine.Reset();
+		foreach (Type type in typeof(Loader).Assembly.GetTypes()) {
+			if (type.IsGenericTypeDefinition) {
+				continue;
+			}
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
+				if (!f.IsLiteral && !f.IsInitOnly) {
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				}
+			}
+			if (type.TypeInitializer != null) {
+				type.TypeInitializer.Invoke(null, null);
+			}
+		}
+		if (!registered) {
+			Scenes.RegisterAll();
+			registered = true;
+		}
+		Scenes.RegisterResources();
+		Layout.testerFruit = FruitType.None;
+		Layout.testerAnimal = AnimalType.None;
+		UnityEngine.Random.seed = 1;
+	}
+
+	/// Opens a scene as the host does with a scene named on its command line.
+	public static void Open(string scene) {
+		Application.LoadLevel(scene);
+		Engine.Step();
+	}
+
+	public static GameObject Find(string path) {
+		return Pointer.Find(path);
 	}
 }
