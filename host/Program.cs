@@ -1,5 +1,6 @@
 // The start: registers the scene layouts, opens "intro" (or the scene named on the command line, with the
-// fruit and animal for its MiniGameTester), keeps PlayerPrefs in a file in the working folder, and plays the
+// fruit and animal for its MiniGameTester), keeps PlayerPrefs in a file in the working folder, points the
+// cross-promotion at the game server stand-in (GAME_SERVER, default http://127.0.0.1:8765), and plays the
 // pointer commands read from standard input until its end.
 using System;
 using System.Globalization;
@@ -11,6 +12,7 @@ public static class Program {
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		PlayerPrefs.UseFile("game.prefs");
+		CrossPromotionScript.server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://127.0.0.1:8765";
 		Scenes.RegisterAll();
 		if (args.Length > 1) {
 			Layout.testerFruit = (FruitType)Enum.Parse(typeof(FruitType), args[1], true);

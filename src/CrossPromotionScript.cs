@@ -6,6 +6,10 @@ public class CrossPromotionScript : MonoBehaviour
 {	
 
 	private const int textureRedownloadsLimit = 3;
+	/// <summary>
+	/// The game server's base address; the host points it elsewhere.
+	/// </summary>
+	public static string server = "http://gt.obbetor.com:8080";
 	public int gameId;
 	public string urlImage;
 	public bool hasLoaded;
@@ -74,11 +78,11 @@ public class CrossPromotionScript : MonoBehaviour
 		if(uuid.Equals(string.Empty ))
 		{
 			sendAckUuid = true;
-			url = "http://gt.obbetor.com:8080/gameserver/Helper.action?gamePlay&gid=" 
+			url = server + "/gameserver/Helper.action?gamePlay&gid=" 
 					+ gameId + "&pid=" + pid.Replace(" ", string.Empty);
 		}else
 		{
-			url = "http://gt.obbetor.com:8080/gameserver/Helper.action?gamePlay&gid=" 
+			url = server + "/gameserver/Helper.action?gamePlay&gid=" 
             		+ gameId + "&pid=" + pid.Replace(" ", string.Empty) + "&uuid=" + uuid;
 		}
 		Debug.Log("URL USED: "+url);			
@@ -273,7 +277,7 @@ public class CrossPromotionScript : MonoBehaviour
 		{
 			Debug.Log("Sending ACK for uuid " + uuid);
 			sendAckUuid = false;
-			string url = "http://gt.obbetor.com:8080/gameserver/Helper.action?gamePlay&gid=" 
+			string url = server + "/gameserver/Helper.action?gamePlay&gid=" 
             	+ gameId + "&pid=" + pid.Replace(" ", string.Empty) + "&uuid=" + uuid + "&ack=true";
 			WWW www = new WWW ( url );
 		}

@@ -19,7 +19,7 @@ public class FertilizerBag : MonoBehaviour
 	{
 		completedcount = 0;
 		angle = transform.rotation;
-		hand = GameObject.Find("pandahand").GetComponent<PandaHand>();
+		hand = GameObject.Find("step6/pandahand").GetComponent<PandaHand>();
 		step = GameObject.Find("step6").GetComponent<FertilizerStep>();
 		powder = GameObject.Find("powder").GetComponent<ParticleEmitter>();
 		powder.emit = false;

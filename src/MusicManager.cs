@@ -51,7 +51,7 @@ public class MusicManager
         string result = string.Empty;
         switch (sceneName)
         {
-            case "parents":
+            case "CsParentsPageLandscape":
                 result = "main_scene_banjo";
                 break;
             case "shop":

@@ -34,13 +34,11 @@ public class ShopManager : MonoBehaviour {
 		ChooseDelivery();
 		ShowAnimal(UnityObjectHelper.FindObjectByType<ShopVehicle>());
 		
-		ParentButton parentButton = UnityObjectHelper.FindObjectByType<ParentButton>();
-		if(parentButton != null) parentButton.AddEventListener(gameObject);
+		UnityObjectHelper.FindObjectByType<ParentButton>().AddEventListener(gameObject);
 		promotion = UnityObjectHelper.FindObjectByType<ScreenPromotionScript>();
-		if(promotion != null) promotion.AddEventListener(gameObject);
+		promotion.AddEventListener(gameObject);
 		// The animator itself checks whether promotion is allowed.
-		ScreenPromotionAnimator animator = UnityObjectHelper.FindObjectByType<ScreenPromotionAnimator>();
-		if(animator != null) animator.AnimateOnceAfterPictureIsLoaded();
+		UnityObjectHelper.FindObjectByType<ScreenPromotionAnimator>().AnimateOnceAfterPictureIsLoaded();
 	}
 	
 	void Update(){
@@ -77,7 +75,6 @@ public class ShopManager : MonoBehaviour {
 	/// Only the vehicle's ShopAnimal child named after the animal stays active.
 	/// </summary>
 	private void ShowAnimal(ShopVehicle vehicle){
-		if(vehicle == null) return;
 		foreach(ShopAnimal shopAnimal in vehicle.GetComponentsInChildren<ShopAnimal>(true)){
 			shopAnimal.gameObject.SetActive(shopAnimal.name == animal.ToString());
 		}
@@ -105,6 +102,6 @@ public class ShopManager : MonoBehaviour {
 	}
 	
 	void OnCrosspromotionPressed(){
-		if(promotion != null) promotion.OpenUrlLink();
+		promotion.OpenUrlLink();
 	}
 }

@@ -5,11 +5,10 @@ using UnityEngine;
 /// </summary>
 public class ShopPanda : MonoBehaviour {
 	/// <summary>
-	/// Cosmetic: plays its animated sprite's clip, if it has one.
+	/// Cosmetic: plays its animated sprite's smile clip.
 	/// </summary>
 	public void CarryInSmile(){
-		tk2dAnimatedSprite sprite = GetComponent<tk2dAnimatedSprite>();
-		if(sprite != null) sprite.Play();
+		GetComponent<tk2dAnimatedSprite>().Play("smile");
 	}
 	
 	/// <summary>

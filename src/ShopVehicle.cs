@@ -20,8 +20,6 @@ public class ShopVehicle : MonoBehaviour {
 		iTweenParams param = new iTweenParams();
 		param.position = transform.position + leaveOffset;
 		param.time = leaveTime;
-		// Starts once the pile (0.7 s) has landed on the load point.
-		param.delay = 0.7f;
 		param.easeType = iTween.EaseType.easeInQuad;
 		param.onComplete = "OnLeft";
 		param.onCompleteTarget = gameObject;

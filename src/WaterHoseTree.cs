@@ -174,6 +174,7 @@ public class WaterHoseTree : MonoBehaviour {
             game.TreeGrown();
             
             Toggle(false);
+            enabled = false;
         }
     }
 

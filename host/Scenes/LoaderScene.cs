@@ -13,5 +13,6 @@ public static class LoaderScene {
 		GameObject screen = Layout.Make("LoadingScreen", root, 0f, 0f);
 		Layout.Animate(screen, false, Layout.Clip("cover", 1f, 0.5f, "OnAnimatedIn", 1f, "OnAnimatedOut"));
 		screen.AddComponent<LoaderAnimation>().loader = loader;
+		Layout.Box(screen, 3f, 2.2f);
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Collider, BoxCollider, SphereCollider and Collision (UnityEngine): shapes placed by
-// their object's transform, with world bounds and ray casts. Physics pairs them each fixed step; nothing
-// pushes them apart.
+// their object's transform, with world bounds and ray casts. Physics pairs them each fixed step and pushes a
+// moving body out of a solid collider without a body, and no other.
 using System;
 
 namespace UnityEngine {

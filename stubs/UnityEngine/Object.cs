@@ -61,7 +61,7 @@ namespace UnityEngine {
 
 		public static void Destroy(Object obj, float t) {
 			if (!IsNull(obj)) {
-				Engine.ScheduleDestroy(obj, Time.time + t);
+				Engine.ScheduleDestroy(obj, Engine.now + t);
 			}
 		}
 

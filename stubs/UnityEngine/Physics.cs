@@ -1,8 +1,10 @@
 // Stand-in for Unity's Physics (UnityEngine): gravity, ignored layer pairs, ray casts, and the fixed step the
 // Engine runs after FixedUpdate. The step moves the bodies, then finds every pair of live colliders whose world
 // bounds overlap (a Rigidbody on at least one side, not both on one Rigidbody, layers not ignored) and sends
-// OnTriggerEnter/Stay/Exit (when either is a trigger) or OnCollisionEnter to both objects. No collision
-// response. A collider that is disabled, deactivated or destroyed just stops pairing, without an Exit.
+// OnTriggerEnter/Stay/Exit (when either is a trigger) or OnCollisionEnter to both objects. The only collision
+// response: a moving body's solid collider that sinks into a solid collider without a body is put back on its
+// surface, losing its velocity into it. A collider that is disabled, deactivated or destroyed just stops
+// pairing, without an Exit.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -145,6 +147,7 @@ namespace UnityEngine {
 				body.Integrate(dt, gravityAcceleration, body.gameObject != null && body.gameObject.activeInHierarchy);
 			}
 			Gather();
+			Resolve();
 			messages.Clear();
 			for (int i = 0; i < entryCount; i++) {
 				for (int j = i + 1; j < entryCount; j++) {
@@ -187,6 +190,55 @@ namespace UnityEngine {
 				e.maxY = max.y;
 				e.maxZ = max.z;
 				entries[entryCount++] = e;
+			}
+		}
+
+		// Each non-kinematic body moving into a solid collider without a body goes back out along the axis of
+		// least overlap (x, y or z), and its velocity along that axis is dropped; the work list moves with it.
+		private static void Resolve() {
+			for (int i = 0; i < entryCount; i++) {
+				Rigidbody body = entries[i].body;
+				if (body == null || body.isKinematic || entries[i].collider.isTrigger) {
+					continue;
+				}
+				for (int j = 0; j < entryCount; j++) {
+					if (entries[j].body != null || entries[j].collider.isTrigger || !Overlap(ref entries[i], ref entries[j])) {
+						continue;
+					}
+					Entry a = entries[i];
+					Entry b = entries[j];
+					Vector3 depth = new Vector3(Math.Min(a.maxX - b.minX, b.maxX - a.minX), Math.Min(a.maxY - b.minY, b.maxY - a.minY),
+						Math.Min(a.maxZ - b.minZ, b.maxZ - a.minZ));
+					Vector3 side = new Vector3(a.minX + a.maxX - b.minX - b.maxX, a.minY + a.maxY - b.minY - b.maxY, a.minZ + a.maxZ - b.minZ - b.maxZ);
+					Vector3 v = body.velocity;
+					Vector3 push;
+					if (depth.x <= depth.y && depth.x <= depth.z) {
+						push = new Vector3(side.x >= 0f ? depth.x : -depth.x, 0f, 0f);
+						v.x = v.x * push.x < 0f ? 0f : v.x;
+					} else if (depth.y <= depth.z) {
+						push = new Vector3(0f, side.y >= 0f ? depth.y : -depth.y, 0f);
+						v.y = v.y * push.y < 0f ? 0f : v.y;
+					} else {
+						push = new Vector3(0f, 0f, side.z >= 0f ? depth.z : -depth.z);
+						v.z = v.z * push.z < 0f ? 0f : v.z;
+					}
+					if (v == body.velocity) {
+						// Not moving into it.
+						continue;
+					}
+					body.velocity = v;
+					body.transform.position += push;
+					for (int k = 0; k < entryCount; k++) {
+						if ((object)entries[k].body == (object)body) {
+							entries[k].minX += push.x;
+							entries[k].maxX += push.x;
+							entries[k].minY += push.y;
+							entries[k].maxY += push.y;
+							entries[k].minZ += push.z;
+							entries[k].maxZ += push.z;
+						}
+					}
+				}
 			}
 		}
 

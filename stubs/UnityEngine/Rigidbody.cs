@@ -1,7 +1,7 @@
 // Stand-in for Unity's Rigidbody, RigidbodyConstraints and ForceMode (UnityEngine): a body that Physics
 // moves each fixed step by its velocity, with gravity and the forces added since the last step. Frozen axes
-// keep still. Nothing collides: bodies pass through each other. Torque turns it a little, taking the mass as
-// its inertia.
+// keep still. Bodies pass through each other; Physics stops one only at a solid collider without a body.
+// Torque turns it a little, taking the mass as its inertia.
 using System;
 
 namespace UnityEngine {

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,9 @@ using Xunit;
 public static class World {
 
 	private static bool registered;
+
+	/// A local address nothing answers on: the game runs offline unless a test starts the server stand-in.
+	public const string Offline = "http://127.0.0.1:9";
 
 	/// A new player: nothing saved, and a new run.
 	public static void Fresh() {
@@ -30,7 +34,12 @@ public static class World {
 				}
 			}
 			if (type.TypeInitializer != null) {
-				type.TypeInitializer.Invoke(null, null);
+				// ConstructorInfo.Invoke runs a type initializer once a process only; a direct call runs it again.
+				DynamicMethod rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, type.Module, true);
+				ILGenerator il = rerun.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				rerun.Invoke(null, null);
 			}
 		}
 		if (!registered) {
@@ -41,6 +50,7 @@ public static class World {
 		Layout.testerFruit = FruitType.None;
 		Layout.testerAnimal = AnimalType.None;
 		UnityEngine.Random.seed = 1;
+		CrossPromotionScript.server = Offline;
 	}
 
 	/// Opens a scene as the host does with a scene named on its command line.
