@@ -1,6 +1,6 @@
 // "CsParentsPageLandscape": the parents' page. ParentsPage with its show clip, ParentsPageManager, the three
-// OptionToggleButtons (the knob "switch" sits at its off place, "onposition" marks the other) and a HomeButton,
-// the only way back to the shop.
+// OptionToggleButtons (the knob "switch" sits at its off place, "onposition" marks the other), a HomeButton,
+// the only way back to the shop, and the social buttons ReviewUsButton, SubscribeButton and LikeButton.
 using UnityEngine;
 
 public static class ParentsPageScene {
@@ -24,5 +24,8 @@ public static class ParentsPageScene {
 			Layout.Make("onposition", toggle, 0.12f, 0f);
 		}
 		Layout.Touchable(Layout.Make("homebutton", page, -1.1f, 0.8f), 0.3f, 0.3f).AddComponent<HomeButton>();
+		Layout.Touchable(Layout.Make("reviewbutton", page, -0.5f, 0.3f), 0.5f, 0.3f).AddComponent<ReviewUsButton>();
+		Layout.Touchable(Layout.Make("subscribebutton", page, -0.5f, -0.1f), 0.5f, 0.3f).AddComponent<SubscribeButton>();
+		Layout.Touchable(Layout.Make("likebutton", page, -0.5f, -0.5f), 0.5f, 0.3f).AddComponent<LikeButton>();
 	}
 }

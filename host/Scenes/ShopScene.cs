@@ -1,8 +1,7 @@
 // "shop": the hub. ShopManager; the delivery (ShopDelivery, the "pandabarrow" with ShopPanda and the barrow clip
 // that fires OnArrive, the "door", the fruit pile on the barrow); the vehicle with its load point and animals;
-// the parents' button; the screen promotion; the mailbox, windmill, clouds, bird and sky. The camera at the
-// origin sees x -1.33..1.33, y -1..1. CrossPromotionScript is left out until issue 5 gives it a server
-// setting, so no run reaches the address in its code; the promotion then shows its loading image only.
+// the parents' button; the screen promotion and the CrossPromotionScript (gameId 12) that asks the game server
+// for it; the mailbox, windmill, clouds, bird and sky. The camera at the origin sees x -1.33..1.33, y -1..1.
 using System;
 using UnityEngine;
 
@@ -55,6 +54,7 @@ public static class ShopScene {
 		image.enabled = false;
 		Layout.AnimatedSprite(Layout.Make("LoadingImage", promotion, 0f, 0f), "loading")
 			.AddClip("loading", 8, 12f, tk2dSpriteAnimationClip.WrapMode.Loop);
+		Layout.Make("crosspromotion").AddComponent<CrossPromotionScript>().gameId = 12;
 
 		GameObject mailbox = Layout.Make("mailbox", null, -1.1f, -0.7f);
 		Layout.Touchable(mailbox, 0.3f, 0.4f);

@@ -166,7 +166,7 @@ public static class WheatScene {
 	// clears it), so they drift off; on a layer of their own that the physics settings keep apart from the
 	// Default layer, they never reach the harvester's or the sack's trigger, which take any contact for a wheat.
 	private static void Sift(GameObject step) {
-
+		Physics.IgnoreLayerCollision(PieceLayer, 0);
 		step.AddComponent<SiftStep>();
 		GameObject box = Layout.Make("SiftBox", step, 0f, 0f);
 		Layout.Sprite(box, "siftbox");

@@ -1,7 +1,7 @@
 // Stand-in for the maker's game server (gameserver/Helper.action), which the cross-promotion asks for the game
 // to promote. A small HTTP server on 127.0.0.1: a "gamePlay" request gets the XML the game reads, built from a
 // data file and the server's own address; "icon" serves the icon named in the data file; a request with
-// "ack=true" acknowledges the uuid and is counted.
+// "ack=true" acknowledges the uuid. Acknowledgements and icon requests are counted.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,8 +18,9 @@ public class GameServer {
 
 	public readonly string address;
 
-	/// The uuid acknowledgements received.
+	/// The uuid acknowledgements and the icon requests received.
 	public int acks;
+	public int icons;
 
 	public static int Main(string[] args) {
 		int port = args.Length > 0 ? int.Parse(args[0]) : 8765;
@@ -56,18 +57,24 @@ public class GameServer {
 			} catch (Exception) {
 				return;
 			}
-			byte[] reply = Answer(context.Request);
-			context.Response.StatusCode = reply == null ? 404 : 200;
-			if (reply != null) {
-				context.Response.OutputStream.Write(reply, 0, reply.Length);
+			// A reply that fails (a client gone, the server stopped meanwhile) must not end the process.
+			try {
+				byte[] reply = Answer(context.Request);
+				context.Response.StatusCode = reply == null ? 404 : 200;
+				if (reply != null) {
+					context.Response.OutputStream.Write(reply, 0, reply.Length);
+				}
+				context.Response.Close();
+			} catch (Exception) {
+				context.Response.Abort();
 			}
-			context.Response.Close();
 		}
 	}
 
 	private byte[] Answer(HttpListenerRequest request) {
 		string path = request.Url.AbsolutePath;
 		if (path == "/icon") {
+			Interlocked.Increment(ref icons);
 			return File.ReadAllBytes(Path.Combine(folder, data["icon"]));
 		}
 		if (path != "/gameserver/Helper.action") {

@@ -230,7 +230,9 @@ public class WheatTests {
 		PlayRain();
 		Assert.True(Until(() => CameraAt(30f, 0f), 13f));
 		PlayHarvest();
-		Assert.True(Until(() => CameraAt(40f, 0f), 13f));
+		// The box is grabbed as soon as its pieces lie in it, while the view still moves in: the pieces then
+		// drift back past the harvester.
+		Assert.True(Until(() => Object.FindObjectsOfType(typeof(GrainPiece)).Length == 30, 13f));
 		Pointer.Up();
 		Pointer.Down("SiftBox");
 		Shake(100);
