@@ -86,14 +86,8 @@ public static class CarrotsScene {
 		Layout.Sprite(Layout.Make("Row2", step, 0f, SpotY[3]), "row");
 		Layout.Emitter(step, "StarEmiter");
 		Layout.Emitter(step, "StarEmiter2");
-		GameObject hand = InFront(Layout.Make("PandaHand", step, -1.1f, -0.6f));
-		PandaHand panda = hand.AddComponent<PandaHand>();
-		Layout.Animate(hand, false, Layout.Clip("pandahandin", 0.3f), Layout.Clip("pandahandout", 0.3f));
-		GameObject sprite = Layout.Make("Sprite", hand, 0f, 0f);
-		Layout.Sprite(sprite, "pandahand");
-		Layout.Make("anchor", sprite, 0f, 0f);
-		Layout.Sound(hand, "HandInSound");
-		Layout.Sound(hand, "PickUpToolFromHand");
+		PandaHand panda = Layout.PandaHand(step, "PandaHand", -1.1f, -0.6f, 0.3f, 0f, 0f);
+		InFront(panda.gameObject);
 		GameObject seed = Layout.Touchable(Layout.Make("Seed", step, -1.1f, -0.6f), 0.15f, 0.15f);
 		Layout.Sprite(seed, "seed");
 		seed.AddComponent<Seed>().pandaHand = panda;

@@ -205,20 +205,8 @@ public static class CornScene {
 	/// The spider prefab: it drops on its web (collider on from 30% of the drop, off at 85%), dangles between
 	/// 50% and 75%, and is touched high up, at the web's end, above the cobs.
 	private static GameObject Spider() {
-		GameObject go = Layout.Make("SpiderTemplate");
-		go.AddComponent<spider>();
-		BoxCollider box = Layout.Touchable(go, 0.25f, 0.25f).GetComponent<BoxCollider>();
-		box.center = new Vector3(0f, 0.7f, 0f);
-		box.enabled = false;
-		Layout.Animate(go, false, Layout.Clip("spiderdrop", 2f, 0.6f, "SetSpiderColliderActive", 1.5f, "LoopAnimation", 1.7f, "SetSpiderColliderInactive"));
-		tk2dAnimatedSprite sprite = Layout.AnimatedSprite(Layout.Make("sprite", go, 0f, 0.7f), "spider");
-		foreach (string clip in new string[] { "Normal", "Red", "Blue", "Purple", "Yellow", "Bow" }) {
-			sprite.AddClip(clip, 4, 10f, tk2dSpriteAnimationClip.WrapMode.Loop);
-		}
-		Layout.Make("web", go, 0f, 0.85f).AddComponent<MeshRenderer>();
-		Layout.Emitter(go, "stars");
-		Layout.Sound(go, "deathsound");
-		Engine.MakePrefab(go);
+		GameObject go = Layout.Spider("SpiderTemplate", Layout.Clip("spiderdrop", 2f, 0.6f, "SetSpiderColliderActive", 1.5f, "LoopAnimation", 1.7f, "SetSpiderColliderInactive"), 0.7f, 0.85f);
+		go.collider.enabled = false;
 		return go;
 	}
 }

@@ -105,15 +105,6 @@ public static class FetchSeedsScene {
 		Layout.Make("placeholderOffScreen", step, 2.5f, 0f);
 	}
 
-	/// A hand with its sprite and anchor, its sounds and no collider.
-	private static void Hand(GameObject hand) {
-		GameObject sprite = Layout.Make("Sprite", hand, 0f, 0f);
-		Layout.Sprite(sprite, "pandahand");
-		Layout.Make("anchor", sprite, 0f, 0f);
-		Layout.Sound(hand, "HandInSound");
-		Layout.Sound(hand, "PickUpToolFromHand");
-	}
-
 	private static void Plant(AnimationClip[] grow) {
 		GameObject step = Layout.Step("step3", 3, 30f, 0f);
 		SeedsInHolesStep game = step.AddComponent<SeedsInHolesStep>();
@@ -121,7 +112,7 @@ public static class FetchSeedsScene {
 		GameObject hand = Layout.Make("pandahand2", step, 0f, 0.45f);
 		game.hand = hand.AddComponent<PandaHand2>();
 		Layout.Animate(hand, false, Layout.Clip("pandahandup", 1f));
-		Hand(hand);
+		Layout.HandSpriteAndSounds(hand, 0f, 0f);
 		GameObject seeds = Layout.Make("Seeds", step, 0f, 0.45f);
 		for (int i = 1; i <= 5; i++) {
 			GameObject seed = Layout.Make("handseed" + i, seeds, -0.3f + 0.15f * (i - 1), 0f);
@@ -139,10 +130,7 @@ public static class FetchSeedsScene {
 		GameObject step = Layout.Step("step4", 4, 40f, 0f);
 		Game1Step4 game = step.AddComponent<Game1Step4>();
 		Containers(step, grow, 0, -1f, 0.5f, -0.5f);
-		GameObject hand = Layout.Make("pandahand", step, 0.8f, 0.4f);
-		game.hand = hand.AddComponent<PandaHand>();
-		Layout.Animate(hand, false, Layout.Clip("pandahandin", 1f), Layout.Clip("pandahandout", 1f));
-		Hand(hand);
+		game.hand = Layout.PandaHand(step, "pandahand", 0.8f, 0.4f, 1f, 0f, 0f);
 		GameObject jug = Layout.Make("jug", step, 0.8f, 0.4f);
 		WateringJug watering = jug.AddComponent<WateringJug>();
 		watering.hand = game.hand;
@@ -212,19 +200,8 @@ public static class FetchSeedsScene {
 	/// The spider prefab: it drops in at the top of the view, dangles (LoopAnimation) and leaves; its touch box
 	/// hangs 0.7 above the camera's height, clear of the berries.
 	private static GameObject Spider() {
-		GameObject go = Layout.Make("spider");
-		go.AddComponent<spider>();
-		Layout.Touchable(go, 0.25f, 0.25f).GetComponent<BoxCollider>().center = new Vector3(0f, 0.7f, 0f);
+		GameObject go = Layout.Spider("spider", Layout.Clip("drop", 3f, 2.4f, "LoopAnimation"), 0.7f, 0.85f);
 		go.collider.isTrigger = true;
-		Layout.Animate(go, false, Layout.Clip("drop", 3f, 2.4f, "LoopAnimation"));
-		tk2dAnimatedSprite sprite = Layout.AnimatedSprite(Layout.Make("sprite", go, 0f, 0.7f), "spider");
-		foreach (string clip in new string[] { "Normal", "Red", "Blue", "Purple", "Yellow", "Bow" }) {
-			sprite.AddClip(clip, 4, 10f, tk2dSpriteAnimationClip.WrapMode.Loop);
-		}
-		Layout.Make("web", go, 0f, 0.85f).AddComponent<MeshRenderer>();
-		Layout.Emitter(go, "stars");
-		Layout.Sound(go, "deathsound");
-		Engine.MakePrefab(go);
 		return go;
 	}
 

@@ -28,7 +28,7 @@ public static class LawnScene {
 			wall.layer = 2;
 			Layout.Trigger(wall, walls[i + 2], walls[i + 3]);
 		}
-		GameObject hand = Hand(step, "PandaHand");
+		GameObject hand = Layout.PandaHand(step, "PandaHand", 1f, -0.75f, 0.5f, -0.15f, 0.1f).gameObject;
 		// The broom's box is on the leaves' layer, which does not collide with itself, so only its head pushes.
 		GameObject broom = Layout.Make("Broom", step, 0.85f, -0.65f);
 		broom.layer = 31;
@@ -72,7 +72,7 @@ public static class LawnScene {
 		Layout.Sprite(grass, "grass");
 		grass.transform.localScale = new Vector3(1.2f, 0.8f, 1f);
 		grass.AddComponent<CutOutImage>().brushRadius = 0.2f;
-		Hand(step, "pandahand");
+		Layout.PandaHand(step, "pandahand", 1f, -0.75f, 0.5f, -0.15f, 0.1f);
 		GameObject mower = Layout.Make("mower", step, 0.85f, -0.65f);
 		Layout.Sprite(mower, "mower");
 		Layout.Touchable(mower, 0.3f, 0.3f);
@@ -89,19 +89,6 @@ public static class LawnScene {
 		GameObject step = Layout.Step(name, id, x, 0f);
 		step.GetComponent<GameStepInfo>().camera.name = "camera";
 		return step;
-	}
-
-	// The panda's hand at the bottom right of a step: hidden until it shows a tool at its anchor.
-	private static GameObject Hand(GameObject step, string name) {
-		GameObject hand = Layout.Make(name, step, 1f, -0.75f);
-		Layout.Animate(hand, false, Layout.Clip("pandahandin", 0.5f), Layout.Clip("pandahandout", 0.5f));
-		GameObject sprite = Layout.Make("Sprite", hand, 0f, 0f);
-		Layout.Sprite(sprite, "pandahand");
-		Layout.Make("anchor", sprite, -0.15f, 0.1f);
-		Layout.Sound(hand, "HandInSound");
-		Layout.Sound(hand, "PickUpToolFromHand");
-		hand.AddComponent<PandaHand>();
-		return hand;
 	}
 
 	private static void Sparkle(GameObject step) {

@@ -77,22 +77,11 @@ public static class PrototypesScene {
 		Layout.Sprite(Layout.Make("seeds", sprout, 0f, 0f), "seeds", "bule seeds", "Red seeds", "Green seeds", "Orange Seeds", "Purple seeds");
 		Layout.Touchable(sprout, 0.2f, 0.25f);
 		sprout.AddComponent<Rigidbody>().isKinematic = true;
-		sprout.AddComponent<DraggingSprout>().hand = Hand(step);
+		sprout.AddComponent<DraggingSprout>().hand = Layout.PandaHand(step, "PandaHand", 1f, -0.75f, 0.5f, -0.15f, 0.1f);
 		GameObject ground = Layout.Make("ground", step, 0f, -1.3f);
 		Layout.Trigger(ground, 3f, 0.2f);
 		ground.layer = 2;
 		Layout.Emitter(step, "SmallSparkle").transform.localPosition = new Vector3(0f, -0.1f, 0f);
-	}
-
-	private static PandaHand Hand(GameObject step) {
-		GameObject hand = Layout.Make("PandaHand", step, 1f, -0.75f);
-		Layout.Animate(hand, false, Layout.Clip("pandahandin", 0.5f), Layout.Clip("pandahandout", 0.5f));
-		GameObject sprite = Layout.Make("Sprite", hand, 0f, 0f);
-		Layout.Sprite(sprite, "pandahand");
-		Layout.Make("anchor", sprite, -0.15f, 0.1f);
-		Layout.Sound(hand, "HandInSound");
-		Layout.Sound(hand, "PickUpToolFromHand");
-		return hand.AddComponent<PandaHand>();
 	}
 
 	/// Three ravens, three perches off the view to come from and four on the field to fly to.
@@ -136,22 +125,10 @@ public static class PrototypesScene {
 		shovel.AddComponent<digging>().sequence = drag;
 	}
 
-	/// The field (1.2 × 0.6 around (-0.1, 0.1)) and the rake, given in the hand at the bottom right.
 	private static void Harrowing() {
 		GameObject step = Layout.Step("harrowing", 6, 60f, 0f);
 		step.AddComponent<HarrowingStep>();
-		GameObject field = Layout.Make("Field", step, -0.1f, 0.1f);
-		Layout.Sprite(field, "field");
-		field.transform.localScale = new Vector3(1.2f, 0.6f, 1f);
-		field.AddComponent<CutOutImage>();
-		GameObject rake = Layout.Make("Rake", step, 0.8f, -0.6f);
-		Layout.Sprite(rake, "rake");
-		Layout.Touchable(rake, 0.25f, 0.3f);
-		rake.AddComponent<Drag>();
-		Layout.Make("harrowpoint", rake, 0f, 0f);
-		Layout.Sound(rake, "PloughLandSound");
-		Layout.Emitter(rake, "dirt");
-		rake.AddComponent<Rake>().hand = Hand(step);
+		Layout.FieldAndRake(step);
 	}
 
 	private static void Extras() {

@@ -27,7 +27,7 @@ public static class TomatoScene {
 	private static void Dig() {
 		GameObject step = Layout.Step("Step1", 1, 0f, 0f);
 		step.AddComponent<Game3Step1>();
-		Hand(step, 0.85f, -0.55f);
+		Layout.PandaHand(step, "PandaHand", 0.85f, -0.55f, 0.5f, 0f, 0f);
 		GameObject shovel = Layout.Make("shovel", step, 0.85f, -0.55f);
 		shovel.AddComponent<NewShovelBehaviour>();
 		Layout.Touchable(shovel, 0.3f, 0.3f);
@@ -59,7 +59,7 @@ public static class TomatoScene {
 	private static void Sow() {
 		GameObject step = Layout.Step("Step2", 2, 0f, -4f);
 		step.AddComponent<Game3Step2>();
-		Hand(step, 0.85f, -0.55f);
+		Layout.PandaHand(step, "PandaHand", 0.85f, -0.55f, 0.5f, 0f, 0f);
 		GameObject seed = Layout.Make("Seed", step, 0.85f, -0.45f);
 		seed.AddComponent<SeedBehaviour>();
 		seed.AddComponent<Drag>();
@@ -115,7 +115,7 @@ public static class TomatoScene {
 	private static void Water() {
 		GameObject step = Layout.Step("Step4", 4, 0f, -12f);
 		step.AddComponent<Game3Step4>();
-		PandaHand hand = Hand(step, 0.9f, 0.6f);
+		PandaHand hand = Layout.PandaHand(step, "PandaHand", 0.9f, 0.6f, 0.5f, 0f, 0f);
 		GameObject jug = Layout.Make("jug", step, 0.9f, 0.6f);
 		Step40JugBehaviour can = jug.AddComponent<Step40JugBehaviour>();
 		can.hand = hand;
@@ -245,31 +245,9 @@ public static class TomatoScene {
 
 	/// The spider the spawner copies: it drops in, dangles (LoopAnimation) while alive and leaves.
 	private static GameObject Spider() {
-		GameObject go = Layout.Make("spider");
-		go.AddComponent<spider>();
-		Layout.Touchable(go, 0.25f, 0.25f).GetComponent<BoxCollider>().enabled = false;
-		Layout.Animate(go, false, Layout.Clip("drop", 2f, 0.2f, "SetSpiderColliderActive", 1.5f, "LoopAnimation", 1.8f, "SetSpiderColliderInactive"));
-		tk2dAnimatedSprite sprite = Layout.AnimatedSprite(Layout.Make("sprite", go, 0f, 0f), "spider");
-		foreach (string clip in new string[] { "Normal", "Red", "Blue", "Purple", "Yellow", "Bow" }) {
-			sprite.AddClip(clip, 4, 10f, tk2dSpriteAnimationClip.WrapMode.Loop);
-		}
-		Picture(go, "web", 0f, 0.4f);
-		Layout.Emitter(go, "stars");
-		Layout.Sound(go, "deathsound");
-		Engine.MakePrefab(go);
+		GameObject go = Layout.Spider("spider", Layout.Clip("drop", 2f, 0.2f, "SetSpiderColliderActive", 1.5f, "LoopAnimation", 1.8f, "SetSpiderColliderInactive"), 0f, 0.4f);
+		go.collider.enabled = false;
 		return go;
-	}
-
-	/// The hand that offers a tool: its sprite (the hand's first renderer) with the anchor, the in and out
-	/// clips and the two sounds.
-	private static PandaHand Hand(GameObject parent, float x, float y) {
-		GameObject hand = Layout.Make("PandaHand", parent, x, y);
-		PandaHand panda = hand.AddComponent<PandaHand>();
-		Layout.Animate(hand, false, Layout.Clip("pandahandin", 0.5f), Layout.Clip("pandahandout", 0.5f));
-		Layout.Make("anchor", Picture(hand, "Sprite", 0f, 0f), 0f, 0f);
-		Layout.Sound(hand, "HandInSound");
-		Layout.Sound(hand, "PickUpToolFromHand");
-		return panda;
 	}
 
 	private static GameObject Picture(GameObject parent, string name, float x, float y) {

@@ -23,7 +23,7 @@ public static class TreeFruitScene {
 
 	private static void Dig(GameObject step) {
 		step.AddComponent<Game2Step1>();
-		Hand(step, 0.7f, -0.55f);
+		Layout.PandaHand(step, "pandahand", 0.7f, -0.55f, 0.3f, 0f, 0f);
 		GameObject patchGo = Layout.Make("sandpatch", step, -0.3f, -0.1f);
 		SandPatch patch = patchGo.AddComponent<SandPatch>();
 		Layout.Emitter(patchGo, "piledust");
@@ -56,7 +56,7 @@ public static class TreeFruitScene {
 
 	private static void Unwrap(GameObject step) {
 		step.AddComponent<Game2Step2>();
-		Hand(step, 0.5f, -0.75f);
+		Layout.PandaHand(step, "pandahand", 0.5f, -0.75f, 0.3f, 0f, 0f);
 		GameObject tree = Layout.Make("treeandwraps", step, 0.5f, -0.6f);
 		Layout.Sprite(Layout.Make("apple", tree, 0f, 0.1f), "appletree");
 		Layout.Sprite(Layout.Make("palm", tree, 0f, 0.1f), "palmtree");
@@ -79,7 +79,7 @@ public static class TreeFruitScene {
 
 	private static void Plant(GameObject step) {
 		step.AddComponent<Game2Step3>();
-		Hand(step, 0.7f, -0.6f);
+		Layout.PandaHand(step, "pandahand", 0.7f, -0.6f, 0.3f, 0f, 0f);
 		Hole(step, -0.4f, -0.3f);
 		GameObject trees = Layout.Make("trees", step, 0f, 0f);
 		foreach (string name in new string[] { "normal", "palm" }) {
@@ -119,7 +119,7 @@ public static class TreeFruitScene {
 		Layout.AnimatedSprite(pile, "finishedpile").AddClip("hole", 8, 10f, tk2dSpriteAnimationClip.WrapMode.Once);
 		Layout.Animate(pile, false, Layout.Clip("finishedpile", 1f));
 		Sparkle(step, "AreaSparkle", -0.4f, 0f);
-		PandaHand hand = Hand(step, 0.7f, -0.75f);
+		PandaHand hand = Layout.PandaHand(step, "pandahand", 0.7f, -0.75f, 0.3f, 0f, 0f);
 
 		GameObject hose = Layout.Touchable(Layout.Make("hose", step, 0.7f, -0.45f), 0.2f, 0.4f);
 		hose.AddComponent<WaterHose>().hand = hand;
@@ -151,7 +151,7 @@ public static class TreeFruitScene {
 		fertilizer.powder02 = new Material("powder02");
 		fertilizer.powder03 = new Material("powder03");
 		fertilizer.powder04 = new Material("powder04");
-		Hand(step, 0.95f, -0.75f);
+		Layout.PandaHand(step, "pandahand", 0.95f, -0.75f, 0.3f, 0f, 0f);
 
 		GameObject bag = Layout.Touchable(Layout.Make("fertilizer", step, 0.7f, -0.95f), 0.3f, 0.35f);
 		bag.AddComponent<FertilizerBag>();
@@ -244,19 +244,6 @@ public static class TreeFruitScene {
 		Layout.Trigger(ground, 8f, 0.6f).size = new Vector3(8f, 0.6f, 3f);
 		ground.AddComponent<DropFruitTrigerBehaviour>();
 		Layout.Sound(ground, "DropFruitSound");
-	}
-
-	/// The standard hand: clips in and out, the sprite (its first renderer) with the anchor items hang from, sounds.
-	private static PandaHand Hand(GameObject step, float x, float y) {
-		GameObject hand = Layout.Make("pandahand", step, x, y);
-		PandaHand panda = hand.AddComponent<PandaHand>();
-		Layout.Animate(hand, false, Layout.Clip("pandahandin", 0.3f), Layout.Clip("pandahandout", 0.3f));
-		GameObject sprite = Layout.Make("Sprite", hand, 0f, 0f);
-		Layout.Sprite(sprite, "pandahand");
-		Layout.Make("anchor", sprite, 0f, 0f);
-		Layout.Sound(hand, "HandInSound");
-		Layout.Sound(hand, "PickUpToolFromHand");
-		return panda;
 	}
 
 	/// The hole sprite with its 8-frame clip: frames 1-3 dug, 4 tree in, 5-7 filled.

@@ -23,21 +23,9 @@ public static class WheatScene {
 		Layout.Tester(FruitType.Wheat, AnimalType.Bear);
 	}
 
-	// The field (1.2 × 0.6 around (-0.1, 0.1)) and the rake, given in the hand at the bottom right.
 	private static void Rake(GameObject step) {
 		step.AddComponent<Game6Step1>();
-		GameObject rake = Layout.Make("Rake", step, 0.8f, -0.6f);
-		Layout.Sprite(rake, "rake");
-		Layout.Touchable(rake, 0.25f, 0.3f);
-		rake.AddComponent<Drag>();
-		Layout.Make("harrowpoint", rake, 0f, 0f);
-		Layout.Sound(rake, "PloughLandSound");
-		Layout.Emitter(rake, "dirt");
-		GameObject field = Layout.Make("Field", step, -0.1f, 0.1f);
-		Layout.Sprite(field, "field");
-		field.transform.localScale = new Vector3(1.2f, 0.6f, 1f);
-		field.AddComponent<CutOutImage>();
-		rake.AddComponent<Rake>().hand = Hand(step);
+		Layout.FieldAndRake(step);
 		Layout.Make("rakeoutpoint", step, 2f, -0.6f);
 		Sparkle(step, 0f, 0.1f);
 	}
@@ -46,7 +34,7 @@ public static class WheatScene {
 	private static void Sow(GameObject step) {
 		step.AddComponent<Game6Step2>();
 		Sparkle(step, 0f, 0f);
-		Hand(step);
+		Layout.PandaHand(step, "PandaHand", 1f, -0.75f, 0.5f, -0.15f, 0.1f);
 		Layout.Make("sackoutpoint", step, 2f, -0.65f);
 		GameObject sack = Layout.Make("Sack", step, 0.85f, -0.65f);
 		Layout.Sprite(sack, "sack");
@@ -203,18 +191,6 @@ public static class WheatScene {
 		Layout.Sprite(basket, "basket");
 		Layout.Animate(basket, false, Layout.Clip("wheatintobasket", 2f));
 		Layout.Make("animalpoint", basket, 0f, 0.2f);
-	}
-
-	// The panda's hand at the bottom right of a step: hidden until it shows a tool at its anchor.
-	private static PandaHand Hand(GameObject step) {
-		GameObject hand = Layout.Make("PandaHand", step, 1f, -0.75f);
-		Layout.Animate(hand, false, Layout.Clip("pandahandin", 0.5f), Layout.Clip("pandahandout", 0.5f));
-		GameObject sprite = Layout.Make("Sprite", hand, 0f, 0f);
-		Layout.Sprite(sprite, "pandahand");
-		Layout.Make("anchor", sprite, -0.15f, 0.1f);
-		Layout.Sound(hand, "HandInSound");
-		Layout.Sound(hand, "PickUpToolFromHand");
-		return hand.AddComponent<PandaHand>();
 	}
 
 	private static void Sparkle(GameObject parent, float x, float y) {

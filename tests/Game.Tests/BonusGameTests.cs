@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -7,10 +6,6 @@ using Xunit;
 public class BonusGameTests {
 
 	private static readonly string[] tools = { "rake", "shovel", "hoe", "fork" };
-
-	private static void MoveTo(float x, float y) {
-		Pointer.Move(x.ToString(CultureInfo.InvariantCulture) + " " + y.ToString(CultureInfo.InvariantCulture));
-	}
 
 	/// Drags a tool from the floor into its outline and holds it there a second.
 	private static void Place(string tool) {
@@ -30,11 +25,11 @@ public class BonusGameTests {
 		Pointer.Down("0.85 -0.65");
 		foreach (float y in new float[] { -0.2f, 0.1f, 0.4f }) {
 			for (float x = -0.75f; x < 0.8f; x += 0.3f) {
-				MoveTo(x, y + 0.15f);
+				World.MoveTo(x, y + 0.15f);
 				Engine.RunSeconds(0.1f);
 			}
 		}
-		MoveTo(0f, -0.9f);
+		World.MoveTo(0f, -0.9f);
 		Engine.RunSeconds(2f);
 		Pointer.Up();
 	}
@@ -44,7 +39,7 @@ public class BonusGameTests {
 		Pointer.Down("10.85 -0.65");
 		foreach (float y in new float[] { -0.15f, 0.1f, 0.35f }) {
 			for (float x = 9.4f; x < 10.65f; x += 0.1f) {
-				MoveTo(x, y);
+				World.MoveTo(x, y);
 			}
 		}
 		Pointer.Up();
@@ -89,7 +84,7 @@ public class BonusGameTests {
 		Pointer.Move("step1/Targets/raketarget");
 		Engine.RunSeconds(1.5f);
 		Assert.Equal(Vector3.zero, PlacedScale("rake"));
-		MoveTo(-0.6f, -0.2f);
+		World.MoveTo(-0.6f, -0.2f);
 		Engine.RunSeconds(0.5f);
 		Pointer.Move("step1/Targets/raketarget");
 		Engine.RunSeconds(0.5f);
@@ -98,11 +93,11 @@ public class BonusGameTests {
 
 		// Let go above its outline, the shovel falls through it uncounted and lies on the floor again.
 		Pointer.Down("step1/Tools/shovel");
-		MoveTo(0f, -0.5f);
+		World.MoveTo(0f, -0.5f);
 		Engine.RunSeconds(0.5f);
-		MoveTo(0f, 0.9f);
+		World.MoveTo(0f, 0.9f);
 		Engine.RunSeconds(0.5f);
-		MoveTo(0.6f, 0.9f);
+		World.MoveTo(0.6f, 0.9f);
 		Engine.RunSeconds(0.5f);
 		Pointer.Up();
 		Engine.RunSeconds(1.5f);
@@ -130,8 +125,7 @@ public class BonusGameTests {
 	[Fact]
 	public void MowingTheGrassDownToATenthSendsTheMowerOffAndLoadsTheShop() {
 		World.Fresh();
-		World.Open(LawnScene.Name);
-		World.Find("minigametester").GetComponent<MiniGameTester>().startAtStep = World.Find("step2").GetComponent<GameStepInfo>();
+		World.OpenAt(LawnScene.Name, "step2");
 		Engine.RunSeconds(1f);
 		CutOutImage grass = World.Find("step2/grass").GetComponent<CutOutImage>();
 		Mow();

@@ -11,33 +11,35 @@ public class CarrotsTests {
 
 	/// Opens the scene on its own; its MiniGameTester starts at the given step.
 	private static void OpenAt(string step) {
-		World.Open(CarrotsScene.Name);
-		World.Find("minigametester").GetComponent<MiniGameTester>().startAtStep = World.Find(step).GetComponent<GameStepInfo>();
+		World.OpenAt(CarrotsScene.Name, step);
 		Engine.RunSeconds(0.1f);
-	}
-
-	private static bool Until(System.Func<bool> condition, float seconds) {
-		for (int i = 0; i < seconds * 50f && !condition(); i++) {
-			Engine.Step();
-		}
-		return condition();
-	}
-
-	private static bool CameraAt(float x) {
-		return Mathf.Abs(Camera.main.transform.position.x - x) < 0.001f;
 	}
 
 	private static bool InHand(string item) {
 		return GameObject.Find(item).transform.parent == World.Find("step2/PandaHand/Sprite/anchor").transform;
 	}
 
-	/// Plants the six seeds from step2 on, so that the hose meets no open drop place.
-	private static void OpenAtWatering() {
-		OpenAt("step2");
+	/// Plants the six seeds, so that the hose meets no open drop place.
+	private static void PlantAll() {
 		for (int i = 1; i <= 6; i++) {
 			Plant(i);
 		}
-		Assert.True(Until(() => InHand("hose"), 4f));
+		Assert.True(World.Until(() => InHand("hose"), 4f));
+	}
+
+	private static void OpenAtWatering() {
+		OpenAt("step2");
+		PlantAll();
+	}
+
+	/// Plays the game from the holes to the harvest.
+	private static void PlayToHarvest() {
+		Dig();
+		Assert.True(World.Until(() => World.CameraAt(20f), 4f));
+		Moles();
+		PlantAll();
+		Water();
+		Assert.True(World.Until(() => World.CameraAt(40f), 7f));
 	}
 
 	private static void Dig() {
@@ -48,7 +50,7 @@ public class CarrotsTests {
 
 	/// Taps every mole that is up out of the ground until the view moves on.
 	private static void Moles() {
-		for (int n = 0; n < 2000 && !CameraAt(30f); n++) {
+		for (int n = 0; n < 2000 && !World.CameraAt(30f); n++) {
 			for (int i = 1; i <= 4; i++) {
 				if (World.Find("moles/holes/Hole" + i + "/Mole").transform.localPosition.y > 0f) {
 					Pointer.Tap("moles/holes/Hole" + i + "/Mole");
@@ -111,8 +113,8 @@ public class CarrotsTests {
 		Assert.False(World.Find("step1/Holes/Hole6/ditch").renderer.enabled);
 		Assert.False(World.Find("step1/Holes/Hole6").collider.enabled);
 		Engine.RunSeconds(1.9f);
-		Assert.True(CameraAt(10f));
-		Assert.True(Until(() => CameraAt(20f), 1.5f));
+		Assert.True(World.CameraAt(10f));
+		Assert.True(World.Until(() => World.CameraAt(20f), 1.5f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -124,7 +126,7 @@ public class CarrotsTests {
 		Pointer.Tap("moles/holes/Hole1/Mole");
 		Assert.Equal(Vector3.one, mole.transform.localScale);
 		Assert.False(World.Find("moles/holes/Hole1/Explode").renderer.enabled);
-		Assert.True(Until(() => mole.GetComponent<Mole>().IsMoleOutside(), 20f));
+		Assert.True(World.Until(() => mole.GetComponent<Mole>().IsMoleOutside(), 20f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -132,12 +134,12 @@ public class CarrotsTests {
 	public void MolesTappedWhileUpAreCaughtUntilEnoughAndTheStepHandsOverToTheSeeds() {
 		OpenAt("moles");
 		GameObject mole = World.Find("moles/holes/Hole1/Mole");
-		Assert.True(Until(() => mole.transform.localPosition.y > 0f, 20f));
+		Assert.True(World.Until(() => mole.transform.localPosition.y > 0f, 20f));
 		Pointer.Tap("moles/holes/Hole1/Mole");
 		Assert.Equal(0f, mole.transform.localScale.x);
 		Assert.True(World.Find("moles/holes/Hole1/Explode").renderer.enabled);
 		Moles();
-		Assert.True(CameraAt(30f));
+		Assert.True(World.CameraAt(30f));
 		Assert.True(InHand("Seed"));
 		Assert.Equal(0, Engine.errorCount);
 	}
@@ -152,7 +154,7 @@ public class CarrotsTests {
 			Assert.True(World.Find("step2/DropPlaces/DropPlace" + i + "/dirtpiles/dirt1").animation.IsPlaying("dirtfadein"));
 		}
 		Assert.False(GameObject.Find("Seed").renderer.enabled);
-		Assert.True(Until(() => InHand("hose"), 3f));
+		Assert.True(World.Until(() => InHand("hose"), 3f));
 		for (int i = 1; i <= 6; i++) {
 			Assert.Equal(0.5f, World.Find("step2/Seedlings/Seedling" + i).animation["seedlinggrow"].time, 3);
 		}
@@ -167,7 +169,7 @@ public class CarrotsTests {
 		Pointer.Down("Seed");
 		Pointer.Command("move " + place.x + " " + (place.y + 0.3f));
 		Pointer.Up();
-		Assert.True(Until(() => !World.Find("step2/DropPlaces/DropPlace2").collider.enabled, 1f));
+		Assert.True(World.Until(() => !World.Find("step2/DropPlaces/DropPlace2").collider.enabled, 1f));
 		Assert.True(InHand("Seed"));
 
 		Pointer.Down("Seed");
@@ -175,7 +177,7 @@ public class CarrotsTests {
 		Pointer.Up();
 		Engine.RunSeconds(0.3f);
 		Assert.False(InHand("Seed"));
-		Assert.True(Until(() => InHand("Seed"), 2f));
+		Assert.True(World.Until(() => InHand("Seed"), 2f));
 		Assert.True(GameObject.Find("Seed").rigidbody.isKinematic);
 		Assert.True(World.Find("step2/DropPlaces/DropPlace1").collider.enabled);
 		Assert.Equal(0, Engine.errorCount);
@@ -185,7 +187,7 @@ public class CarrotsTests {
 	public void SprayingEachVegetableGrowsItAndTheLastSendsTheHoseAwayAndHandsOverToTheHarvest() {
 		OpenAtWatering();
 		Water();
-		Assert.True(Until(() => CameraAt(40f), 7f));
+		Assert.True(World.Until(() => World.CameraAt(40f), 7f));
 		for (int i = 1; i <= 6; i++) {
 			Assert.True(World.Find("step3/Vegetables/Veg" + i).GetComponent<VegetableParent>().isGrown);
 			Assert.Equal(3f, World.Find("step3/Vegetables/Veg" + i).animation["growcarrot"].time, 3);
@@ -229,7 +231,7 @@ public class CarrotsTests {
 		Assert.NotNull(World.Find("step4/Vegetables/Veg1/Carrot"));
 
 		Pull(1, 38.9f, 0.6f);
-		Assert.True(Until(() => GameObject.Find("/Carrot").transform.position.y < -1f, 2f));
+		Assert.True(World.Until(() => GameObject.Find("/Carrot").transform.position.y < -1f, 2f));
 		for (int i = 2; i <= 6; i++) {
 			Pull(i, basket.transform.position.x, 0.6f);
 			Assert.Equal(i - 1, basket.GetComponentsInChildren<EndSequenceFruitPiece>().Length);
@@ -242,18 +244,10 @@ public class CarrotsTests {
 	public void ACarrotGameOpenedOnItsOwnPlaysThroughToTheShop() {
 		World.Open(CarrotsScene.Name);
 		Engine.RunSeconds(0.5f);
-		Dig();
-		Assert.True(Until(() => CameraAt(20f), 4f));
-		Moles();
-		for (int i = 1; i <= 6; i++) {
-			Plant(i);
-		}
-		Assert.True(Until(() => InHand("hose"), 4f));
-		Water();
-		Assert.True(Until(() => CameraAt(40f), 7f));
+		PlayToHarvest();
 		Harvest();
 		Assert.Equal(6, World.Find("endsequence/animal/EndSequenceBasket").GetComponentsInChildren<EndSequenceFruitPiece>().Length);
-		Assert.True(Until(() => Application.loadedLevelName == "shop", 12f));
+		Assert.True(World.Until(() => Application.loadedLevelName == "shop", 12f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -261,26 +255,18 @@ public class CarrotsTests {
 	public void APotatoGameFromTheShopDeliveryPlaysBackToTheShop() {
 		Loader.LoadGameForFruit(FruitType.Potato, AnimalType.Elephant, false);
 		Engine.Step();
-		Assert.True(Until(() => Application.loadedLevelName == CarrotsScene.Name && GameObject.Find("loader") == null, 5f));
+		Assert.True(World.Until(() => Application.loadedLevelName == CarrotsScene.Name && GameObject.Find("loader") == null, 5f));
 		Assert.Null(GameObject.Find("minigametester"));
 		Assert.NotNull(GameObject.Find("backbutton"));
 		Engine.RunSeconds(0.5f);
-		Dig();
-		Assert.True(Until(() => CameraAt(20f), 4f));
-		Moles();
-		for (int i = 1; i <= 6; i++) {
-			Plant(i);
-		}
-		Assert.True(Until(() => InHand("hose"), 4f));
-		Water();
-		Assert.True(Until(() => CameraAt(40f), 7f));
+		PlayToHarvest();
 		Assert.Equal(3f, World.Find("step3/Vegetables/Veg6").animation["growpotato"].time, 3);
 		Assert.Equal(0f, World.Find("step3/Vegetables/Veg6").animation["growcarrot"].time);
 		Harvest();
 		foreach (EndSequenceFruitPiece piece in World.Find("endsequence/animal/EndSequenceBasket").GetComponentsInChildren<EndSequenceFruitPiece>()) {
 			Assert.Equal("Potato", piece.name);
 		}
-		Assert.True(Until(() => Application.loadedLevelName == "shop", 12f));
+		Assert.True(World.Until(() => Application.loadedLevelName == "shop", 12f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 }

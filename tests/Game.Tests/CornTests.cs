@@ -11,8 +11,7 @@ public class CornTests {
 
 	/// Opens the scene on its own; its MiniGameTester starts at the given step.
 	private static void OpenAt(string step) {
-		World.Open(CornScene.Name);
-		World.Find("minigametester").GetComponent<MiniGameTester>().startAtStep = World.Find(step).GetComponent<GameStepInfo>();
+		World.OpenAt(CornScene.Name, step);
 	}
 
 	private static float Time(string path, string clip) {
@@ -21,14 +20,6 @@ public class CornTests {
 
 	private static float CameraX() {
 		return Camera.main.transform.position.x;
-	}
-
-	/// Waits up to the given seconds for a condition, frame by frame.
-	private static bool Until(System.Func<bool> condition, float seconds) {
-		for (int i = 0; i < seconds * 50f && !condition(); i++) {
-			Engine.Step();
-		}
-		return condition();
 	}
 
 	private static bool Landed(string raven, string spot) {
@@ -104,7 +95,7 @@ public class CornTests {
 		Assert.Equal(1f, Time("step1/background-1", "fieldbright"), 3);
 		Engine.RunSeconds(4f);
 		Assert.Equal(20f, CameraX(), 3);
-		Assert.True(Until(() => Landed("Raven3", "Pos1"), 6f));
+		Assert.True(World.Until(() => Landed("Raven3", "Pos1"), 6f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -116,14 +107,14 @@ public class CornTests {
 		Pointer.Tap("step2/Ravens/Raven2");
 		Assert.True(World.Find("step2/Ravens/Raven2/scream").renderer.enabled);
 		Assert.True(World.Find("step2/Ravens/Corn").rigidbody.useGravity);
-		Assert.True(Until(() => Landed("Raven3", "Pos1"), 6f));
+		Assert.True(World.Until(() => Landed("Raven3", "Pos1"), 6f));
 		Pointer.Tap("step2/Ravens/Raven3");
 		Engine.RunSeconds(1f);
 		Assert.True(Landed("Raven3", "Pos1"));
 		Assert.True(World.Find("step2/SpecialCorns/Special1/PeckedSprite").renderer.enabled);
 
 		Pointer.Tap("step2/Ravens/Raven3");
-		Assert.True(Until(() => Landed("Raven4", "Pos2") && World.Find("step2/Ravens/Raven4/wink").renderer.enabled, 6f));
+		Assert.True(World.Until(() => Landed("Raven4", "Pos2") && World.Find("step2/Ravens/Raven4/wink").renderer.enabled, 6f));
 		Assert.False(World.Find("step2/CornPlants/Plant1/GrownCornSprite").renderer.enabled);
 		Pointer.Tap("step2/Ravens/Raven4");
 		Engine.RunSeconds(2f);
@@ -202,13 +193,13 @@ public class CornTests {
 	public void TheWholeGameFromTheShopDeliveryBackToTheShop() {
 		Loader.LoadGameForFruit(FruitType.Corn, AnimalType.Cow, false);
 		Engine.Step();
-		Assert.True(Until(() => Application.loadedLevelName == CornScene.Name && GameObject.Find("loader") == null, 5f));
+		Assert.True(World.Until(() => Application.loadedLevelName == CornScene.Name && GameObject.Find("loader") == null, 5f));
 		Assert.Null(GameObject.Find("minigametester"));
 		PlayRain();
 		PlayRavens();
 		PlayCut();
 		PlayPeel();
-		Assert.True(Until(() => Application.loadedLevelName == "shop", 20f));
+		Assert.True(World.Until(() => Application.loadedLevelName == "shop", 20f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 }

@@ -11,8 +11,7 @@ public class FetchSeedsTests {
 	private static void Open(int step, FruitType fruit) {
 		World.Fresh();
 		Layout.testerFruit = fruit;
-		World.Open(FetchSeedsScene.Name);
-		World.Find("minigametester").GetComponent<MiniGameTester>().startAtStep = World.Find("step" + step).GetComponent<GameStepInfo>();
+		World.OpenAt(FetchSeedsScene.Name, "step" + step);
 		Assert.True(Reach(step));
 	}
 

@@ -11,24 +11,8 @@ public class PrototypesTests {
 
 	/// Opens the scene on its own; its MiniGameTester starts at the given step.
 	private static void OpenAt(string step) {
-		World.Open(PrototypesScene.Name);
-		World.Find("minigametester").GetComponent<MiniGameTester>().startAtStep = World.Find(step).GetComponent<GameStepInfo>();
+		World.OpenAt(PrototypesScene.Name, step);
 		Engine.RunSeconds(0.1f);
-	}
-
-	private static bool Until(System.Func<bool> condition, float seconds) {
-		for (int i = 0; i < seconds * 50f && !condition(); i++) {
-			Engine.Step();
-		}
-		return condition();
-	}
-
-	private static bool CameraAt(float x) {
-		return Mathf.Abs(Camera.main.transform.position.x - x) < 0.001f;
-	}
-
-	private static void MoveTo(float x, float y) {
-		Pointer.Command("move " + x + " " + y);
 	}
 
 	private static bool InHand(string path) {
@@ -49,7 +33,7 @@ public class PrototypesTests {
 		Engine.RunSeconds(0.5f);
 		GameObject first = World.Find("snail/plant/leaf1/spot/Snail(Clone)");
 		Pointer.Down("snail/plant/leaf1/spot/Snail(Clone)");
-		MoveTo(9.2f, 0.25f);
+		World.MoveTo(9.2f, 0.25f);
 		Engine.RunSeconds(0.5f);
 		Pointer.Up();
 		Assert.False(first.GetComponent<Snail>().IsFalling());
@@ -60,14 +44,14 @@ public class PrototypesTests {
 			GameObject snail = World.Find("snail/plant/leaf" + i + "/spot/Snail(Clone)");
 			Vector3 at = snail.transform.position;
 			Pointer.Down("snail/plant/leaf" + i + "/spot/Snail(Clone)");
-			MoveTo(at.x, at.y - 0.25f);
+			World.MoveTo(at.x, at.y - 0.25f);
 			Engine.RunSeconds(1.5f);
 			Assert.True(snail.GetComponent<Snail>().IsFalling());
 			Pointer.Up();
 			Assert.False(snail.rigidbody.isKinematic);
 			Engine.RunSeconds(2.2f);
 			Assert.True(snail == null);
-			Assert.Equal(i == 5, Until(() => CameraAt(20f), 1.5f));
+			Assert.Equal(i == 5, World.Until(() => World.CameraAt(20f), 1.5f));
 		}
 		Assert.Equal(0, Engine.errorCount);
 	}
@@ -77,17 +61,17 @@ public class PrototypesTests {
 		OpenAt("Step1");
 		Pointer.Down("Step1/soil");
 		for (int i = 0; i < 60; i++) {
-			MoveTo(i % 2 == 0 ? 19.995f : 20.005f, -0.1f);
+			World.MoveTo(i % 2 == 0 ? 19.995f : 20.005f, -0.1f);
 		}
 		Assert.False(World.Find("Step1/Step1Hole").renderer.enabled);
 		for (int i = 0; i < 52; i++) {
-			MoveTo(i % 2 == 0 ? 19.9f : 20.1f, -0.1f);
+			World.MoveTo(i % 2 == 0 ? 19.9f : 20.1f, -0.1f);
 		}
 		Pointer.Up();
 		Assert.True(World.Find("Step1/Step1Hole").renderer.enabled);
 		Assert.False(World.Find("Step1/soil").collider.enabled);
-		Assert.True(Until(() => CameraAt(30f), 1.5f));
-		Assert.True(Until(() => InHand("Sprout"), 0.5f));
+		Assert.True(World.Until(() => World.CameraAt(30f), 1.5f));
+		Assert.True(World.Until(() => InHand("Sprout"), 0.5f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -97,7 +81,7 @@ public class PrototypesTests {
 		Assert.True(InHand("Sprout"));
 		Assert.True(World.Find("Sprout/seeds").GetComponent<tk2dSprite>().spriteId > 0);
 		Pointer.Down("Sprout");
-		MoveTo(30.3f, 0.3f);
+		World.MoveTo(30.3f, 0.3f);
 		Pointer.Up();
 		Engine.RunSeconds(0.8f);
 		Assert.True(World.Find("Sprout").transform.position.y < -1f);
@@ -109,7 +93,7 @@ public class PrototypesTests {
 		Assert.True(Vector3.Distance(World.Find("Step2/plantinghole").transform.position, World.Find("Sprout").transform.position) < 0.001f);
 		Assert.True(World.Find("Step2/SmallSparkle").GetComponent<ParticleEmitter>().emittedCount > 0);
 		Engine.RunSeconds(1f);
-		Assert.True(Until(() => CameraAt(40f), 1.5f));
+		Assert.True(World.Until(() => World.CameraAt(40f), 1.5f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -128,11 +112,11 @@ public class PrototypesTests {
 		Pointer.Tap("ravens/birds/raven1");
 		Pointer.Tap("ravens/birds/raven2");
 		Engine.RunSeconds(3f);
-		Assert.True(CameraAt(40f));
+		Assert.True(World.CameraAt(40f));
 		Assert.True(Mathf.Abs(World.Find("ravens/birds/raven1").transform.position.x - 40f) > 1.6f);
 
 		Pointer.Tap("ravens/birds/raven3");
-		Assert.True(Until(() => CameraAt(50f), 4f));
+		Assert.True(World.Until(() => World.CameraAt(50f), 4f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -141,16 +125,16 @@ public class PrototypesTests {
 		OpenAt("digging");
 		Pointer.Down("digging/shovel");
 		Assert.False(World.Find("digging/shovel").renderer.enabled);
-		MoveTo(49.6f, 0f);
-		MoveTo(49.4f, 0.4f);
-		MoveTo(50.8f, 0f);
+		World.MoveTo(49.6f, 0f);
+		World.MoveTo(49.4f, 0.4f);
+		World.MoveTo(50.8f, 0f);
 		Pointer.Up();
 		Assert.False(World.Find("digging/hole0").renderer.enabled);
 		Assert.True(World.Find("digging/shovel").renderer.enabled);
 
 		Pointer.Down("digging/shovel");
 		for (int i = 1; i <= 11; i++) {
-			MoveTo(49.2f + 0.15f * i, 0f);
+			World.MoveTo(49.2f + 0.15f * i, 0f);
 		}
 		Engine.Step();
 		Pointer.Up();
@@ -158,8 +142,8 @@ public class PrototypesTests {
 			Assert.True(World.Find("digging/hole" + i).renderer.enabled);
 		}
 		Assert.False(World.Find("digging/line").renderer.enabled);
-		Assert.True(Until(() => CameraAt(60f), 2f));
-		Assert.True(Until(() => InHand("Rake"), 0.5f));
+		Assert.True(World.Until(() => World.CameraAt(60f), 2f));
+		Assert.True(World.Until(() => InHand("Rake"), 0.5f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -173,12 +157,12 @@ public class PrototypesTests {
 			Assert.True(field.GetRemainingPercentage() > 0.25f);
 			Assert.Equal(PrototypesScene.Name, Application.loadedLevelName);
 			for (int i = 0; i <= 13; i++) {
-				MoveTo(59.25f + 0.1f * i, y);
+				World.MoveTo(59.25f + 0.1f * i, y);
 			}
 		}
 		Pointer.Up();
 		Assert.True(field.GetRemainingPercentage() <= 0.25f);
-		Assert.True(Until(() => Application.loadedLevelName == "shop", 10f));
+		Assert.True(World.Until(() => Application.loadedLevelName == "shop", 10f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 

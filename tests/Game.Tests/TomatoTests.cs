@@ -12,9 +12,10 @@ public class TomatoTests {
 
 	/// Opens the scene on its own; its MiniGameTester starts at the given step.
 	private static void OpenAt(int step) {
-		World.Open(TomatoScene.Name);
 		if (step > 1) {
-			World.Find("minigametester").GetComponent<MiniGameTester>().startAtStep = World.Find("Step" + step).GetComponent<GameStepInfo>();
+			World.OpenAt(TomatoScene.Name, "Step" + step);
+		} else {
+			World.Open(TomatoScene.Name);
 		}
 		Engine.RunSeconds(0.5f);
 	}

@@ -12,17 +12,8 @@ public class TreeFruitTests {
 	/// Opens the scene on its own for this fruit; its MiniGameTester starts at the given step.
 	private static void OpenAt(FruitType fruit, int step) {
 		Layout.testerFruit = fruit;
-		World.Open(TreeFruitScene.Name);
-		World.Find("minigametester").GetComponent<MiniGameTester>().startAtStep = World.Find("step" + step).GetComponent<GameStepInfo>();
+		World.OpenAt(TreeFruitScene.Name, "step" + step);
 		Engine.RunSeconds(0.2f);
-	}
-
-	/// Waits up to the given seconds for a condition, frame by frame.
-	private static bool Until(System.Func<bool> condition, float seconds) {
-		for (int i = 0; i < seconds * 50f && !condition(); i++) {
-			Engine.Step();
-		}
-		return condition();
 	}
 
 	/// The step manager's camera has come to the step's camera.
@@ -111,7 +102,7 @@ public class TreeFruitTests {
 
 	/// The manager has moved on to the step, which has had a moment to start.
 	private static void Reach(int step, float seconds) {
-		Assert.True(Until(() => At(step), seconds));
+		Assert.True(World.Until(() => At(step), seconds));
 		Engine.RunSeconds(0.2f);
 	}
 
@@ -130,7 +121,7 @@ public class TreeFruitTests {
 		Fertilize();
 		Reach(7, 7f);
 		Collect(fruit);
-		Assert.True(Until(() => Application.loadedLevelName == "shop", 15f));
+		Assert.True(World.Until(() => Application.loadedLevelName == "shop", 15f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -145,7 +136,7 @@ public class TreeFruitTests {
 		Engine.RunSeconds(3f);
 		Assert.True(At(1));
 		Stroke(4);
-		Assert.True(Until(() => At(2), 4f));
+		Assert.True(World.Until(() => At(2), 4f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -154,7 +145,7 @@ public class TreeFruitTests {
 		OpenAt(FruitType.Apple, 2);
 		Unwrap();
 		Assert.Null(World.Find("treeandwraps/palm"));
-		Assert.True(Until(() => At(3), 4f));
+		Assert.True(World.Until(() => At(3), 4f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -164,7 +155,7 @@ public class TreeFruitTests {
 		GameObject palm = World.Find("step3/pandahand/Sprite/anchor/palm");
 		Plant("palm");
 		Assert.Equal(new Vector3(-0.4f, -8.1f, 0f), palm.transform.position);
-		Assert.True(Until(() => At(4), 4f));
+		Assert.True(World.Until(() => At(4), 4f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -172,7 +163,7 @@ public class TreeFruitTests {
 	public void ThreeTapsFillTheHole() {
 		OpenAt(FruitType.Orange, 4);
 		Fill();
-		Assert.True(Until(() => At(5), 4f));
+		Assert.True(World.Until(() => At(5), 4f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -180,7 +171,7 @@ public class TreeFruitTests {
 	public void WateringGrowsTheTreeOnceAndTheHoseLeaves() {
 		OpenAt(FruitType.Banana, 5);
 		Water();
-		Assert.True(Until(() => At(6), 5f));
+		Assert.True(World.Until(() => At(6), 5f));
 		Assert.False(World.Find("step5/rainbow").animation.isPlaying);
 		Assert.False(World.Find("hose/sprite").renderer.enabled);
 		Assert.Equal(0, Engine.errorCount);
@@ -193,7 +184,7 @@ public class TreeFruitTests {
 		Assert.Null(World.Find("fertilizer").transform.parent);
 		Pointer.Up();
 		Fertilize();
-		Assert.True(Until(() => At(7), 7f));
+		Assert.True(World.Until(() => At(7), 7f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -205,7 +196,7 @@ public class TreeFruitTests {
 		Drag caught = World.Find("step7/tree/orange/fruit1").GetComponent<Drag>();
 		Drag missed = World.Find("step7/tree/orange/fruit3").GetComponent<Drag>();
 		Collect("orange");
-		Assert.True(Until(() => basket.transform.parent != null && basket.transform.parent.name == "animal", 3f));
+		Assert.True(World.Until(() => basket.transform.parent != null && basket.transform.parent.name == "animal", 3f));
 		Assert.False(caught.enabled);
 		Assert.True(missed.enabled);
 		Assert.Equal(0, Engine.errorCount);

@@ -11,16 +11,8 @@ public class WheatTests {
 
 	/// Opens the scene on its own; its MiniGameTester starts at the given step.
 	private static void OpenAt(string step) {
-		World.Open(WheatScene.Name);
-		World.Find("minigametester").GetComponent<MiniGameTester>().startAtStep = World.Find(step).GetComponent<GameStepInfo>();
+		World.OpenAt(WheatScene.Name, step);
 		Engine.RunSeconds(0.5f);
-	}
-
-	private static bool Until(System.Func<bool> condition, float seconds) {
-		for (int i = 0; i < seconds * 50f && !condition(); i++) {
-			Engine.Step();
-		}
-		return condition();
 	}
 
 	private static bool At(Transform t, float x, float y) {
@@ -36,15 +28,11 @@ public class WheatTests {
 		return World.Find(path).animation["growwheat"].time;
 	}
 
-	private static void Move(float x, float y) {
-		Pointer.Command("move " + x + " " + y);
-	}
-
 	/// Drags the held rake along the field in bands at these heights, 0.1 apart, one a frame.
 	private static void Rake(params float[] bands) {
 		foreach (float y in bands) {
 			for (int i = 0; i <= 13; i++) {
-				Move(-0.75f + 0.1f * i, y);
+				World.MoveTo(-0.75f + 0.1f * i, y);
 			}
 		}
 	}
@@ -56,7 +44,7 @@ public class WheatTests {
 		int direction = 1;
 		for (int i = 0; i < cycles * 12 && World.Find("SiftBox").GetComponent<Drag>() != null; i++) {
 			x += 0.2f * direction;
-			Move(x, 0f);
+			World.MoveTo(x, 0f);
 			if (i % 6 == 2) {
 				direction = -direction;
 			}
@@ -88,7 +76,7 @@ public class WheatTests {
 
 	private static void PlayHarvest() {
 		Pointer.Command("down 28.6 0.3");
-		Assert.True(Until(() => At(World.Find("step4/Harvester").transform, 28.8f, -0.4f), 10f));
+		Assert.True(World.Until(() => At(World.Find("step4/Harvester").transform, 28.8f, -0.4f), 10f));
 		Pointer.Up();
 		Pointer.Command("down 31.6 -0.4");
 	}
@@ -109,7 +97,7 @@ public class WheatTests {
 		Assert.True(field == null);
 		Assert.Null(World.Find("Rake").GetComponent<Drag>());
 		Pointer.Up();
-		Assert.True(Until(() => CameraAt(10f, 0f), 3.5f));
+		Assert.True(World.Until(() => CameraAt(10f, 0f), 3.5f));
 		Assert.Equal(World.Find("step1/rakeoutpoint").transform.position, World.Find("Rake").transform.position);
 		Assert.Equal("anchor", World.Find("Sack").transform.parent.name);
 		Assert.Equal(0, Engine.errorCount);
@@ -130,7 +118,7 @@ public class WheatTests {
 
 		PlaySow();
 		Assert.False(World.Find("Sack").GetComponent<UnityInputDetectorBehaviour>().enabled);
-		Assert.True(Until(() => CameraAt(20f, 0f), 3.5f));
+		Assert.True(World.Until(() => CameraAt(20f, 0f), 3.5f));
 		Assert.Equal(World.Find("step2/sackoutpoint").transform.position, World.Find("Sack").transform.position);
 		Assert.Equal(0.8f, Time("step2/Wheats/Row2/Wheat7"), 3);
 		Assert.Equal(0, Engine.errorCount);
@@ -152,7 +140,7 @@ public class WheatTests {
 		Engine.RunSeconds(8f);
 		Assert.Equal(1.8f, Time("rain/Wheats/Wheat4"), 3);
 		Assert.True(World.Find("rain/rainbow").renderer.enabled);
-		Assert.True(Until(() => CameraAt(30f, 0f), 4f));
+		Assert.True(World.Until(() => CameraAt(30f, 0f), 4f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -175,9 +163,9 @@ public class WheatTests {
 		PlayHarvest();
 		Assert.Equal(0, row1.childCount);
 		Assert.Equal(7, row2.childCount);
-		Assert.True(Until(() => row2.childCount == 0, 8f));
+		Assert.True(World.Until(() => row2.childCount == 0, 8f));
 		Assert.True(World.Find("step4/Harvester/mainsprite/pile").renderer.enabled);
-		Assert.True(Until(() => CameraAt(40f, 0f), 5f));
+		Assert.True(World.Until(() => CameraAt(40f, 0f), 5f));
 		Assert.Equal(2f, harvester.localPosition.x, 3);
 		Assert.Equal(0, Engine.errorCount);
 	}
@@ -190,7 +178,7 @@ public class WheatTests {
 		Transform box = World.Find("SiftBox").transform;
 		Pointer.Down("SiftBox");
 		Shake(20);
-		Move(40.6f, 0f);
+		World.MoveTo(40.6f, 0f);
 		Assert.Equal(0.2f, Vector3.Distance(box.position, new Vector3(40f, 0f, 0f)), 3);
 		int dropped = 0;
 		foreach (ChaffPiece chaff in Object.FindObjectsOfType(typeof(ChaffPiece))) {
@@ -201,7 +189,7 @@ public class WheatTests {
 		Shake(100);
 		Assert.Null(box.GetComponent<Drag>());
 		Pointer.Up();
-		Assert.True(Until(() => CameraAt(50f, 0f), 3.5f));
+		Assert.True(World.Until(() => CameraAt(50f, 0f), 3.5f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -212,7 +200,7 @@ public class WheatTests {
 		Assert.True(basket.animation.isPlaying);
 		Engine.RunSeconds(2f);
 		Assert.Equal("animal", basket.transform.parent.name);
-		Assert.True(Until(() => Application.loadedLevelName == "shop", 15f));
+		Assert.True(World.Until(() => Application.loadedLevelName == "shop", 15f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 
@@ -220,24 +208,24 @@ public class WheatTests {
 	public void TheWholeGameFromTheShopDeliveryBackToTheShop() {
 		Loader.LoadGameForFruit(FruitType.Wheat, AnimalType.Bear, false);
 		Engine.Step();
-		Assert.True(Until(() => Application.loadedLevelName == WheatScene.Name && GameObject.Find("loader") == null, 5f));
+		Assert.True(World.Until(() => Application.loadedLevelName == WheatScene.Name && GameObject.Find("loader") == null, 5f));
 		Assert.Null(GameObject.Find("minigametester"));
 		Assert.NotNull(GameObject.Find("homebutton"));
 		PlayRake();
-		Assert.True(Until(() => CameraAt(10f, 0f), 3.5f));
+		Assert.True(World.Until(() => CameraAt(10f, 0f), 3.5f));
 		PlaySow();
-		Assert.True(Until(() => CameraAt(20f, 0f), 3.5f));
+		Assert.True(World.Until(() => CameraAt(20f, 0f), 3.5f));
 		PlayRain();
-		Assert.True(Until(() => CameraAt(30f, 0f), 13f));
+		Assert.True(World.Until(() => CameraAt(30f, 0f), 13f));
 		PlayHarvest();
 		// The box is grabbed as soon as its pieces lie in it, while the view still moves in: the pieces then
 		// drift back past the harvester.
-		Assert.True(Until(() => Object.FindObjectsOfType(typeof(GrainPiece)).Length == 30, 13f));
+		Assert.True(World.Until(() => Object.FindObjectsOfType(typeof(GrainPiece)).Length == 30, 13f));
 		Pointer.Up();
 		Pointer.Down("SiftBox");
 		Shake(100);
 		Pointer.Up();
-		Assert.True(Until(() => Application.loadedLevelName == "shop", 20f));
+		Assert.True(World.Until(() => Application.loadedLevelName == "shop", 20f));
 		Assert.Equal(0, Engine.errorCount);
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
@@ -59,7 +60,31 @@ public static class World {
 		Engine.Step();
 	}
 
+	/// Opens a scene as World.Open does; its MiniGameTester starts at the step at this path.
+	public static void OpenAt(string scene, string step) {
+		Open(scene);
+		Find("minigametester").GetComponent<MiniGameTester>().startAtStep = Find(step).GetComponent<GameStepInfo>();
+	}
+
 	public static GameObject Find(string path) {
 		return Pointer.Find(path);
+	}
+
+	/// Waits up to the given seconds for a condition, frame by frame.
+	public static bool Until(Func<bool> condition, float seconds) {
+		for (int i = 0; i < seconds * 50f && !condition(); i++) {
+			Engine.Step();
+		}
+		return condition();
+	}
+
+	/// The main camera has come to this x.
+	public static bool CameraAt(float x) {
+		return Mathf.Abs(Camera.main.transform.position.x - x) < 0.001f;
+	}
+
+	/// Moves the pointer to the world point (x, y).
+	public static void MoveTo(float x, float y) {
+		Pointer.Move(x.ToString(CultureInfo.InvariantCulture) + " " + y.ToString(CultureInfo.InvariantCulture));
 	}
 }
