@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Legacy Animation controls the game needs. Without a clip name they work on the animation's
-/// default clip (anim.clip). Setting a time never fires the clip's events; only playing past them
-/// does.
+/// Legacy Animation controls the game needs. SetToPercentage and SetToTime, and their AndPlay
+/// forms, work on the animation's default clip (anim.clip). Setting a time never fires the clip's
+/// events; only playing past them does.
 /// </summary>
 public static class AnimationHelper {
 	/// <summary>
@@ -11,7 +11,6 @@ public static class AnimationHelper {
 	/// speed of 1 resumes it where it was; a negative speed plays backwards.
 	/// </summary>
 	public static void SetPlaySpeed(Animation anim, float speed) {
-		if (anim == null) return;
 		foreach (AnimationState state in anim) {
 			state.speed = speed;
 		}
@@ -21,11 +20,7 @@ public static class AnimationHelper {
 	/// Sets the speed of the named clip's state only.
 	/// </summary>
 	public static void SetPlaySpeed(Animation anim, float speed, string clip) {
-		if (anim == null) return;
-		AnimationState state = anim[clip];
-		if (state != null) {
-			state.speed = speed;
-		}
+		anim[clip].speed = speed;
 	}
 
 	/// <summary>
@@ -34,7 +29,6 @@ public static class AnimationHelper {
 	/// </summary>
 	public static void SetToPercentage(Animation anim, float percentage) {
 		AnimationState state = GetClipState(anim);
-		if (state == null) return;
 		state.normalizedTime = percentage;
 		SampleStopped(anim, state);
 	}
@@ -44,7 +38,6 @@ public static class AnimationHelper {
 	/// </summary>
 	public static void SetToPercentageAndPlay(Animation anim, float percentage) {
 		AnimationState state = GetClipState(anim);
-		if (state == null) return;
 		// The time is set before Play, so Play goes on from there; a state played from 0 fires its
 		// events at 0 as with a plain Play.
 		state.normalizedTime = percentage;
@@ -57,7 +50,6 @@ public static class AnimationHelper {
 	/// </summary>
 	public static void SetToTime(Animation anim, float time) {
 		AnimationState state = GetClipState(anim);
-		if (state == null) return;
 		state.time = time;
 		SampleStopped(anim, state);
 	}
@@ -67,7 +59,6 @@ public static class AnimationHelper {
 	/// </summary>
 	public static void SetToTimeAndPlay(Animation anim, float time) {
 		AnimationState state = GetClipState(anim);
-		if (state == null) return;
 		state.time = time;
 		anim.Play(state.name);
 	}
@@ -78,30 +69,16 @@ public static class AnimationHelper {
 	/// need not be the one playing.
 	/// </summary>
 	public static void SetToEnd(Animation anim) {
-		if (anim == null) return;
-		bool anyPlaying = false;
 		foreach (AnimationState state in anim) {
 			if (state.enabled) {
-				anyPlaying = true;
 				state.speed = 0f;
 				state.normalizedTime = 1f;
 			}
 		}
-		if (anyPlaying) {
-			anim.Sample();
-		}
-		else {
-			// Nothing to hold: the default clip is shown at its end and left stopped, with its
-			// speed kept so a later Play() runs it again.
-			SetToPercentage(anim, 1f);
-		}
+		anim.Sample();
 	}
 
-	/// <summary>
-	/// The default clip's state, or null when there is no animation or no default clip.
-	/// </summary>
 	private static AnimationState GetClipState(Animation anim) {
-		if (anim == null || anim.clip == null) return null;
 		return anim[anim.clip.name];
 	}
 

@@ -5,16 +5,15 @@ using UnityEngine;
 /// not sound the same every time. Disabled, it leaves the pitch alone.
 /// </summary>
 public class AudioRandomPitch : MonoBehaviour {
-	public float minPitch = 0.9f;
-	public float maxPitch = 1.1f;
+	private const float MinPitch = 0.9f;
+	private const float MaxPitch = 1.1f;
 
 	private bool wasPlaying = false;
 
 	void Update() {
 		AudioSource source = audio;
-		if (source == null) return;
 		if (source.isPlaying && !wasPlaying) {
-			source.pitch = Random.Range(minPitch, maxPitch);
+			source.pitch = Random.Range(MinPitch, MaxPitch);
 		}
 		wasPlaying = source.isPlaying;
 	}

@@ -74,8 +74,8 @@ public class AudioVolumeControl : MonoBehaviour {
 	private void StartFade(float target, float seconds) {
 		fadeTarget = target;
 		float distance = Mathf.Abs(target - relativeVolume);
-		// A fade of no length, or with nothing left to fade, ends on the next Update.
-		fadeSpeed = (seconds > 0f && distance > 0f) ? distance / seconds : float.MaxValue;
+		// A fade with nothing left to fade ends on the next Update, so FadeOut still destroys.
+		fadeSpeed = distance > 0f ? distance / seconds : float.MaxValue;
 	}
 
 	void Update() {
@@ -93,9 +93,6 @@ public class AudioVolumeControl : MonoBehaviour {
 
 	private void ApplyVolume() {
 		ReadSavedVolumes();
-		AudioSource source = audio;
-		if (source != null) {
-			source.volume = relativeVolume * (isMusic ? musicVolume : soundVolume);
-		}
+		audio.volume = relativeVolume * (isMusic ? musicVolume : soundVolume);
 	}
 }

@@ -9,11 +9,11 @@ public class HoverMovement : MonoBehaviour {
 	/// <summary>
 	/// Largest distance from where the hover started, in world units.
 	/// </summary>
-	public float amplitude = 0.03f;
+	private const float Amplitude = 0.03f;
 	/// <summary>
 	/// Seconds for one swing there and back.
 	/// </summary>
-	public float period = 3f;
+	private const float Period = 3f;
 
 	private Vector3 direction = Vector3.up;
 	private bool hovering = true;
@@ -36,10 +36,10 @@ public class HoverMovement : MonoBehaviour {
 	}
 
 	void Update() {
-		if (!hovering || period <= 0f) return;
+		if (!hovering) return;
 		// Steps follow the slope of a sine, so over a whole swing they add up to nothing.
-		float angularSpeed = 2f * Mathf.PI / period;
-		float step = amplitude * angularSpeed * Mathf.Cos(phase * angularSpeed) * Time.deltaTime;
+		float angularSpeed = 2f * Mathf.PI / Period;
+		float step = Amplitude * angularSpeed * Mathf.Cos(phase * angularSpeed) * Time.deltaTime;
 		phase += Time.deltaTime;
 		transform.position += direction * step;
 	}

@@ -20,8 +20,7 @@ public static class LanguageManager {
 	/// </summary>
 	public static void Load(SystemLanguage language) {
 		texts = ReadTexts(language);
-		// A copy, so a listener may add or remove listeners while being told.
-		foreach (Action listener in new List<Action>(listeners)) {
+		foreach (Action listener in listeners) {
 			listener();
 		}
 	}
@@ -51,17 +50,9 @@ public static class LanguageManager {
 		listeners.Remove(listener);
 	}
 
-	/// <summary>
-	/// Read once; while the English texts cannot be found, an empty set is used and the read is
-	/// tried again next time.
-	/// </summary>
 	private static Dictionary<string, string> GetEnglishTexts() {
 		if (englishTexts == null) {
 			englishTexts = ReadTexts(DefaultLanguage);
-			if (englishTexts == null) {
-				Debug.Log("LanguageManager: no texts for " + DefaultLanguage);
-				return new Dictionary<string, string>();
-			}
 		}
 		return englishTexts;
 	}
@@ -79,7 +70,6 @@ public static class LanguageManager {
 			if (line.Length == 0 || line.StartsWith("#")) continue;
 			// Split at the first '=' only, so texts may contain '='.
 			int separator = line.IndexOf('=');
-			if (separator <= 0) continue;
 			result[line.Substring(0, separator).Trim()] = line.Substring(separator + 1).Trim();
 		}
 		return result;

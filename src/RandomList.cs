@@ -19,15 +19,11 @@ public class RandomList<T> {
 	}
 
 	/// <summary>
-	/// Each remaining item is equally likely. Returns the default value only when the source is
-	/// empty too.
+	/// Each remaining item is equally likely.
 	/// </summary>
 	public T GetAny() {
 		if (remaining.Count == 0) {
 			remaining.AddRange(source);
-		}
-		if (remaining.Count == 0) {
-			return default(T);
 		}
 		// Unity's Random, so a seeded run draws the same items; Range with ints excludes the
 		// maximum.

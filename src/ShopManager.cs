@@ -16,7 +16,6 @@ public class ShopManager : MonoBehaviour {
 	private FruitType fruit;
 	private AnimalType animal;
 	private bool delivered;
-	private bool vehicleLeft;
 	private ScreenPromotionScript promotion;
 	private CsVeggieConnector connector;
 	
@@ -85,8 +84,6 @@ public class ShopManager : MonoBehaviour {
 	/// game loads, with the bonus-game draw allowed.
 	/// </summary>
 	public void VehicleLeft(){
-		if(vehicleLeft) return;
-		vehicleLeft = true;
 		PersistentData data = PersistentStorageManager.data;
 		data.deliveryWaiting = false;
 		data.vehicleFruitType = FruitType.None;

@@ -23,9 +23,7 @@ public class UnityInputDetectorBehaviour : MonoBehaviour {
 	}
 	
 	public void addExternalListener(GameObject listener){
-		if(!externalListeners.Contains(listener)){
-			externalListeners.Add(listener);
-		}
+		externalListeners.Add(listener);
 	}
 	
 	public void removeExternalListener(GameObject listener){
@@ -60,7 +58,7 @@ public class UnityInputDetectorBehaviour : MonoBehaviour {
 				released.Send("OnTouchRelease");
 			}
 			foreach(UnityInputDetectorBehaviour detector in FindObjectsOfType(typeof(UnityInputDetectorBehaviour))){
-				// Checked at each send, since a receiver may disable or destroy detectors.
+				// Checked at each send, since a receiver may disable detectors.
 				if(IsLive(detector)) detector.Send("OnTouchReleaseAnywhere");
 			}
 		}
@@ -114,9 +112,7 @@ public class UnityInputDetectorBehaviour : MonoBehaviour {
 		// A copy, so listeners may add or remove listeners while they are called.
 		List<GameObject> listeners = new List<GameObject>(externalListeners);
 		foreach(GameObject listener in listeners){
-			if(listener != null){
-				listener.SendMessage(message, touch, SendMessageOptions.DontRequireReceiver);
-			}
+			listener.SendMessage(message, touch, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

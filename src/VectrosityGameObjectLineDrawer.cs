@@ -25,10 +25,6 @@ public partial class VectrosityGameObjectLineDrawer : MonoBehaviour
 
 	public void SetColor(Color _color) {
 		drawer.SetColor(_color);
-		// The hierarchy line (.2.cs) takes the colour too, while it exists.
-		if (vectorLine != null) {
-			SetHierarchyColor(_color);
-		}
 	}
 
 	/// <summary>
@@ -43,10 +39,6 @@ public partial class VectrosityGameObjectLineDrawer : MonoBehaviour
 	}
 	public void StopDrawing() {
 		drawer.StopDrawing();
-		// Stops the hierarchy line (.2.cs) too, while it exists.
-		if (vectorLine != null) {
-			StopHierarchyLine();
-		}
 	}
 	public void Clear() {
 		drawer.Clear();

@@ -11,13 +11,10 @@ namespace LorleMex
 
 		/// <summary>
 		/// The screen's width/height over 4/3: 1 on a 4:3 screen, more on wider screens (4/3 on
-		/// 16:9). 1 when the screen size is not known.
+		/// 16:9).
 		/// </summary>
 		public static float GetAspectFactor()
 		{
-			if (Screen.width <= 0 || Screen.height <= 0) {
-				return 1f;
-			}
 			return ((float)Screen.width / Screen.height) / ReferenceAspect;
 		}
 	}

@@ -9,22 +9,17 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 	public enum WrapMode {
-		Default = 0,
 		Once = 1,
 		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
+		PingPong = 4
 	}
 
 	public enum PlayMode {
-		StopSameLayer = 0,
-		StopAll = 4
+		StopSameLayer = 0
 	}
 
 	public enum AnimationPlayMode {
-		Stop = 0,
-		Queue = 1,
-		Mix = 2
+		Stop = 0
 	}
 
 	/// A call a clip makes at a time: functionName is sent to the animation's object with the one argument set.
@@ -59,9 +54,6 @@ namespace UnityEngine {
 		private readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
 		private float clipLength;
 
-		public AnimationClip() {
-		}
-
 		/// Stand-in only: Unity takes a clip's length from its curves, which the stand-in has none of.
 		public AnimationClip(string name, float length) {
 			this.name = name;
@@ -73,16 +65,6 @@ namespace UnityEngine {
 		}
 
 		public WrapMode wrapMode { get; set; }
-
-		public AnimationEvent[] events {
-			get { return eventList.ToArray(); }
-			set {
-				eventList.Clear();
-				foreach (AnimationEvent e in value) {
-					AddEvent(e);
-				}
-			}
-		}
 
 		/// Adds an event, kept in time order (after events at the same time).
 		public void AddEvent(AnimationEvent evt) {
@@ -142,8 +124,8 @@ namespace UnityEngine {
 			get { return clip != null ? clip.wrapMode : WrapMode.Once; }
 		}
 
-		/// Moves the time by speed × deltaTime, adding the events passed to fired in the order passed. A Once,
-		/// Default or ClampForever state stops at its end (or at 0 running back), keeping that time.
+		/// Moves the time by speed × deltaTime, adding the events passed to fired in the order passed. A state
+		/// that neither loops nor ping-pongs stops at its end (or at 0 running back), keeping that time.
 		internal void Advance(float deltaTime, List<AnimationEvent> fired) {
 			float end = length;
 			bool forward = speed * direction > 0f;
@@ -246,7 +228,7 @@ namespace UnityEngine {
 			return Play(animation, PlayMode.StopSameLayer);
 		}
 
-		/// Plays the named state and stops the others (the stand-in has one layer, so both modes stop all).
+		/// Plays the named state and stops the others (the stand-in has one layer).
 		public bool Play(string animation, PlayMode mode) {
 			AnimationState state = this[animation];
 			if (state == null) {
@@ -285,13 +267,6 @@ namespace UnityEngine {
 		/// Stops every state and rewinds it to 0, as Unity does.
 		public void Stop() {
 			foreach (AnimationState state in states) {
-				StopState(state);
-			}
-		}
-
-		public void Stop(string name) {
-			AnimationState state = this[name];
-			if (state != null) {
 				StopState(state);
 			}
 		}

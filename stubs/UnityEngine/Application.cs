@@ -6,10 +6,8 @@ using System.Globalization;
 namespace UnityEngine {
 
 	public enum RuntimePlatform {
-		OSXEditor = 0,
 		OSXPlayer = 1,
 		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13
@@ -84,11 +82,6 @@ namespace UnityEngine {
 
 		public static Object Load(string path) {
 			return Engine.LoadResource(path);
-		}
-
-		public static Object Load(string path, Type systemTypeInstance) {
-			Object found = Load(path);
-			return found != null && systemTypeInstance.IsInstanceOfType(found) ? found : null;
 		}
 	}
 }

@@ -42,40 +42,6 @@ namespace UnityEngine {
 			m_center = min + m_extents;
 		}
 
-		// Points on the surface count as inside.
-		public bool Contains(Vector3 point) {
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
-
-		// Boxes that only touch count as intersecting.
-		public bool Intersects(Bounds other) {
-			Vector3 lo = min, hi = max, olo = other.min, ohi = other.max;
-			return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
-		}
-
-		public void Encapsulate(Vector3 point) {
-			SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
-		}
-
-		public void Encapsulate(Bounds bounds) {
-			Encapsulate(bounds.min);
-			Encapsulate(bounds.max);
-		}
-
-		// Grows the size by amount on every axis.
-		public void Expand(float amount) {
-			m_extents += new Vector3(amount, amount, amount) * 0.5f;
-		}
-
-		public static bool operator ==(Bounds a, Bounds b) {
-			return a.m_center == b.m_center && a.m_extents == b.m_extents;
-		}
-
-		public static bool operator !=(Bounds a, Bounds b) {
-			return !(a == b);
-		}
-
 		public override bool Equals(object other) {
 			if (!(other is Bounds)) {
 				return false;

@@ -1,17 +1,9 @@
-// Stand-in for Unity's Camera and CameraClearFlags (UnityEngine): an orthographic view from the camera
+// Stand-in for Unity's Camera (UnityEngine): an orthographic view from the camera
 // transform's position and rotation (scale ignored) over the whole screen (Screen.width x Screen.height).
 // Every camera projects orthographically, even one not marked orthographic. Nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine {
-
-	public enum CameraClearFlags {
-		Skybox = 1,
-		Color = 2,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
-	}
 
 	public class Camera : Behaviour {
 
@@ -22,7 +14,6 @@ namespace UnityEngine {
 		private float size = 5f;
 		private float viewDepth;
 		private float near = 0.3f;
-		private CameraClearFlags clear = CameraClearFlags.Skybox;
 
 		internal Camera() {
 			cameras.Add(this);
@@ -64,11 +55,6 @@ namespace UnityEngine {
 		public float nearClipPlane {
 			get { return near; }
 			set { near = value; }
-		}
-
-		public CameraClearFlags clearFlags {
-			get { return clear; }
-			set { clear = value; }
 		}
 
 		/// The first enabled camera on an active object tagged "MainCamera", or null.

@@ -220,12 +220,9 @@ namespace UnityEngine {
 
 		private readonly Rigidbody otherBody;
 
-		private readonly Vector3 relative;
-
-		internal Collision(Collider other, Rigidbody otherBody, Vector3 relativeVelocity) {
+		internal Collision(Collider other, Rigidbody otherBody) {
 			this.other = other;
 			this.otherBody = otherBody;
-			relative = relativeVelocity;
 		}
 
 		public Collider collider {
@@ -237,18 +234,9 @@ namespace UnityEngine {
 			get { return otherBody; }
 		}
 
-		/// The other side's velocity minus the receiver's.
-		public Vector3 relativeVelocity {
-			get { return relative; }
-		}
-
 		/// The other side's Rigidbody object when it has one, else its collider's object.
 		public GameObject gameObject {
 			get { return otherBody != null ? otherBody.gameObject : other.gameObject; }
-		}
-
-		public Transform transform {
-			get { return gameObject.transform; }
 		}
 	}
 }

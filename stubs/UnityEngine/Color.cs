@@ -20,44 +20,9 @@ namespace UnityEngine {
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		// t is clamped to 0..1.
-		public static Color Lerp(Color from, Color to, float t) {
-			t = Mathf.Clamp01(t);
-			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t,
-				from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
-		}
-
-		public static Color operator +(Color x, Color y) {
-			return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-		}
-
-		public static Color operator -(Color x, Color y) {
-			return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-		}
-
-		public static Color operator *(Color x, Color y) {
-			return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-		}
-
-		public static Color operator *(Color x, float d) {
-			return new Color(x.r * d, x.g * d, x.b * d, x.a * d);
-		}
-
-		public static Color operator *(float d, Color x) {
-			return new Color(x.r * d, x.g * d, x.b * d, x.a * d);
-		}
-
-		public static Color operator /(Color x, float d) {
-			return new Color(x.r / d, x.g / d, x.b / d, x.a / d);
-		}
 
 		// Approximate, like Unity's (closer than 1e-5 as a 4D vector).
 		public static bool operator ==(Color x, Color y) {

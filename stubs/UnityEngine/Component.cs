@@ -40,28 +40,12 @@ namespace UnityEngine {
 		public Camera camera { get { return owner.camera; } }
 		public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
 
-		public bool CompareTag(string value) {
-			return owner.CompareTag(value);
-		}
-
 		public T GetComponent<T>() where T : Component {
 			return owner.GetComponent<T>();
 		}
 
 		public Component GetComponent(Type type) {
 			return owner.GetComponent(type);
-		}
-
-		public Component GetComponent(string type) {
-			return owner.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>() where T : Component {
-			return owner.GetComponents<T>();
-		}
-
-		public Component[] GetComponents(Type type) {
-			return owner.GetComponents(type);
 		}
 
 		public T GetComponentInChildren<T>() where T : Component {
@@ -80,40 +64,12 @@ namespace UnityEngine {
 			return owner.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public Component[] GetComponentsInChildren(Type type) {
-			return owner.GetComponentsInChildren(type);
-		}
-
 		public void SendMessage(string methodName) {
 			owner.SendMessage(methodName);
 		}
 
-		public void SendMessage(string methodName, object value) {
-			owner.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options) {
-			owner.SendMessage(methodName, options);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			owner.SendMessage(methodName, value, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) {
-			owner.SendMessageUpwards(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName) {
-			owner.BroadcastMessage(methodName);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter) {
-			owner.BroadcastMessage(methodName, parameter);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) {
-			owner.BroadcastMessage(methodName, parameter, options);
 		}
 
 		/// Called by the frame loop once a frame, after the scripts' Update, for engine components that

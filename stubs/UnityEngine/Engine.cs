@@ -50,10 +50,6 @@ namespace UnityEngine {
 			scenes[name] = build;
 		}
 
-		public static bool HasScene(string name) {
-			return scenes.ContainsKey(name);
-		}
-
 		/// Makes a resource that Resources.Load returns; a GameObject is taken out of the world first.
 		public static void RegisterResource(string path, Object resource) {
 			if (resource is GameObject) {
@@ -189,7 +185,7 @@ namespace UnityEngine {
 					Call(c, active ? "OnEnable" : "OnDisable");
 				}
 				if (!active && c is MonoBehaviour) {
-					StopCoroutines((MonoBehaviour)c, null);
+					StopCoroutines((MonoBehaviour)c);
 				}
 			}
 			foreach (Transform child in go.transform.children.ToArray()) {
@@ -367,10 +363,6 @@ namespace UnityEngine {
 			return found;
 		}
 
-		internal static bool HasMethod(Component c, string name) {
-			return FindMethod(c.GetType(), name, 0) != null;
-		}
-
 		internal static void Call(Component c, string name) {
 			CallWithResult(c, name, null, false);
 		}
@@ -396,7 +388,7 @@ namespace UnityEngine {
 			Guard(() => result = m.Invoke(c, args));
 			IEnumerator routine = result as IEnumerator;
 			if (routine != null && c is MonoBehaviour) {
-				StartCoroutine((MonoBehaviour)c, routine, m.Name);
+				StartCoroutine((MonoBehaviour)c, routine);
 			}
 			return result;
 		}
@@ -485,11 +477,7 @@ namespace UnityEngine {
 		}
 
 		internal static void CancelInvokes(MonoBehaviour target, string method) {
-			invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour target, string method) {
-			return invokes.Exists(i => i.target == target && i.method == method);
+			invokes.RemoveAll(i => i.target == target && i.method == method);
 		}
 
 		private static void RunInvokes() {
@@ -514,19 +502,18 @@ namespace UnityEngine {
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name) {
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
 			Coroutine co = new Coroutine();
 			co.owner = owner;
-			co.methodName = name;
 			co.routine = routine;
 			coroutines.Add(co);
 			Advance(co);
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string name) {
+		internal static void StopCoroutines(MonoBehaviour owner) {
 			foreach (Coroutine co in coroutines) {
-				if (co.owner == owner && (name == null || co.methodName == name)) {
+				if (co.owner == owner) {
 					co.finished = true;
 				}
 			}
@@ -541,8 +528,6 @@ namespace UnityEngine {
 			}
 			co.waitingFor = co.routine.Current;
 			co.resumeFrame = frameCount + 1;
-			WaitForSeconds wait = co.waitingFor as WaitForSeconds;
-			co.resumeTime = wait != null ? now + wait.seconds : now;
 		}
 
 		private static bool Ready(Coroutine co) {
@@ -552,7 +537,7 @@ namespace UnityEngine {
 			if (co.waitingFor is Coroutine) {
 				return ((Coroutine)co.waitingFor).finished;
 			}
-			return frameCount >= co.resumeFrame && now >= co.resumeTime - 1e-6;
+			return frameCount >= co.resumeFrame;
 		}
 
 		private static void RunCoroutines() {
@@ -624,25 +609,6 @@ namespace UnityEngine {
 		}
 
 		// ---- types ----
-
-		internal static Type FindType(string name) {
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) {
-				Type t = a.GetType(name);
-				if (t != null && typeof(Component).IsAssignableFrom(t)) {
-					return t;
-				}
-			}
-			return null;
-		}
-
-		internal static bool IsOfTypeName(Type type, string name) {
-			for (Type t = type; t != null; t = t.BaseType) {
-				if (t.Name == name) {
-					return true;
-				}
-			}
-			return false;
-		}
 
 		internal static Component[] TypedArray(Type type, List<Component> found) {
 			Array typed = Array.CreateInstance(type, found.Count);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's GameObject (UnityEngine): components, tags, layers, activation, lookups by name, path
-// and tag, and SendMessage/BroadcastMessage through the component's class chain.
+// and tag, and SendMessage through the component's class chain.
 using System;
 using System.Collections.Generic;
 
@@ -33,12 +33,6 @@ namespace UnityEngine {
 			this.name = name;
 			serial = Engine.Register(this);
 			AddComponent(typeof(Transform));
-		}
-
-		public GameObject(string name, params Type[] componentTypes) : this(name) {
-			foreach (Type type in componentTypes) {
-				AddComponent(type);
-			}
 		}
 
 		public GameObject gameObject {
@@ -86,13 +80,6 @@ namespace UnityEngine {
 			Engine.ActivationChanged(this, wasActive);
 		}
 
-		public void SetActiveRecursively(bool value) {
-			foreach (Transform child in transform) {
-				child.gameObject.SetActiveRecursively(value);
-			}
-			SetActive(value);
-		}
-
 		public bool CompareTag(string value) {
 			return tag == value;
 		}
@@ -103,11 +90,9 @@ namespace UnityEngine {
 
 		public Component AddComponent(Type type) {
 			foreach (object attribute in type.GetCustomAttributes(typeof(RequireComponent), true)) {
-				RequireComponent require = (RequireComponent)attribute;
-				foreach (Type required in new Type[] { require.m_Type0, require.m_Type1, require.m_Type2 }) {
-					if (required != null && GetComponent(required) == null) {
-						AddComponent(required);
-					}
+				Type required = ((RequireComponent)attribute).m_Type0;
+				if (GetComponent(required) == null) {
+					AddComponent(required);
 				}
 			}
 			Component component = (Component)Activator.CreateInstance(type, true);
@@ -117,10 +102,6 @@ namespace UnityEngine {
 			return component;
 		}
 
-		public Component AddComponent(string className) {
-			return AddComponent(Engine.FindType(className));
-		}
-
 		public T GetComponent<T>() where T : Component {
 			return GetComponent(typeof(T)) as T;
 		}
@@ -128,15 +109,6 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) {
 			foreach (Component c in components) {
 				if (!c.destroyed && type.IsInstanceOfType(c)) {
-					return c;
-				}
-			}
-			return null;
-		}
-
-		public Component GetComponent(string type) {
-			foreach (Component c in components) {
-				if (!c.destroyed && Engine.IsOfTypeName(c.GetType(), type)) {
 					return c;
 				}
 			}
@@ -186,10 +158,6 @@ namespace UnityEngine {
 			return (T[])GetComponentsInChildren(typeof(T), includeInactive);
 		}
 
-		public Component[] GetComponentsInChildren(Type type) {
-			return GetComponentsInChildren(type, false);
-		}
-
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) {
 			List<Component> found = new List<Component>();
 			CollectInChildren(type, includeInactive, found);
@@ -228,42 +196,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) {
-			bool received = false;
-			for (Transform t = transform; t != null; t = t.parent) {
-				received |= Engine.Deliver(t.gameObject, methodName, value);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver) {
-				Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
-			}
-		}
-
-		public void BroadcastMessage(string methodName) {
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter) {
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options) {
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) {
-			if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver) {
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver! (" + name + ")");
-			}
-		}
-
-		private bool Broadcast(string methodName, object parameter) {
-			bool received = Engine.Deliver(this, methodName, parameter);
-			foreach (Transform child in transform) {
-				received |= child.gameObject.Broadcast(methodName, parameter);
-			}
-			return received;
-		}
-
 		public static GameObject Find(string name) {
 			string[] path = name.Split('/');
 			bool fromRoot = name.StartsWith("/");
@@ -290,10 +222,6 @@ namespace UnityEngine {
 		public static GameObject FindGameObjectWithTag(string tag) {
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject FindWithTag(string tag) {
-			return FindGameObjectWithTag(tag);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) {

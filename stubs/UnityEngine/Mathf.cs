@@ -4,34 +4,19 @@ using System;
 namespace UnityEngine {
 	public struct Mathf {
 		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = (float)(Math.PI / 180.0);
 		public const float Rad2Deg = (float)(180.0 / Math.PI);
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Tan(float f) { return (float)Math.Tan(f); }
-		public static float Asin(float f) { return (float)Math.Asin(f); }
-		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Atan(float f) { return (float)Math.Atan(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int value) { return Math.Abs(value); }
 
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 
-		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-		// Rounds halves to even, as Unity does.
-		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
@@ -46,20 +31,8 @@ namespace UnityEngine {
 			return value > max ? max : value;
 		}
 
-		public static int Clamp(int value, int min, int max) {
-			if (value < min) {
-				return min;
-			}
-			return value > max ? max : value;
-		}
-
 		public static float Clamp01(float value) {
 			return Clamp(value, 0f, 1f);
-		}
-
-		// t is clamped to 0..1.
-		public static float Lerp(float from, float to, float t) {
-			return from + (to - from) * Clamp01(t);
 		}
 
 		public static float MoveTowards(float current, float target, float maxDelta) {
@@ -67,17 +40,6 @@ namespace UnityEngine {
 				return target;
 			}
 			return current + Sign(target - current) * maxDelta;
-		}
-
-		// Wraps t into 0..length.
-		public static float Repeat(float t, float length) {
-			return t - Floor(t / length) * length;
-		}
-
-		// Shortest signed difference between two angles in degrees, -180..180.
-		public static float DeltaAngle(float current, float target) {
-			float d = Repeat(target - current, 360f);
-			return d > 180f ? d - 360f : d;
 		}
 
 		// Equal within a millionth of the larger magnitude (or a few float epsilons near zero).

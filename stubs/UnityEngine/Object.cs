@@ -30,10 +30,6 @@ namespace UnityEngine {
 			return base.GetHashCode();
 		}
 
-		public int GetInstanceID() {
-			return base.GetHashCode();
-		}
-
 		private static bool IsNull(Object o) {
 			return ReferenceEquals(o, null) || o.destroyed;
 		}
@@ -62,12 +58,6 @@ namespace UnityEngine {
 		public static void Destroy(Object obj, float t) {
 			if (!IsNull(obj)) {
 				Engine.ScheduleDestroy(obj, Engine.now + t);
-			}
-		}
-
-		public static void DestroyImmediate(Object obj) {
-			if (!IsNull(obj)) {
-				Engine.DestroyNow(obj);
 			}
 		}
 
@@ -131,11 +121,5 @@ namespace UnityEngine {
 			t.rotation = rotation;
 			return copy;
 		}
-	}
-
-	public enum HideFlags {
-		None = 0,
-		HideInHierarchy = 1,
-		DontSave = 4
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Physics (UnityEngine): gravity, ignored layer pairs, ray casts, and the fixed step the
+// Stand-in for Unity's Physics (UnityEngine): fixed gravity, ignored layer pairs, ray casts, and the fixed step the
 // Engine runs after FixedUpdate. The step moves the bodies, then finds every pair of live colliders whose world
 // bounds overlap (a Rigidbody on at least one side, not both on one Rigidbody, layers not ignored) and sends
 // OnTriggerEnter/Stay/Exit (when either is a trigger) or OnCollisionEnter to both objects. The only collision
@@ -13,12 +13,11 @@ namespace UnityEngine {
 
 	public sealed class Physics {
 
-		private static readonly Vector3 DefaultGravity = new Vector3(0f, -9.81f, 0f);
+		private static readonly Vector3 Gravity = new Vector3(0f, -9.81f, 0f);
 
 		// Unity's built-in "Ignore Raycast" layer, left out of ray casts.
 		private const int IgnoreRaycastLayer = 2;
 
-		private static Vector3 gravityAcceleration = DefaultGravity;
 		private static readonly bool[] ignored = new bool[32 * 32];
 
 		// Every collider and body made since the last Reset, in creation order (destroyed ones are dropped).
@@ -70,11 +69,6 @@ namespace UnityEngine {
 			public object argument;
 		}
 
-		public static Vector3 gravity {
-			get { return gravityAcceleration; }
-			set { gravityAcceleration = value; }
-		}
-
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) {
 			ignored[(layer1 & 31) * 32 + (layer2 & 31)] = ignore;
 			ignored[(layer2 & 31) * 32 + (layer1 & 31)] = ignore;
@@ -96,20 +90,6 @@ namespace UnityEngine {
 			return found;
 		}
 
-		/// Every hit, nearest first.
-		public static RaycastHit[] RaycastAll(Ray ray, float distance = float.PositiveInfinity) {
-			List<RaycastHit> hits = new List<RaycastHit>();
-			Prune();
-			foreach (Collider c in colliders) {
-				RaycastHit hit;
-				if (Castable(c) && c.Raycast(ray, out hit, distance)) {
-					hits.Add(hit);
-				}
-			}
-			hits.Sort((x, y) => x.distance.CompareTo(y.distance));
-			return hits.ToArray();
-		}
-
 		private static bool Castable(Collider c) {
 			return c.Live && c.gameObject.layer != IgnoreRaycastLayer;
 		}
@@ -124,7 +104,7 @@ namespace UnityEngine {
 			bodies.Add(body);
 		}
 
-		/// Forgets the world, the touching pairs, gravity and the ignored layers (and the cameras).
+		/// Forgets the world, the touching pairs and the ignored layers (and the cameras).
 		internal static void Reset() {
 			colliders.Clear();
 			bodies.Clear();
@@ -134,7 +114,6 @@ namespace UnityEngine {
 			ended.Clear();
 			messages.Clear();
 			Array.Clear(ignored, 0, ignored.Length);
-			gravityAcceleration = DefaultGravity;
 			stepCount = 0;
 			Camera.Forget();
 		}
@@ -144,7 +123,7 @@ namespace UnityEngine {
 			Prune();
 			for (int i = 0; i < bodies.Count; i++) {
 				Rigidbody body = bodies[i];
-				body.Integrate(dt, gravityAcceleration, body.gameObject != null && body.gameObject.activeInHierarchy);
+				body.Integrate(dt, Gravity, body.gameObject != null && body.gameObject.activeInHierarchy);
 			}
 			Gather();
 			Resolve();
@@ -242,7 +221,7 @@ namespace UnityEngine {
 			}
 		}
 
-		// Boxes that only touch overlap, as Bounds.Intersects has it.
+		// Boxes that only touch overlap.
 		private static bool Overlap(ref Entry a, ref Entry b) {
 			if (a.minX > b.maxX || a.maxX < b.minX || a.minY > b.maxY || a.maxY < b.minY || a.minZ > b.maxZ || a.maxZ < b.minZ) {
 				return false;
@@ -283,10 +262,8 @@ namespace UnityEngine {
 			if (trigger) {
 				Both(key, "OnTriggerEnter");
 			} else {
-				Vector3 va = a.body != null ? a.body.velocity : Vector3.zero;
-				Vector3 vb = b.body != null ? b.body.velocity : Vector3.zero;
-				Send(a.collider, "OnCollisionEnter", new Collision(b.collider, b.body, vb - va));
-				Send(b.collider, "OnCollisionEnter", new Collision(a.collider, a.body, va - vb));
+				Send(a.collider, "OnCollisionEnter", new Collision(b.collider, b.body));
+				Send(b.collider, "OnCollisionEnter", new Collision(a.collider, a.body));
 			}
 		}
 

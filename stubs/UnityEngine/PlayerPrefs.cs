@@ -49,11 +49,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public static void DeleteAll() {
-			values.Clear();
-			Write();
-		}
-
 		private static void Write() {
 			if (file == null) {
 				return;

@@ -104,39 +104,6 @@ namespace UnityEngine {
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		// Normalised linear blend, t clamped to 0..1.
-		public static Quaternion Lerp(Quaternion from, Quaternion to, float t) {
-			t = Mathf.Clamp01(t);
-			if (Dot(from, to) < 0f) {
-				to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-			}
-			return Normalized(new Quaternion(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t,
-				from.z + (to.z - from.z) * t, from.w + (to.w - from.w) * t));
-		}
-
-		// Spherical blend along the shorter arc, t clamped to 0..1.
-		public static Quaternion Slerp(Quaternion from, Quaternion to, float t) {
-			t = Mathf.Clamp01(t);
-			double d = Dot(from, to);
-			if (d < 0.0) {
-				to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-				d = -d;
-			}
-			if (d > 0.9995) {
-				return Lerp(from, to, t);
-			}
-			double theta = Math.Acos(d);
-			double s = Math.Sin(theta);
-			float fa = (float)(Math.Sin((1.0 - t) * theta) / s);
-			float fb = (float)(Math.Sin(t * theta) / s);
-			return new Quaternion(from.x * fa + to.x * fb, from.y * fa + to.y * fb, from.z * fa + to.z * fb, from.w * fa + to.w * fb);
-		}
-
-		static Quaternion Normalized(Quaternion q) {
-			float n = (float)Math.Sqrt(Dot(q, q));
-			return n > 0f ? new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n) : identity;
-		}
-
 		// Applies rhs first, then lhs.
 		public static Quaternion operator *(Quaternion lhs, Quaternion rhs) {
 			return new Quaternion(

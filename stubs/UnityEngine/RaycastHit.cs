@@ -13,9 +13,5 @@ namespace UnityEngine {
 			get { return m_collider; }
 			internal set { m_collider = value; }
 		}
-
-		public Transform transform {
-			get { return m_collider != null ? m_collider.transform : null; }
-		}
 	}
 }

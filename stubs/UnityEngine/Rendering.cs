@@ -92,14 +92,9 @@ namespace UnityEngine {
 	public class Texture : Object {
 
 		internal int w;
-		internal int h;
 
 		public virtual int width {
 			get { return w; }
-		}
-
-		public virtual int height {
-			get { return h; }
 		}
 	}
 
@@ -111,7 +106,6 @@ namespace UnityEngine {
 
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) {
 			w = width;
-			h = height;
 		}
 	}
 

@@ -15,7 +15,6 @@ namespace UnityEngine {
 		FreezeRotationX = 16,
 		FreezeRotationY = 32,
 		FreezeRotationZ = 64,
-		FreezePosition = 14,
 		FreezeRotation = 112,
 		FreezeAll = 126
 	}
@@ -23,8 +22,7 @@ namespace UnityEngine {
 	public enum ForceMode {
 		Force = 0,
 		Acceleration = 5,
-		Impulse = 1,
-		VelocityChange = 2
+		Impulse = 1
 	}
 
 	public class Rigidbody : Component {
@@ -94,10 +92,6 @@ namespace UnityEngine {
 				case ForceMode.Impulse: pushChange += force / bodyMass; break;
 				default: pushChange += force; break;
 			}
-		}
-
-		public void AddTorque(Vector3 torque) {
-			AddTorque(torque, ForceMode.Force);
 		}
 
 		public void AddTorque(Vector3 torque, ForceMode mode) {

@@ -1,7 +1,5 @@
 // Stand-in for Unity's TextAsset (UnityEngine): a text file the layouts register as a resource
 // (Resources.Load), e.g. the language texts. Made with TextAsset(text), the constructor later Unity versions have.
-using System.Text;
-
 namespace UnityEngine {
 
 	public class TextAsset : Object {
@@ -14,10 +12,6 @@ namespace UnityEngine {
 
 		public string text {
 			get { return content; }
-		}
-
-		public byte[] bytes {
-			get { return Encoding.UTF8.GetBytes(content); }
 		}
 	}
 }

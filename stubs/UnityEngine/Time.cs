@@ -4,14 +4,12 @@ namespace UnityEngine {
 
 	public class Time {
 
-		private static float scale = 1f;
-
 		public static float time {
 			get { return (float)Engine.now; }
 		}
 
 		public static float deltaTime {
-			get { return Engine.FrameTime * scale; }
+			get { return Engine.FrameTime; }
 		}
 
 		public static float smoothDeltaTime {
@@ -28,11 +26,6 @@ namespace UnityEngine {
 
 		public static int frameCount {
 			get { return Engine.frameCount; }
-		}
-
-		public static float timeScale {
-			get { return scale; }
-			set { scale = value; }
 		}
 	}
 }

@@ -125,18 +125,6 @@ namespace UnityEngine {
 			return new Vector3(Divide(unrotated.x, localScale.x), Divide(unrotated.y, localScale.y), Divide(unrotated.z, localScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) {
-			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction) {
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		public void Translate(Vector3 translation) {
-			Translate(translation, Space.Self);
-		}
-
 		public void Translate(Vector3 translation, Space relativeTo) {
 			position += relativeTo == Space.World ? translation : rotation * translation;
 		}
@@ -156,10 +144,6 @@ namespace UnityEngine {
 			} else {
 				rotation = change * rotation;
 			}
-		}
-
-		public void Rotate(float x, float y, float z) {
-			Rotate(new Vector3(x, y, z), Space.Self);
 		}
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle) {
@@ -194,15 +178,6 @@ namespace UnityEngine {
 			foreach (Transform child in new List<Transform>(children)) {
 				child.parent = null;
 			}
-		}
-
-		public bool IsChildOf(Transform other) {
-			for (Transform t = this; t != null; t = t.parentTransform) {
-				if (t == other) {
-					return true;
-				}
-			}
-			return false;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Vector2 (UnityEngine): a 2D vector, convertible to and from Vector3.
+// Stand-in for Unity's Vector2 (UnityEngine): a 2D vector.
 using System;
 using System.Globalization;
 
@@ -14,34 +14,11 @@ namespace UnityEngine {
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-		public static Vector2 right { get { return new Vector2(1f, 0f); } }
 
-		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-
-		public Vector2 normalized {
-			get {
-				float m = magnitude;
-				return m > 1e-5f ? this / m : zero;
-			}
-		}
-
-		public void Normalize() {
-			this = normalized;
-		}
-
-		public void Set(float newX, float newY) {
-			x = newX;
-			y = newY;
-		}
 
 		public static float Distance(Vector2 a, Vector2 b) {
 			return (a - b).magnitude;
-		}
-
-		public static float Dot(Vector2 a, Vector2 b) {
-			return a.x * b.x + a.y * b.y;
 		}
 
 		// t is clamped to 0..1.
@@ -58,36 +35,12 @@ namespace UnityEngine {
 			return new Vector2(a.x - b.x, a.y - b.y);
 		}
 
-		public static Vector2 operator -(Vector2 a) {
-			return new Vector2(-a.x, -a.y);
-		}
-
 		public static Vector2 operator *(Vector2 a, float d) {
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public static Vector2 operator *(float d, Vector2 a) {
 			return new Vector2(a.x * d, a.y * d);
 		}
 
 		public static Vector2 operator /(Vector2 a, float d) {
 			return new Vector2(a.x / d, a.y / d);
-		}
-
-		public static bool operator ==(Vector2 a, Vector2 b) {
-			return (a - b).sqrMagnitude < 9.999999e-11f;
-		}
-
-		public static bool operator !=(Vector2 a, Vector2 b) {
-			return !(a == b);
-		}
-
-		public static implicit operator Vector2(Vector3 v) {
-			return new Vector2(v.x, v.y);
-		}
-
-		public static implicit operator Vector3(Vector2 v) {
-			return new Vector3(v.x, v.y, 0f);
 		}
 
 		public override bool Equals(object other) {

@@ -14,17 +14,11 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public Vector3(float x, float y) : this(x, y, 0f) {
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -41,24 +35,8 @@ namespace UnityEngine {
 			this = normalized;
 		}
 
-		public void Set(float newX, float newY, float newZ) {
-			x = newX;
-			y = newY;
-			z = newZ;
-		}
-
-		public void Scale(Vector3 scale) {
-			x *= scale.x;
-			y *= scale.y;
-			z *= scale.z;
-		}
-
 		public static Vector3 Scale(Vector3 a, Vector3 b) {
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		}
-
-		public static Vector3 Normalize(Vector3 value) {
-			return value.normalized;
 		}
 
 		public static float Dot(Vector3 a, Vector3 b) {
@@ -77,14 +55,6 @@ namespace UnityEngine {
 		public static float Angle(Vector3 from, Vector3 to) {
 			float d = Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f);
 			return (float)Math.Acos(d) * Mathf.Rad2Deg;
-		}
-
-		public static Vector3 Min(Vector3 a, Vector3 b) {
-			return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
-		}
-
-		public static Vector3 Max(Vector3 a, Vector3 b) {
-			return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
 		}
 
 		// t is clamped to 0..1.
@@ -138,10 +108,6 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 operator *(Vector3 a, float d) {
-			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator *(float d, Vector3 a) {
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's WWW (UnityEngine): a real HTTP GET run in the background from the constructor. A
 // coroutine that yields it resumes once isDone (the Engine polls it). error is null on success and a message
-// on failure or a non-2xx status. LoadImageIntoTexture reads the image's size from its PNG, JPEG or GIF header.
+// on failure or a non-2xx status. LoadImageIntoTexture reads the image's width from its PNG, JPEG or GIF header.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -36,10 +36,6 @@ namespace UnityEngine {
 			done = true;
 		}
 
-		public string url {
-			get { return address; }
-		}
-
 		public bool isDone {
 			get { return done; }
 		}
@@ -67,28 +63,25 @@ namespace UnityEngine {
 			}
 		}
 
-		/// Gives the texture the image's width and height; data that is no PNG, JPEG or GIF leaves it as it is.
+		/// Gives the texture the image's width; data that is no PNG, JPEG or GIF leaves it as it is.
 		public void LoadImageIntoTexture(Texture2D tex) {
 			byte[] b = bytes;
-			int w, h;
-			if (ImageSize(b, out w, out h)) {
+			int w;
+			if (ImageWidth(b, out w)) {
 				tex.w = w;
-				tex.h = h;
 			}
 		}
 
-		private static bool ImageSize(byte[] b, out int w, out int h) {
-			w = h = 0;
+		private static bool ImageWidth(byte[] b, out int w) {
+			w = 0;
 			// PNG: signature, then the IHDR chunk with width and height, big-endian.
 			if (b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G') {
 				w = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
-				h = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
 				return true;
 			}
 			// GIF: "GIF87a" or "GIF89a", then the screen width and height, little-endian.
 			if (b.Length >= 10 && b[0] == 'G' && b[1] == 'I' && b[2] == 'F') {
 				w = b[6] | (b[7] << 8);
-				h = b[8] | (b[9] << 8);
 				return true;
 			}
 			// JPEG: walk the segments to a start-of-frame marker (C0-CF but C4, C8, CC): height, then width.
@@ -101,7 +94,6 @@ namespace UnityEngine {
 						continue;
 					}
 					if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC) {
-						h = (b[i + 5] << 8) | b[i + 6];
 						w = (b[i + 7] << 8) | b[i + 8];
 						return true;
 					}

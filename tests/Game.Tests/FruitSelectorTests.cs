@@ -54,21 +54,12 @@ public class FruitSelectorTests {
 		}
 	}
 
-	[Theory]
-	[InlineData(FruitType.BlueBerry, "minigame1fetchseeds")]
-	[InlineData(FruitType.RaspBerry, "minigame1fetchseeds")]
-	[InlineData(FruitType.StrawBerry, "minigame1fetchseeds")]
-	[InlineData(FruitType.Banana, "minigame2")]
-	[InlineData(FruitType.Coconut, "minigame2")]
-	[InlineData(FruitType.Apple, "minigame2")]
-	[InlineData(FruitType.Orange, "minigame2")]
-	[InlineData(FruitType.Tomato, "minigame3")]
-	[InlineData(FruitType.Carrot, "minigame4carrots")]
-	[InlineData(FruitType.Potato, "minigame4carrots")]
-	[InlineData(FruitType.Corn, "minigame5cron")]
-	[InlineData(FruitType.Wheat, "minigame6")]
-	[InlineData(FruitType.None, "")]
-	public void EachFruitHasItsScene(FruitType fruit, string scene) {
-		Assert.Equal(scene, Loader.GetSceneForFruit(fruit));
+	[Fact]
+	public void EachFruitHasItsScene() {
+		Dictionary<string, string> scenes = new Dictionary<string, string> { { "berries", "minigame1fetchseeds" }, { "tree fruit", "minigame2" },
+			{ "Tomato", "minigame3" }, { "roots", "minigame4carrots" }, { "Corn", "minigame5cron" }, { "Wheat", "minigame6" }, { "None", "" } };
+		foreach (FruitType fruit in System.Enum.GetValues(typeof(FruitType))) {
+			Assert.Equal(scenes[Group(fruit)], Loader.GetSceneForFruit(fruit));
+		}
 	}
 }

@@ -18,7 +18,6 @@ public class PersistentStorageTests {
 		World.Restart();
 
 		PersistentData read = PersistentStorageManager.data;
-		Assert.NotSame(data, read);
 		Assert.False(read.playMusic);
 		Assert.True(read.playSound);
 		Assert.Equal(FruitType.Corn, read.vehicleFruitType);

@@ -47,11 +47,16 @@ public class PromotionTests : IDisposable {
 		return File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "icon.png"));
 	}
 
-	/// Runs frames, giving the network time between them, until the condition holds or 3000 frames have run.
-	private static bool Until(Func<bool> done) {
-		for (int i = 0; i < 3000 && !done(); i++) {
+	/// Runs frames, giving the network time between them, until the condition holds or 3000 frames have run;
+	/// with `all`, then the rest of the 3000, so that what follows comes at the same frame in every run.
+	private static bool Until(Func<bool> done, bool all = false) {
+		int i = 0;
+		for (; i < 3000 && !done(); i++) {
 			Engine.Step();
 			Thread.Sleep(2);
+		}
+		if (all) {
+			Engine.RunFrames(3000 - i);
 		}
 		return done();
 	}
@@ -128,7 +133,7 @@ public class PromotionTests : IDisposable {
 			Serve(new byte[2000]);
 		}
 		World.Open("shop");
-		Assert.True(Until(() => UnityEngine.Object.FindObjectOfType(typeof(CrossPromotionScript)) == null));
+		Assert.True(Until(() => UnityEngine.Object.FindObjectOfType(typeof(CrossPromotionScript)) == null, true));
 		if (smallIcon) {
 			Assert.Equal(4, server.icons);
 		}
@@ -137,11 +142,9 @@ public class PromotionTests : IDisposable {
 		Assert.False(World.Find("screenpromotion/PromotionalImage").renderer.enabled);
 		Pointer.Tap("screenpromotion");
 		Assert.Null(Opened());
-		FruitType fruit = PersistentStorageManager.data.vehicleFruitType;
 		Pointer.Tap("delivery/pandabarrow/pile");
 		Engine.RunSeconds(5f);
-		// The frames run while waiting on the network vary, and with them the draw of a bonus game.
-		Assert.Contains(Application.loadedLevelName, new string[] { Loader.GetSceneForFruit(fruit), "minigame8lawn", "minigame10sortingtools" });
+		Assert.Equal(SortingToolsScene.Name, Application.loadedLevelName);
 		Assert.Equal(0, Engine.errorCount);
 	}
 }
