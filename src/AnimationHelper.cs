@@ -28,20 +28,14 @@ public static class AnimationHelper {
 	/// its speed unchanged: a later Play() starts from that point.
 	/// </summary>
 	public static void SetToPercentage(Animation anim, float percentage) {
-		AnimationState state = GetClipState(anim);
-		state.normalizedTime = percentage;
-		SampleStopped(anim, state);
+		SetToTime(anim, percentage * GetClipState(anim).length);
 	}
 
 	/// <summary>
 	/// Plays the default clip from a share of its length (0 to 1), at its current speed.
 	/// </summary>
 	public static void SetToPercentageAndPlay(Animation anim, float percentage) {
-		AnimationState state = GetClipState(anim);
-		// The time is set before Play, so Play goes on from there; a state played from 0 fires its
-		// events at 0 as with a plain Play.
-		state.normalizedTime = percentage;
-		anim.Play(state.name);
+		SetToTimeAndPlay(anim, percentage * GetClipState(anim).length);
 	}
 
 	/// <summary>
@@ -59,6 +53,8 @@ public static class AnimationHelper {
 	/// </summary>
 	public static void SetToTimeAndPlay(Animation anim, float time) {
 		AnimationState state = GetClipState(anim);
+		// The time is set before Play, so Play goes on from there; a state played from 0 fires its
+		// events at 0 as with a plain Play.
 		state.time = time;
 		anim.Play(state.name);
 	}
