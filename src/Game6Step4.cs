@@ -203,7 +203,7 @@ public class Game6Step4 : MonoBehaviour {
 			remainingOnRow = WheatPerRow;
 			// Input is blocked while the harvester drives off screen and back in.
 			allowClick = false;
-			Vector3 pos = transform.Find("Wheats/Row"+currentRow+"/Wheat1").position;
+			Vector3 pos = rowPosition;
 			if(movingLeft) {
 				pos.x = leftPoint.position.x;
 			} else {

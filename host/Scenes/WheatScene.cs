@@ -119,7 +119,7 @@ public static class WheatScene {
 		for (int r = 1; r <= 2; r++) {
 			GameObject row = Layout.Make("Row" + r, wheats, 0f, r == 1 ? 0.3f : -0.4f);
 			for (int i = 1; i <= 7; i++) {
-				// Wheat1 is cut last in its row: CompletedWheat looks it up after the row's 7th cut.
+				// Game6Step4 takes each row's height from its Wheat1 when the row starts.
 				float x = (r == 1 ? -0.9f : 0.9f) + (r == 1 ? 0.3f : -0.3f) * (i - 1);
 				GameObject wheat = Layout.Make("Wheat" + i, row, x, 0f);
 				wheat.AddComponent<Wheat>();

@@ -170,6 +170,25 @@ public class WheatTests {
 		Assert.Equal(0, Engine.errorCount);
 	}
 
+	/// Turned back over row 1's last two wheats, the harvester cuts Wheat1 before the row's last wheat; the row
+	/// still ends, row 2 comes in and the step completes.
+	[Fact]
+	public void TheHarvesterTurnedBackCutsRowOnesWheat1BeforeItsLastWheatAndStillTakesRowTwoThenTheSiftBoxComes() {
+		OpenAt("step4");
+		Transform row1 = World.Find("step4/Wheats/Row1").transform;
+		Pointer.Command("down 29.25 0.0");
+		Engine.RunSeconds(6f);
+		Pointer.Up();
+		Assert.Equal(2, row1.childCount);
+		Pointer.Command("down 30.5 0.0");
+		Assert.True(World.Until(() => row1.Find("Wheat1") == null, 1f));
+		Assert.NotNull(row1.Find("Wheat2"));
+
+		PlayHarvest();
+		Assert.True(World.Until(() => CameraAt(40f, 0f), 13f));
+		Assert.Equal(0, Engine.errorCount);
+	}
+
 	[Fact]
 	public void ShakingTheSiftBoxDropsEveryChaffThenTheBasketComes() {
 		OpenAt("sift");
