@@ -174,6 +174,7 @@ public static class CarrotsScene {
 		step.AddComponent<Game4Step4>();
 		GameObject basket = Layout.Make("EndSequenceBasket", step, 0.95f, 0.3f);
 		Layout.Trigger(basket, 0.5f, 0.35f);
+		Layout.Floor(basket, -0.17f, 0.5f, 1f);
 		Layout.Sprite(basket, "basket");
 		basket.AddComponent<EndSequenceBasket>();
 		Layout.Animate(basket, false, Layout.Clip("basketup", 0.5f));

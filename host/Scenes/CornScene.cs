@@ -166,9 +166,7 @@ public static class CornScene {
 		basket.stepId = stepId;
 		basket.doSparkle = true;
 		Layout.Trigger(go, 0.7f, 0.3f);
-		GameObject floor = Layout.Make("floor", go, 0f, -0.12f);
-		Layout.Box(floor, 0.7f, 0.06f);
-		floor.layer = 2;
+		Layout.Floor(go, -0.12f, 0.7f, 1f);
 		Layout.Sprite(go, "basket");
 		Layout.Sound(go, "SoundSlideIn");
 		Layout.Sound(go, "SoundFallInBasket");

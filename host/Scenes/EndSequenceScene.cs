@@ -1,7 +1,8 @@
 // "endsequence": the overlay every game scene gets. EndSequence with the five animal collections, its sounds,
 // texture loader and own camera, the "animal" that pops in from the basket, the confetti, and the
-// "PickFruitSound" the fruit pieces play. It has its own area at (0,-100) and no GameStepInfo. The test basket
-// sits outside the view; only a run of this scene on its own hands it over.
+// "PickFruitSound" the fruit pieces play. It has its own area at (0,100), above every game's view (a dragged
+// piece below the main camera's view counts as fallen), and no GameStepInfo. The test basket sits outside the
+// view; only a run of this scene on its own hands it over.
 using UnityEngine;
 
 public static class EndSequenceScene {
@@ -9,7 +10,7 @@ public static class EndSequenceScene {
 	public const string Name = "endsequence";
 
 	public static void Build() {
-		GameObject root = Layout.Make("endsequence", null, 0f, -100f);
+		GameObject root = Layout.Make("endsequence", null, 0f, 100f);
 		EndSequence end = root.AddComponent<EndSequence>();
 		Layout.Animate(root, false, Layout.Clip("tocenter", 1.5f));
 		GameObject collections = Layout.Make("collections", root, 0f, 0f);

@@ -191,6 +191,7 @@ public static class FetchSeedsScene {
 		GameObject basket = Layout.Make("EndSequenceBasket", step, 1f, -0.1f);
 		basket.AddComponent<EndSequenceBasket>();
 		Layout.Trigger(basket, 0.4f, 0.4f);
+		Layout.Floor(basket, -0.2f, 0.4f, 1f);
 		Layout.Animate(basket, false, Layout.Clip("basketin", 0.5f));
 		Layout.Sound(basket, "FruitInBasketSound");
 		Layout.Make("animalpoint", basket, 0f, 0.3f);

@@ -158,6 +158,7 @@ public static class TomatoScene {
 		GameObject glass = Layout.Make("Glass", step, 0f, -1.6f);
 		glass.AddComponent<GlassBehaviour>();
 		Layout.Trigger(glass, 0.6f, 0.45f).size = new Vector3(0.6f, 0.45f, 3f);
+		Layout.Floor(glass, -0.22f, 0.6f, 3f);
 		glass.layer = 2;
 		Layout.Sprite(glass, "glass");
 		Sparkle(glass, "AreaSparkle");
@@ -211,6 +212,7 @@ public static class TomatoScene {
 		GameObject basket = Layout.Make("EndSequenceBasket", step, 0f, -1.6f);
 		basket.AddComponent<EndSequenceBasket>();
 		Layout.Trigger(basket, 0.6f, 0.4f);
+		Layout.Floor(basket, -0.2f, 0.6f, 1f);
 		basket.layer = 2;
 		Layout.Sprite(basket, "basket");
 		Layout.Sound(basket, "FruitInBasketSound");

@@ -216,6 +216,7 @@ public static class TreeFruitScene {
 		GameObject trigger = Layout.Make("trigger", basket, 0f, 0.1f);
 		trigger.layer = 2;
 		Layout.Trigger(trigger, 0.5f, 0.3f).size = new Vector3(0.5f, 0.3f, 3f);
+		Layout.Floor(basket, -0.05f, 0.5f, 3f);
 		trigger.AddComponent<BasketTrigerBehaviour>();
 		Layout.Sound(trigger, "BasketInSound");
 		Layout.Make("animalpoint", basket, 0f, 0.3f);
