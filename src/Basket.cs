@@ -2,14 +2,10 @@ using UnityEngine;
 
 public class Basket : MonoBehaviour {
 
-	/// <summary>
-	/// A field initializer runs when the component is constructed, so the carrot must already exist
-	/// by then.
-	/// </summary>
-	GameObject carrot = GameObject.Find ("carrot").gameObject;
+	GameObject carrot;
 	// Use this for initialization
 	void Start () {
-	
+		carrot = GameObject.Find ("carrot").gameObject;
 	}
 	
 	// Update is called once per frame

@@ -43,8 +43,8 @@ public class Bug : MonoBehaviour
 
 		// The rotation centre lies 0.17 units to the right of the start position.
 		axis1 = new Vector3(transform.position.x + 0.17f, transform.position.y, transform.position.z);
-		// Used as the rotation axis, so the circle depends on the start position vector.
-		axis2 = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+		// The screen's normal, pointing at the camera, so the bug circles clockwise in its plane.
+		axis2 = Vector3.back;
 		orginalZ = transform.position.z;
 		
 		bugscream1 = GameObject.Find("scream1").GetComponent<AudioSource>();

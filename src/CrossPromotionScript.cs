@@ -37,9 +37,6 @@ public class CrossPromotionScript : MonoBehaviour
 	}
 	
 	void Awake () {
-		//Delete previous accounts uuid, to make sure that uuid is updated for new accounts
-		PlayerPrefs.DeleteKey("uuid");
-		
 		Init ();
 	}
 	

@@ -31,6 +31,7 @@ public class DragRotate : MonoBehaviour
 		if (dragging) {
 			// convert to viewport coordinates on unit circle
 			Vector3 current = Camera.mainCamera.WorldToViewportPoint(transform.position);
+			current.z = 0f;
 			// Previous and current pointer both become directions from the object's centre in
 			// viewport space.
 			Vector3 prevPointVector = lastDragScreenPoint - current;
@@ -45,7 +46,7 @@ public class DragRotate : MonoBehaviour
 			currPointVector.Normalize();
 			
 			// get angle	
-			float angle = Vector3.Angle(prevPointVector, currPointVector) * Mathf.Rad2Deg;
+			float angle = Vector3.Angle(prevPointVector, currPointVector);
 			// Positive z of the cross product means counter-clockwise, so the angle is made
 			// positive.
 			bool left = Vector3.Cross(prevPointVector, currPointVector).z > 0;

@@ -265,8 +265,8 @@ public class EndSequenceFruitPiece : MonoBehaviour
 
 
 			// A loose piece that touches one already in the basket counts as entering the basket
-			// itself.
-			if ( !basket.IsPieceRemaining( otherPiece ) ) {
+			// itself; touching anything that is not a piece does not.
+			if ( otherPiece != null && !basket.IsPieceRemaining( otherPiece ) ) {
 
 				basket.SendMessage( "OnTriggerEnter", collider, SendMessageOptions.DontRequireReceiver );
 

@@ -186,7 +186,7 @@ public class Harvester : MonoBehaviour {
 		// Play then SetFrame then Stop shows one fixed frame.
 		pile.Play();
 		
-		pile.SetFrame(frameId);
+		pile.SetFrame(Mathf.Max(frameId, 0));
 		pile.Stop();
 	}
 	bool isStepStarted = false;

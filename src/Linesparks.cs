@@ -34,6 +34,7 @@ public class Linesparks : MonoBehaviour {
 	/// </summary>
 	void OnTouchReleaseAnywhere(UnityInputDetectorTouch touch)
 	{
+		CancelInvoke ("Spark");
 		particleEmitter.emit = false;
 		Vector3 temp = origPosition;
 		temp.z = transform.position.z;

@@ -12,9 +12,10 @@ public class MiniGameTester : MonoBehaviour {
 	private bool active = false;
 	
 	private void Awake(){
-		// Only the first tester survives; extras destroy themselves.
+		// Only the first tester found survives; extras destroy themselves (Destroy is deferred, so
+		// each of them still finds the others).
 		MiniGameTester[] testers = FindObjectsOfType(typeof(MiniGameTester)) as MiniGameTester[];
-		if(testers.Length > 1)
+		if(testers.Length > 1 && testers[0] != this)
 		{
 			Destroy(gameObject);
 			return;

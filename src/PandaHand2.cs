@@ -47,6 +47,7 @@ public class PandaHand2 : MonoBehaviour
 		holdingItem.transform.localPosition = offset;
 		
 		PlayHandInSound();
+		animation["pandahandup"].speed = 1;
 		animation.Play("pandahandup");
 	}
 	

@@ -20,7 +20,7 @@ public class ParentsPageManager: MonoBehaviour
 	void Start()
 	{
 		//Prepare the parental settings
-		LanguageManager.Load(Application.systemLanguage);
+		LanguageManager.Load(PersistentStorageManager.data.language);
 		showPromotionToggle = prepareToggle("promotiontoggle", PersistentStorageManager.data.showPromotion);
 		soundToggle = prepareToggle("soundtoggle", PersistentStorageManager.data.playSound);
 		musicToggle = prepareToggle("musictoggle", PersistentStorageManager.data.playMusic);

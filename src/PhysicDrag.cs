@@ -31,7 +31,7 @@ public class PhysicDrag : MonoBehaviour
 			worldpos.z = 0;		
 			
 			// get position of item in world coordinates
-			Vector3 itemPos = collider.bounds.center + transform.position;
+			Vector3 itemPos = collider.bounds.center;
 			itemPos.z = 0;			
 			// make a vector from item to mouse
 			Vector3 force = worldpos - itemPos;

@@ -45,6 +45,7 @@ public class Rake : MonoBehaviour
 	private void OnDragEnd()
 	{
 		emitter.emit = false;
+		ploughLandSound.Stop();
 	}
 	
 	private void OnTouch(UnityInputDetectorTouch touch)

@@ -72,9 +72,11 @@ public class Raven : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// A touch during the outward flight also sends the bird back, starting a new MoveTo.
+	/// A touch during the outward flight also sends the bird back, starting a new MoveTo; a bird
+	/// not yet sent out, or already returning, ignores touches.
 	/// </summary>
 	void OnTouch(UnityInputDetectorTouch touch){
+		if(myStatus == Status.Halted || myStatus == Status.Returning) return;
 		DropFeathers();
 		ReturnToStart();
 	}

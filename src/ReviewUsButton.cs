@@ -6,7 +6,7 @@ public class ReviewUsButton : MonoBehaviour
 	
 	void Start()
 	{
-		if(PlayerPrefs.GetString("subscribeLink") != null)
+		if(PlayerPrefs.HasKey("reviewUsLink"))
         {
 		    reviewUsLink = PlayerPrefs.GetString("reviewUsLink");
         }	

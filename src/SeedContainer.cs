@@ -222,7 +222,8 @@ public class SeedContainer : MonoBehaviour
 		transform.collider.enabled = false;
 		EmitStars();
 		isWatered = true;
-		FadeOutGrowSound();
+		// The loop fades out only when no other container is still being watered.
+		if (wateringList.Count == 0) FadeOutGrowSound();
 		starsound.audio.Play();
 		Game1Step4 game1step4 = FindObjectOfType(typeof(Game1Step4)) as Game1Step4;
 		game1step4.WateredContainer(); 

@@ -71,6 +71,7 @@ public class ShovelBehaviour : MonoBehaviour
 				ResetWhileDig();							//复位
 				TweenToStart();					
 			}else if(sequence.IsSequenceCompleted()){	//如果完成
+				isDragging = false;
 				hole.AppearHole();								//出现(实际是由尺寸为1变成0.1）
 				TweenToTarget();
 			}else{
@@ -170,8 +171,10 @@ public class ShovelBehaviour : MonoBehaviour
 		animatedSprite.renderer.enabled = false;
 		particleEmitter.emit = false;
 		Debug.Log ("theHoleIndex = " + theHoleIndex);
+		End();
 
-		// With index 1 the shovel returns to the start for another dig; at 2 nothing happens here.
+		// End has moved the index on to the next hole (and the shovel to its start) or finished the
+		// dig, so the index is 2 or more here.
 		if(theHoleIndex < 2){		//只洞有除第一个以外的洞时
 			TweenToStart();					//重复
 		}else{
@@ -179,8 +182,8 @@ public class ShovelBehaviour : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Nothing in these files calls End; once the index passes 2 the shovel slides away and
-	/// Game3Step1 is told digging is done.
+	/// Runs after each dump; once the index passes 2 the shovel slides away and Game3Step1 is told
+	/// digging is done.
 	/// </summary>
 	void End (){			//最后
 		digHoleSound.Play();

@@ -69,6 +69,7 @@ public class SiftBox : MonoBehaviour {
 	
 	private void OnDragStart(){
 		lastPosition = transform.position;
+		lastInput = Input.mousePosition;
 		dragging = true;
 		siftBoxSound.Play();
 		// Any return tween still running is stopped so it does not fight the drag.
@@ -77,6 +78,7 @@ public class SiftBox : MonoBehaviour {
 	
 	private void OnDragEnd(){
 		dragging = false;
+		force = Vector3.zero;
 		siftBoxSound.Stop();
 		iTweenParams backParam = new iTweenParams();
 		backParam.time = 1f;

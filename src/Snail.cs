@@ -196,6 +196,6 @@ public class Snail : MonoBehaviour {
 	}
 	
 	void OnDestroy() {
-		
+		instances.Remove(this);
 	}
 }

@@ -279,8 +279,11 @@ public class SnailBehaviour : MonoBehaviour
 		scaredTrans.renderer.enabled = false;
 		myTrans.position = oldPosition;
 		myTrans.localEulerAngles = Vector3.zero;
+		rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
 		animation.Play ("SnailFadeAnimation");
-		aniSprite.Play ();
-		MoveToLeft ();
+		if (canMove) {
+			aniSprite.Play ();
+			MoveToLeft ();
+		}
 	}
 }

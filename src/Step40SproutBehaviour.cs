@@ -43,9 +43,10 @@ public class Step40SproutBehaviour : MonoBehaviour {
 			if(!isLibFinish){
 				AnimationHelper.SetPlaySpeed(animation,1.0f,"libAnimation");
 				animation.Play("libAnimation");
-				// Cancels a pending pause so a fade-out does not cut the sound just restarted.
+				// Cancels a pending pause so a fade-out does not cut the sound; a sound still playing
+				// is not started again.
 				CancelInvoke("StopGrowSound");
-				growSound.Play();
+				if(!growSound.isPlaying) growSound.Play();
 				growSound.GetComponent<AudioVolumeControl>().FadeIn(0.25f);
 			}
 			else{

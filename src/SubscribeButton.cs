@@ -6,7 +6,7 @@ public class SubscribeButton : MonoBehaviour
 	
 	void Start()
 	{
-		if(PlayerPrefs.GetString("subscribeLink") != null)
+		if(PlayerPrefs.HasKey("subscribeLink"))
         {
 		    subscribeLink = PlayerPrefs.GetString("subscribeLink");
         }	

@@ -15,8 +15,8 @@ public class Sweep : MonoBehaviour {
 	
 	void OnCollisionEnter (Collision col) {
 		
-		// Pushes whatever the broom touches away from its center.
-		col.rigidbody.AddExplosionForce(50f, transform.position, 0.5f);
+		// Pushes whatever body the broom touches away from its center.
+		if (col.rigidbody != null) col.rigidbody.AddExplosionForce(50f, transform.position, 0.5f);
 	}
 	void Push() {
 	}

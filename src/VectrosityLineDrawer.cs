@@ -62,8 +62,8 @@ public class VectrosityLineDrawer : MonoBehaviour
 	}
 
 	public void StartDrawing() {
-		// Restarting discards the previous point list, but an existing line graphic stays until
-		// the next second point replaces it.
+		// Restarting discards the previous point list; the previous line graphic stays until the
+		// next second point replaces it.
 		points = new List<Vector3>();
 		drawing = true;
 	}
@@ -102,6 +102,7 @@ public class VectrosityLineDrawer : MonoBehaviour
 		points.Add(point);
 		// The line graphic needs two points, so it is built only when the second point arrives.
 		if( points.Count == 2 ) {
+			Clear();
 			lineGraphic = new VectorLine(string.Empty, points.ToArray(), material, lineWidth, LineType.Continuous, Joins.Fill);
 		}
 		DrawPoints(points);

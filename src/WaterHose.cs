@@ -62,7 +62,7 @@ public class WaterHose : MonoBehaviour {
         }
 
         dragging = true;
-        transform.position = mousePos;
+        transform.position = mousePos + offset;
     }
 
     /// <summary>

@@ -24,8 +24,8 @@ public class WateringArea : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// touchingPlant is cleared at the end of every frame and set again by OnTriggerStay, so a
-		// frame with no growing plant in the trigger fades the grow sound out over 0.5 s and
+		// touchingPlant is cleared before every physics step and set again by OnTriggerStay, so a
+		// step with no growing plant in the trigger fades the grow sound out over 0.5 s and
 		// pauses it.
 		if (touchingPlant == false && allowPlaySound == false) {
 			touchingPlant = false;
@@ -35,7 +35,9 @@ public class WateringArea : MonoBehaviour {
 			growSound.GetComponent<AudioVolumeControl>().FadeOut(0.5f, false);
 			Invoke("StopGrowSound", 0.5f);
 		}
-		
+	}
+	
+	void FixedUpdate () {
 		touchingPlant = false;
 	}
 	

@@ -104,9 +104,9 @@ public class WateringJug : MonoBehaviour
 	
 	public void StopGrowPlantIn(GameObject go)
 	{
-		// Returns early when nothing is being watered, so a later exit after StopWatering does
-		// nothing.
-		if (currentlyWatering == null) return;
+		// Returns early when nothing, or another container, is being watered, so a later exit
+		// after StopWatering does nothing.
+		if (currentlyWatering == null || go != currentlyWatering) return;
 		
 		SeedContainer container = go.GetComponent<SeedContainer>();
 		container.PauseWateringAnimation();

@@ -60,7 +60,7 @@ public class spiderspawner : MonoBehaviour
 		Vector3 randvect = Camera.main.transform.position;
 		randvect.z += 1f; 
 		randvect.x += distrange;
-		// pos1 is never set here, so it stays at its default.
+		// pos1 is the previous spawn, so two spiders never share an offset.
 		if (randvect.x == pos1.x)
 		{
 			if (randvect.x > 0)
@@ -72,6 +72,7 @@ public class spiderspawner : MonoBehaviour
 				randvect.x += 0.2f;
 			}
 		}
+		pos1 = randvect;
 		return randvect;
 	}
 }

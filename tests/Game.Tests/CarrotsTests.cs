@@ -241,6 +241,16 @@ public class CarrotsTests {
 	}
 
 	[Fact]
+	public void AVegetableLetGoOntoTheGroundBesideTheBasketIsNotCaught() {
+		OpenAt("step4");
+		Layout.Box(Layout.Make("ground", null, 38.9f, -0.6f), 0.6f, 0.06f);
+		Pull(1, 38.9f, 0.6f);
+		Engine.RunSeconds(1f);
+		Assert.Empty(World.Find("step4/EndSequenceBasket").GetComponentsInChildren<EndSequenceFruitPiece>());
+		Assert.Equal(0, Engine.errorCount);
+	}
+
+	[Fact]
 	public void ACarrotGameOpenedOnItsOwnPlaysThroughToTheShop() {
 		World.Open(CarrotsScene.Name);
 		Engine.RunSeconds(0.5f);

@@ -124,6 +124,14 @@ public class FetchSeedsTests {
 	[Fact]
 	public void TurningThePacketPoursTheSeedsAndGoesOnToPlanting() {
 		Open(2, FruitType.BlueBerry);
+		// The finger moving straight away from the packet's pivot does not turn it.
+		Transform packet = World.Find("seedspackage2").transform;
+		At("down", 20.3f, 0f);
+		Engine.Step();
+		float angle = packet.rotation.eulerAngles.z;
+		At("move", 20.8f, 0f);
+		Assert.Equal(angle, packet.rotation.eulerAngles.z, 3);
+		Pointer.Up();
 		Pour();
 		Engine.RunSeconds(1f);
 		Assert.True(World.Find("seed3").transform.position.y < -2f);
@@ -164,6 +172,16 @@ public class FetchSeedsTests {
 	public void TappingTheBugsThatAreLeftGoesOnToRipening() {
 		Open(5, FruitType.BlueBerry);
 		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType(typeof(Bug)).Length);
+		// A ladybug (bug1 or bug4) circles, in the screen's plane, the point 0.17 to the right of where it started.
+		Engine.RunSeconds(2f);
+		foreach (int i in new int[] { 1, 4 }) {
+			GameObject ladybug = World.Find("bug" + i);
+			if (ladybug != null) {
+				Vector3 start = new Vector3(i == 1 ? 49.1f : 50.9f, -0.1f, 0f);
+				Assert.True(Vector3.Distance(ladybug.transform.position, start) > 0.1f);
+				Assert.Equal(0.17f, Vector3.Distance(ladybug.transform.position, start + new Vector3(0.17f, 0f, 0f)), 3);
+			}
+		}
 		Bugs();
 		Assert.True(Reach(6));
 		Assert.Equal(0, Engine.errorCount);

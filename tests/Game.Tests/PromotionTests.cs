@@ -121,8 +121,24 @@ public class PromotionTests : IDisposable {
 		Assert.Equal("mailto:news@example.org", Opened());
 		Pointer.Tap("parentspage/likebutton");
 		Assert.Equal("http://www.facebook.com/sampleappmaker", Opened());
+		// Back in the shop, the new promotion's copy keeps the stored uuid.
+		Pointer.Tap("parentspage/homebutton");
+		Engine.RunSeconds(4f);
+		Assert.Equal("uuid-12", PlayerPrefs.GetString("uuid"));
 		Assert.Equal(1, server.acks);
 		Assert.Equal(0, Engine.errorCount);
+	}
+
+	[Fact]
+	public void WithNoStoredLinksTheParentsButtonsOpenTheirOwn() {
+		World.Open(ParentsPageScene.Name);
+		World.Find("parentspage/reviewbutton").GetComponent<ReviewUsButton>().reviewUsLink = "https://example.org/own";
+		World.Find("parentspage/subscribebutton").GetComponent<SubscribeButton>().subscribeLink = "mailto:own@example.org";
+		Engine.RunSeconds(1f);
+		Pointer.Tap("parentspage/reviewbutton");
+		Assert.Equal("https://example.org/own", Opened());
+		Pointer.Tap("parentspage/subscribebutton");
+		Assert.Equal("mailto:own@example.org", Opened());
 	}
 
 	[Theory]

@@ -29,6 +29,11 @@ public class PrototypesTests {
 
 	[Fact]
 	public void EachSnailDrawnOffItsLeafDanglesFallsAndFadesAndTheLastOneHandsOverToTheHole() {
+		// The scene is left once with every snail on its leaf (and its step manager); those snails are not
+		// waited for.
+		World.Open(PrototypesScene.Name);
+		Engine.RunSeconds(0.5f);
+		Object.Destroy(((GameStepManager)Object.FindObjectOfType(typeof(GameStepManager))).gameObject);
 		World.Open(PrototypesScene.Name);
 		Engine.RunSeconds(0.5f);
 		GameObject first = World.Find("snail/plant/leaf1/spot/Snail(Clone)");

@@ -196,7 +196,7 @@ public class WheatTests {
 		Assert.Equal(30, Object.FindObjectsOfType(typeof(GrainPiece)).Length);
 		Transform box = World.Find("SiftBox").transform;
 		Pointer.Down("SiftBox");
-		Shake(20);
+		Shake(40);
 		World.MoveTo(40.6f, 0f);
 		Assert.Equal(0.2f, Vector3.Distance(box.position, new Vector3(40f, 0f, 0f)), 3);
 		int dropped = 0;
@@ -204,7 +204,11 @@ public class WheatTests {
 			dropped += chaff.rigidbody.useGravity ? 1 : 0;
 		}
 		Assert.InRange(dropped, 1, 29);
+		// Let go, the box pushes the pieces no more.
+		Pointer.Up();
+		Assert.Equal(Vector3.zero, box.GetComponent<SiftBox>().GetForce());
 
+		Pointer.Down("SiftBox");
 		Shake(100);
 		Assert.Null(box.GetComponent<Drag>());
 		Pointer.Up();
