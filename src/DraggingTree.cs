@@ -27,7 +27,7 @@ public class DraggingTree : MonoBehaviour {
 		dust.emit = false;
 		sound = transform.Find("sound").GetComponent< AudioSource >();
 		step = GameObject.Find("step3").GetComponent<Game2Step3>();
-		renderer = GetComponent<Renderer>();
+		renderer = (Renderer)GetComponentInChildren(typeof(Renderer));
 	}
 	
 	public void Show() 
