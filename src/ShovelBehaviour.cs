@@ -171,14 +171,9 @@ public class ShovelBehaviour : MonoBehaviour
 		animatedSprite.renderer.enabled = false;
 		particleEmitter.emit = false;
 		Debug.Log ("theHoleIndex = " + theHoleIndex);
-		End();
 
-		// End has moved the index on to the next hole (and the shovel to its start) or finished the
-		// dig, so the index is 2 or more here.
-		if(theHoleIndex < 2){		//只洞有除第一个以外的洞时
-			TweenToStart();					//重复
-		}else{
-		}
+		// End moves on to the next hole (and the shovel to its start) or finishes the dig.
+		End();
 	}
 
 	/// <summary>

@@ -60,7 +60,7 @@ public class spiderspawner : MonoBehaviour
 		Vector3 randvect = Camera.main.transform.position;
 		randvect.z += 1f; 
 		randvect.x += distrange;
-		// pos1 is the previous spawn, so two spiders never share an offset.
+		// pos1 is the previous spawn; a spawn at its x moves 0.2 toward x = 0 (one at 0 stays).
 		if (randvect.x == pos1.x)
 		{
 			if (randvect.x > 0)
