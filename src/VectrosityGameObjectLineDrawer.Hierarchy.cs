@@ -65,7 +65,7 @@ public partial class VectrosityGameObjectLineDrawer : MonoBehaviour {
 		}
 	}
 	
-	// Stop Vectrose
+	// Stop the Vectrosity line
 	public void StopHierarchyLine() {
 		if (vectorLine != null) {
 			VectorLineStop();
@@ -73,7 +73,7 @@ public partial class VectrosityGameObjectLineDrawer : MonoBehaviour {
 		UpdateLine();
 	}
 	
-	// Initiate Vectrose
+	// Initiate the Vectrosity line
 	// NOTE: Updates the line
 	public void StartHierarchyLine() {
 		VectorLineDrawBeforeStarting(true);
