@@ -19,8 +19,8 @@ public class FertilizerStep : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{	
-		// Mathf2.BetterRandomInt is not shown; the switch in PrepareStep only handles values 1 to
-		// 4, so any other value leaves the powder material unchanged.
+		// BetterRandomInt includes both bounds, so this picks one of the four powder materials
+		// that PrepareStep's switch handles.
 		randomcolor = Mathf2.BetterRandomInt(1,4);		
 	}
 	

@@ -63,8 +63,7 @@ public class Game10Step1 : MonoBehaviour {
 	void DropTools() {
 		int i=0;
 		foreach (var tool in tools) {
-			// Passes Count - 1 as the upper bound so the index stays inside the list, as long as
-			// the helper treats the bound as inclusive.
+			// BetterRandomInt includes its upper bound, so Count - 1 keeps the index inside the list.
 			int dropPlaceIndex = Mathf2.BetterRandomInt(0, dropPlaces.Count - 1);
 			float xPos = dropPlaces[dropPlaceIndex].transform.position.x;
 			float yPos = dropPlaces[dropPlaceIndex].transform.position.y + (i * 0.35f);

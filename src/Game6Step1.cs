@@ -11,7 +11,7 @@ using UnityEngine;
 
 public class Game6Step1 : MonoBehaviour {
 	/// <summary>
-	/// Name shown: the image whose uncovered share ends the step; destroyed when done.
+	/// The image whose uncovered share ends the step; destroyed when done.
 	/// </summary>
 	CutOutImage field = null;
 	PandaHand hand = null;

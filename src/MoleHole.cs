@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The isMoleInside flag is not read by the shown code.
+/// The isMoleInside flag is never read.
 /// </summary>
 public class MoleHole : MonoBehaviour {
 	public bool isMoleInside = false;

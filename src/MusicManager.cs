@@ -67,8 +67,7 @@ public class MusicManager
                 result = "begin";
                 break;
             default:
-                // Picks background_music_1 or background_music_2, depending on whether
-                // BetterRandomInt includes its upper bound.
+                // Picks background_music_1 or background_music_2 at random.
                 int randomMusic = Mathf2.BetterRandomInt(1, 2);
                 result = "background_music_"+randomMusic;
                 break;

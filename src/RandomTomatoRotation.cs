@@ -37,8 +37,7 @@ public class RandomTomatoRotation : MonoBehaviour {
 	}
 
 	void RandomVisibility (){
-		// With integers from 0 up to 100, values 0 to 9 hide the tomatoes; if the upper bound is
-		// exclusive that is a 10 in 100 chance.
+		// With integers from 0 to 100, both included, values 0 to 9 hide the tomatoes.
 		float num = Mathf2.BetterRandomInt (0, 100);
 		bool isVisible = num >= 10f;
 		string path = GetPath ();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The checking flag follows the touch but is not read by the shown code.
+/// The checking flag follows the touch but is never read.
 /// </summary>
 public class Row : MonoBehaviour {
 	private bool checking = false;

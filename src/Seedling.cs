@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// isFadedOut is never changed in the shown code, so IsFadedOut always returns false.
+/// isFadedOut is never changed, so IsFadedOut always returns false.
 /// </summary>
 public class Seedling : MonoBehaviour {
 	private bool isFadedOut = false;

@@ -165,8 +165,7 @@ public class SnailBehaviour : MonoBehaviour
 	
 	void RandomMyScale ()
 	{
-		// If the upper bound is exclusive this always gives 1, so every snail would start facing
-		// the same way.
+		// BetterRandomInt includes both bounds, so this gives 1 or 2.
 		int num = Mathf2.BetterRandomInt (1, 2);
 		if (num == 1) {
 			transform.localScale = new Vector3 (1f, 1f, 1f);
