@@ -20,8 +20,8 @@ public class Bug : MonoBehaviour
 	private tk2dAnimatedSprite animSprite;
 
 	private bool isMoving;
-	private Vector3 axis1;
-	private Vector3 axis2;
+	private Vector3 rotationCentre;
+	private Vector3 rotationAxis;
 	private float orginalZ;
 	
 	private List<FlyTarget> flyTargets;
@@ -42,9 +42,9 @@ public class Bug : MonoBehaviour
 		step = FindObjectOfType( typeof( BugStep ) ) as BugStep;
 
 		// The rotation centre lies 0.17 units to the right of the start position.
-		axis1 = new Vector3(transform.position.x + 0.17f, transform.position.y, transform.position.z);
+		rotationCentre = new Vector3(transform.position.x + 0.17f, transform.position.y, transform.position.z);
 		// The screen's normal, pointing at the camera, so the bug circles clockwise in its plane.
-		axis2 = Vector3.back;
+		rotationAxis = Vector3.back;
 		orginalZ = transform.position.z;
 		
 		bugscream1 = GameObject.Find("scream1").GetComponent<AudioSource>();
@@ -104,7 +104,7 @@ public class Bug : MonoBehaviour
 		else  bugscream1.audio.Play();
 		
 		step.BugWasTouched(this.gameObject);
-		CkeckType();
+		CheckType();
 		
 	}
 
@@ -112,7 +112,7 @@ public class Bug : MonoBehaviour
 	{		
 		Vector3 rotation = transform.rotation.eulerAngles;
 		// Turns 60 degrees per second around the centre point.
-		transform.RotateAround(axis1, axis2, LadybugSpeed * Time.deltaTime);
+		transform.RotateAround(rotationCentre, rotationAxis, LadybugSpeed * Time.deltaTime);
 		// Resets rotation so the spin from RotateAround is replaced by the z turn kept below.
 		transform.rotation = Quaternion.identity;
 		rotation.z -= LadybugSpeed * Time.deltaTime;
@@ -129,22 +129,22 @@ public class Bug : MonoBehaviour
 	
 	private void FlyToRandomTarget()
 	 {
-		int randBug;
-		bool isTargetFree = true;
+		int targetIndex;
+		bool isTargetOccupied = true;
 		// Loops until an unoccupied target is picked, so at least one target must be free.
 		do 
 		{			
-			randBug = Mathf2.BetterRandomInt(0, flyTargets.Count-1);
-			isTargetFree = flyTargets[randBug].isOccupied;
-		} while (isTargetFree == true);
+			targetIndex = Mathf2.BetterRandomInt(0, flyTargets.Count-1);
+			isTargetOccupied = flyTargets[targetIndex].isOccupied;
+		} while (isTargetOccupied == true);
 					
-		flyTargets[randBug].isOccupied = true;
+		flyTargets[targetIndex].isOccupied = true;
 	 	// Releases the previous target only after taking the new one, so a bug cannot pick the
 	 	// spot it stands on.
 	 	if (oldFlyTarget)  oldFlyTarget.isOccupied = false;
-		oldFlyTarget = flyTargets[randBug];
+		oldFlyTarget = flyTargets[targetIndex];
 
-		Vector3 flyToPosition = flyTargets[randBug].transform.position;
+		Vector3 flyToPosition = flyTargets[targetIndex].transform.position;
 		flyToPosition.z = transform.position.z;		
 		// Runs after oldFlyTarget is set to the new target, so it faces toward where the bug is
 		// about to fly.
@@ -177,7 +177,7 @@ public class Bug : MonoBehaviour
 		}
 	}
 	
-	void CkeckType()
+	void CheckType()
 	{
 		if (bugType.Equals(BugTypes.Insect)) step.DecreaseKilledInsect();
 	}

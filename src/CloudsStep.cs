@@ -20,7 +20,7 @@ public class CloudsStep : MonoBehaviour
 	public PlantType plantType;
 	
 	private GameObject background;
-	private GameObject darkCoulds;
+	private GameObject darkClouds;
 	private int darkcloudsCount;
 	private ParticleEmitter starEmiter;
 	private GameObject butterfly;
@@ -40,7 +40,7 @@ public class CloudsStep : MonoBehaviour
 		soundRainBow = transform.FindChild("SoundRainbow").audio;
 		
 		background = transform.Find("background-1").gameObject;
-		darkCoulds = transform.Find("dark-bg").gameObject;
+		darkClouds = transform.Find("dark-bg").gameObject;
 		starEmiter = transform.Find("StarsEmiter").GetComponent<ParticleEmitter>();
 		wheats = new List<Wheat>(GetComponentsInChildren<Wheat>());
 		corns = new List<Corn>(GetComponentsInChildren<Corn>());
@@ -48,7 +48,7 @@ public class CloudsStep : MonoBehaviour
 		// Color takes 0–1 channels, so 255 clamps to white; alpha 0 hides the rainbow until it
 		// plays.
 		rainbow.GetComponent<tk2dPropertyAnimator>().color = new Color(255,255,255,0);
-		DisableBorderds(true);
+		DisableBorders(true);
 		PreparePlantType();
 	}
 
@@ -71,7 +71,7 @@ public class CloudsStep : MonoBehaviour
 	
 	private void StartStep()
 	{
-		MoveCouldsToField();
+		MoveCloudsToField();
 	}
 	
 	private void PreparePlantType()
@@ -111,7 +111,7 @@ public class CloudsStep : MonoBehaviour
 		return result;
 	}
 	
-	private void MoveCouldsToField()
+	private void MoveCloudsToField()
 	{
 		foreach (var cloud in clouds) {
 			
@@ -121,10 +121,10 @@ public class CloudsStep : MonoBehaviour
 	
 	private void EnableBorders()
 	{
-		DisableBorderds(false);
+		DisableBorders(false);
 	}
 	
-	private void DisableBorderds(bool disable)
+	private void DisableBorders(bool disable)
 	{
 		GameObject border1 = transform.Find("border-1").gameObject;
 		GameObject border2 = transform.Find("border-2").gameObject;
@@ -177,14 +177,14 @@ public class CloudsStep : MonoBehaviour
 		// next step at 10.5 s.
 		Invoke("MoveCloudsAway", 3f);
 		// Cleared so the dark layers play to their end instead of pausing again.
-		darkCoulds.GetComponent<AnimationStepPlayer>().stopAtPlaceholder = false;
+		darkClouds.GetComponent<AnimationStepPlayer>().stopAtPlaceholder = false;
 		background.GetComponent<AnimationStepPlayer>().stopAtPlaceholder = false;
 		Invoke("EndStep", 7f);
 	}
 	
 	private void DarkenTheFarm()
 	{
-		darkCoulds.GetComponent<AnimationStepPlayer>().PlayToNextPlaceholder();
+		darkClouds.GetComponent<AnimationStepPlayer>().PlayToNextPlaceholder();
 		background.GetComponent<AnimationStepPlayer>().PlayToNextPlaceholder();
 		// Delay lets the farm darken before the plants grow.
 		Invoke("GrowPlants", 1.2f);
@@ -196,13 +196,13 @@ public class CloudsStep : MonoBehaviour
 		
 		starEmiter.emit = true;
 		
-		ShowRaindow();
+		ShowRainbow();
 
 		Invoke("StopEmitStars", 1.5f);
 		Invoke("ToNextStep", 3.5f);
 	}
 	
-	private void ShowRaindow()
+	private void ShowRainbow()
 	{
 		soundRainBow.Play();
 		rainbow.animation.Play();
@@ -228,7 +228,7 @@ public class CloudsStep : MonoBehaviour
 	private void MakeFarmSunny()
 	{
 		background.animation.Play("fieldbright");
-		darkCoulds.animation.Play("darkcloudsfadeout");
+		darkClouds.animation.Play("darkcloudsfadeout");
 	}
 	
 	private void StopEmitStars()

@@ -124,7 +124,7 @@ public class CrossPromotionScript : MonoBehaviour
 			{
 				// Up to 3 retries follow the first download, so at most 4 attempts before giving
 				// up.
-				if(AssertTextureRedownloadsReached())
+				if(TextureRedownloadLimitReached())
 				{
 					Debug.Log("Texture cannot be redownloaded");
 					Destroy(this.gameObject);
@@ -148,7 +148,7 @@ public class CrossPromotionScript : MonoBehaviour
 	 /// <summary>
 	 /// True once the retry count reaches textureRedownloadsLimit.
 	 /// </summary>
-	 private bool AssertTextureRedownloadsReached()
+	 private bool TextureRedownloadLimitReached()
 	 {
 		bool _yes = false;
 		

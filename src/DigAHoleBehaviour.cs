@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DigAHoleBehaviour : MonoBehaviour {
 	
-	private GameObject pandaHans;
+	private GameObject pandaHand;
 	private GameObject Step1Hole;
 	private GameObject Step1Sprout;
 	private float touchTimer;
@@ -13,7 +13,7 @@ public class DigAHoleBehaviour : MonoBehaviour {
 		touchTimer = 0f;
 		
 		//get the panda hands
-		pandaHans = GameObject.Find("Step1PandaHand");
+		pandaHand = GameObject.Find("Step1PandaHand");
 		
 		//get the sprout
 		Step1Sprout = GameObject.Find("Step1Sprout");

@@ -129,12 +129,12 @@ public class DigHoleBehaviour : MonoBehaviour {
         // Touch point disabled so a finished hole takes no more input.
         touchPoint.collider.enabled   =   false;
 
-        ShowStartEmitter();
+        ShowStarsEmitter();
 
         game3Step1.DigFinished();
     }
 
-    void ShowStartEmitter() {
+    void ShowStarsEmitter() {
         starsEmitter.particleEmitter.emit = true;
         Invoke("CanceStarsEmitter", 0.5f);
     }

@@ -12,7 +12,7 @@ public class DragRotate : MonoBehaviour
 	
 	private float currentAngle;
 	private bool dragging;
-	private Vector3 lastDragScreenPoint;
+	private Vector3 lastDragViewportPoint;
 	
 	void Start()
 	{
@@ -34,11 +34,11 @@ public class DragRotate : MonoBehaviour
 			current.z = 0f;
 			// Previous and current pointer both become directions from the object's centre in
 			// viewport space.
-			Vector3 prevPointVector = lastDragScreenPoint - current;
+			Vector3 prevPointVector = lastDragViewportPoint - current;
 			
 			// mouse point
 			Vector3 mouse = Camera.mainCamera.ScreenToViewportPoint(Input.mousePosition);
-			lastDragScreenPoint = mouse;
+			lastDragViewportPoint = mouse;
 			Vector3 currPointVector = mouse - current;
 			
 			// normalize to unit circle
@@ -74,7 +74,7 @@ public class DragRotate : MonoBehaviour
 	{
 		// Starts from the current rotation so the drag carries on from where an idle roll left it.
 		currentAngle = transform.rotation.eulerAngles.z;
-		lastDragScreenPoint = Camera.mainCamera.ScreenToViewportPoint(Input.mousePosition);
+		lastDragViewportPoint = Camera.mainCamera.ScreenToViewportPoint(Input.mousePosition);
 		dragging = true;
 	}
 	

@@ -9,7 +9,7 @@ public class DraggingSandPile : MonoBehaviour {
 	bool active = false;
 	Game2Step4 step;
 	AudioSource coverMudSound;
-	int othercount=0;
+	int tapCount=0;
 	GameObject smallpile;
 	Vector3 target;
 	
@@ -61,15 +61,15 @@ public class DraggingSandPile : MonoBehaviour {
 	void OnTween(){
 		
 		  count ++;
-		 othercount++;
+		 tapCount++;
 		smallpile.animation.Stop();
 		smallpile.renderer.enabled=false;
 		step.FillHole(count);
 		collider.enabled=true;
 		
-		 Debug.Log(othercount);
+		 Debug.Log(tapCount);
 		// Allows three taps in total; after the third, clicked stays true.
-		if(othercount<=2)
+		if(tapCount<=2)
 		{
 			clicked=false;
 		}
@@ -81,26 +81,26 @@ public class DraggingSandPile : MonoBehaviour {
 	void Update () {
 		
 		
-		Vector3 vv = sprite.transform.localScale;
+		Vector3 spriteScale = sprite.transform.localScale;
 		
 		
         // Shrinks the sprite by 0.02 each frame until it is below the target scale; under 0.55 the
         // sprite is hidden.
-        if(scale.x <= vv.x)
+        if(scale.x <= spriteScale.x)
 		{
 		
 			
-        vv.x -=0.02f;
-		vv.y -=0.02f;
+        spriteScale.x -=0.02f;
+		spriteScale.y -=0.02f;
 		
 		
 		}
 		
 		
-		sprite.transform.localScale= vv;
+		sprite.transform.localScale= spriteScale;
 		
 		
-		if(vv.x <= 0.55f)
+		if(spriteScale.x <= 0.55f)
 		{
 			sprite.renderer.enabled=false;	
 		}

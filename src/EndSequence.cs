@@ -372,9 +372,9 @@ public class EndSequence : MonoBehaviour {
             PlayCheer();
         }
 
-        ParticleEmitter[] emis = transform.Find("confettirain").GetComponentsInChildren<ParticleEmitter>();
+        ParticleEmitter[] emitters = transform.Find("confettirain").GetComponentsInChildren<ParticleEmitter>();
 
-        foreach (ParticleEmitter e in emis)
+        foreach (ParticleEmitter e in emitters)
 
         {
 

@@ -15,7 +15,7 @@ public class FertilizedTree : MonoBehaviour
 		// Needs a GameStepManager in the scene; the fruit type is read once here.
 		fruitType = gsm.fruitType;
 		
-		GameObject treetype = null;
+		GameObject tree = null;
 		Debug.Log ("fruit type: "+gsm.fruitType);
 		
 		sound = transform.Find("sound").GetComponent<AudioSource>();
@@ -26,7 +26,7 @@ public class FertilizedTree : MonoBehaviour
 			case FruitType.Apple:
 				// Apple and orange use the normal tree, banana and coconut the palm; all other
 				// children are destroyed.
-				treetype = transform.Find("normaltree").gameObject;
+				tree = transform.Find("normaltree").gameObject;
 				fruitgrow = transform.Find("apple").GetComponent<Animation>();
 				TryDestroy("orange");
 				TryDestroy("banana");
@@ -34,7 +34,7 @@ public class FertilizedTree : MonoBehaviour
 				TryDestroy("palmtree");
 				break;
 			case FruitType.Orange:
-				treetype = transform.Find("normaltree").gameObject;
+				tree = transform.Find("normaltree").gameObject;
 				fruitgrow = transform.Find("orange").GetComponent<Animation>();
 				TryDestroy("apple");
 				TryDestroy("banana");
@@ -42,7 +42,7 @@ public class FertilizedTree : MonoBehaviour
 				TryDestroy("palmtree");
 				break;
 			case FruitType.Banana:
-				treetype = transform.Find("palmtree").gameObject;
+				tree = transform.Find("palmtree").gameObject;
 				fruitgrow = transform.Find("banana").GetComponent<Animation>();
 				TryDestroy("orange");
 				TryDestroy("apple");
@@ -50,7 +50,7 @@ public class FertilizedTree : MonoBehaviour
 				TryDestroy("normaltree");
 				break;
 			case FruitType.Coconut:
-				treetype = transform.Find("palmtree").gameObject;
+				tree = transform.Find("palmtree").gameObject;
 				fruitgrow = transform.Find("coconut").GetComponent<Animation>();
 				TryDestroy("orange");
 				TryDestroy("banana");
@@ -60,9 +60,9 @@ public class FertilizedTree : MonoBehaviour
 		}
 
 		// Resets the kept tree to the parent's origin.
-		treetype.transform.localPosition = Vector3.zero;
+		tree.transform.localPosition = Vector3.zero;
         // Shows the tree fully grown and the fruit halfway.
-        AnimationHelper.SetToPercentage(treetype.GetComponent<Animation>(), 1f);
+        AnimationHelper.SetToPercentage(tree.GetComponent<Animation>(), 1f);
 		AnimationHelper.SetToPercentage(fruitgrow, 0.5f);
 	}
 

@@ -17,11 +17,11 @@ public class FruitColliderBehaviour : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        PlayDragFallSound colScript = (PlayDragFallSound)other.GetComponent<PlayDragFallSound>();
+        PlayDragFallSound fallSound = (PlayDragFallSound)other.GetComponent<PlayDragFallSound>();
 
-        if (colScript)
+        if (fallSound)
         {
-            colScript.Play();
+            fallSound.Play();
         }
     }
 }

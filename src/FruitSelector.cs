@@ -13,27 +13,27 @@ public class FruitSelector {
 	public FruitSelector(){
 		lastFruitType = FruitType.None;
 		// init berryList <-
-		List<FruitType> l = new List<FruitType>();
-		l.Add(FruitType.BlueBerry);
-		l.Add(FruitType.RaspBerry);
-		l.Add(FruitType.StrawBerry);
-		berryList = new RandomList<FruitType>(l);
+		List<FruitType> berries = new List<FruitType>();
+		berries.Add(FruitType.BlueBerry);
+		berries.Add(FruitType.RaspBerry);
+		berries.Add(FruitType.StrawBerry);
+		berryList = new RandomList<FruitType>(berries);
 		// init berryList ->
 		
 		// init rootList <-
-		List<FruitType> l3 = new List<FruitType>();
-		l3.Add(FruitType.Carrot);
-		l3.Add(FruitType.Potato);
-		rootList = new RandomList<FruitType>(l3);
+		List<FruitType> roots = new List<FruitType>();
+		roots.Add(FruitType.Carrot);
+		roots.Add(FruitType.Potato);
+		rootList = new RandomList<FruitType>(roots);
 		// init rootList ->
 		
 		// init treeList <-
-		List<FruitType> l2 = new List<FruitType>();
-		l2.Add(FruitType.Banana);
-		l2.Add(FruitType.Coconut);
-		l2.Add(FruitType.Apple);
-		l2.Add(FruitType.Orange);
-		treeList = new RandomList<FruitType>(l2);
+		List<FruitType> trees = new List<FruitType>();
+		trees.Add(FruitType.Banana);
+		trees.Add(FruitType.Coconut);
+		trees.Add(FruitType.Apple);
+		trees.Add(FruitType.Orange);
+		treeList = new RandomList<FruitType>(trees);
 		// init treeList ->
 		
 		ResetFruitList();
@@ -56,16 +56,16 @@ public class FruitSelector {
 	private FruitType CorrectIfSameAsLast(FruitType fruitType){
 		FruitType newType = fruitType;
 		
-		List<FruitType> l;
+		List<FruitType> group;
 		
 		bool shouldCorrect = false;
-		l = berryList.GetSource();
+		group = berryList.GetSource();
 		// Two fruits from the same group in a row count as a repeat, e.g. Carrot then Potato.
-		if(l.Contains(fruitType) && l.Contains(lastFruitType)) shouldCorrect = true;
-		l = treeList.GetSource();
-		if(l.Contains(fruitType) && l.Contains(lastFruitType)) shouldCorrect = true;
-		l = rootList.GetSource();
-		if(l.Contains(fruitType) && l.Contains(lastFruitType)) shouldCorrect = true;
+		if(group.Contains(fruitType) && group.Contains(lastFruitType)) shouldCorrect = true;
+		group = treeList.GetSource();
+		if(group.Contains(fruitType) && group.Contains(lastFruitType)) shouldCorrect = true;
+		group = rootList.GetSource();
+		if(group.Contains(fruitType) && group.Contains(lastFruitType)) shouldCorrect = true;
 		if(shouldCorrect){
 			// The fruit drawn first goes back into the round; the replacement is not checked
 			// again.
@@ -82,25 +82,25 @@ public class FruitSelector {
 		allFruits.Remove(FruitType.None);
 		
 		// pick 1 per list and dont give him to entire list :)
-		List<FruitType> l;
+		List<FruitType> group;
 		
 		FruitType pickedFruitType = berryList.GetAny();
-		l = berryList.GetSource();
-		l.ForEach( delegate(FruitType r) {
+		group = berryList.GetSource();
+		group.ForEach( delegate(FruitType r) {
 			allFruits.Remove(r);
 		});
 		allFruits.Add(pickedFruitType);
 		
 		pickedFruitType = treeList.GetAny();
-		l = treeList.GetSource();
-		l.ForEach( delegate(FruitType r) {
+		group = treeList.GetSource();
+		group.ForEach( delegate(FruitType r) {
 			allFruits.Remove(r);
 		});
 		allFruits.Add(pickedFruitType);
 		
 		pickedFruitType = rootList.GetAny();
-		l = rootList.GetSource();
-		l.ForEach( delegate(FruitType r) {
+		group = rootList.GetSource();
+		group.ForEach( delegate(FruitType r) {
 			allFruits.Remove(r);
 		});
 		allFruits.Add(pickedFruitType);

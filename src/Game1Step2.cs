@@ -18,7 +18,7 @@ public class Game1Step2 : MonoBehaviour
 	GameState state;
 	GameStepManager manager;
 	Transform seeds;
-	AreaSparkle emitter;
+	AreaSparkle sparkle;
 	
 	AudioSource fallingseedsound;
 	AudioSource tiltbagsound;
@@ -33,7 +33,7 @@ public class Game1Step2 : MonoBehaviour
 		// before this step starts.
 		manager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
 		seeds = package.gameObject.transform.Find("Seeds");
-		emitter = pandaHand.transform.Find("sparkle").GetComponent<AreaSparkle>();
+		sparkle = pandaHand.transform.Find("sparkle").GetComponent<AreaSparkle>();
 		
 		fallingseedsound = GameObject.Find("sound11").GetComponent<AudioSource>();
 		tiltbagsound = GameObject.Find("sound10").GetComponent<AudioSource>();
@@ -97,8 +97,8 @@ public class Game1Step2 : MonoBehaviour
 		// here.
 		List<Transform> seedTransformList = GetChildObjectsInGameObject(seeds.gameObject);
 		string spritename = "seed-"+manager.fruitType.ToString();
-		foreach(Transform tt in seedTransformList) {
-			tk2dSprite sprite = tt.gameObject.GetComponent<tk2dSprite>();
+		foreach(Transform seedTransform in seedTransformList) {
+			tk2dSprite sprite = seedTransform.gameObject.GetComponent<tk2dSprite>();
 			sprite.spriteId = sprite.GetSpriteIdByName(spritename);
 		}
 		
@@ -177,7 +177,7 @@ public class Game1Step2 : MonoBehaviour
 	
 	void Sparkle()
 	{
-		emitter.Sparkle();
+		sparkle.Sparkle();
 	}
 	
 	void FinishThisStep()

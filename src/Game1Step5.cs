@@ -32,9 +32,9 @@ public class Game1Step5 : MonoBehaviour
 		
 		// hack for using tk sprites with other type material
 		foreach(Renderer ray in rays) {
-			Material test = ray.sharedMaterial;
+			Material rayMaterial = ray.sharedMaterial;
 			ray.sharedMaterial = sunMaterial;
-			sunMaterial.mainTexture = test.mainTexture;
+			sunMaterial.mainTexture = rayMaterial.mainTexture;
 		}
 		
 		manager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Wrap step: the front wrap plays first, then the back wrap, then the step ends.
 /// </summary>
 public class Game2Step2 : MonoBehaviour {
-	PandaHand hand2;
+	PandaHand hand;
 	Wrap wrap;
 	FruitType fruitType;
 	GameObject treeAndWraps;
@@ -14,7 +14,7 @@ public class Game2Step2 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		treeAndWraps = transform.Find("treeandwraps").gameObject;
-		hand2 = transform.Find("pandahand").GetComponent<PandaHand>();				
+		hand = transform.Find("pandahand").GetComponent<PandaHand>();				
 		var gameStepManager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
 		fruitType = gameStepManager.fruitType;
 		
@@ -49,7 +49,7 @@ public class Game2Step2 : MonoBehaviour {
 		if (stepactive && !taken)
 		{
 		Debug.Log("Wrap Step Take function");
-		hand2.Take();
+		hand.Take();
 		taken = true;
 		}
 	}
@@ -87,7 +87,7 @@ public class Game2Step2 : MonoBehaviour {
 	void StartStep() {
 		stepactive = true;
 		Vector3 offset = new Vector3(0, 0.15f, 0);
-		hand2.Show(treeAndWraps,offset);
+		hand.Show(treeAndWraps,offset);
 		wrap = transform.Find("pandahand/Sprite/anchor/treeandwraps/frontwrap").GetComponent<Wrap>();
 		// The front wrap starts now and the back wrap is queued for WrapDone.
 		wrap.StartSequence();

@@ -21,18 +21,18 @@ public class Game2Step4 : MonoBehaviour {
 		var gameStepManager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
 		fruitType = gameStepManager.fruitType;
 		
-		GameObject treeAndWrapType = null;
+		GameObject tree = null;
 		
 		Debug.Log("fruit type: " + gameStepManager.fruitType);
 		switch (gameStepManager.fruitType) {
 		case FruitType.Apple:
 		case FruitType.Orange:
-			treeAndWrapType = transform.Find("trees/normal").gameObject;
+			tree = transform.Find("trees/normal").gameObject;
 			TryDestroyTree("trees/palm");
 			break;
 		case FruitType.Banana:
 		case FruitType.Coconut:
-			treeAndWrapType = transform.Find("trees/palm").gameObject;
+			tree = transform.Find("trees/palm").gameObject;
 			TryDestroyTree("trees/normal");
 			break;
 		}

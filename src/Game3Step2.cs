@@ -32,8 +32,8 @@ public class Game3Step2 : MonoBehaviour {
         handVisiable        =   true;
         
         // Hint hand sits 0.1 units above the seed.
-        Vector3 position    =   new	Vector3(0f, 0.1f, 0f);
-        pandaHand.Show(seed, position);
+        Vector3 offset    =   new	Vector3(0f, 0.1f, 0f);
+        pandaHand.Show(seed, offset);
     }
 
     public void TakePandaHand () {

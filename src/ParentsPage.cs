@@ -28,7 +28,7 @@ public class ParentsPage: MonoBehaviour
 	/// </summary>
 	private void ShowAnimation()
 	{
-		if(!animationShowed && AssertLoadingFinished())
+		if(!animationShowed && IsLoadingFinished())
 		{
 			animationShowed = true;
 			this.animation.Play();
@@ -38,7 +38,7 @@ public class ParentsPage: MonoBehaviour
 	/// <summary>
 	/// Loading counts as finished only when no Loader was found in Awake.
 	/// </summary>
-	private bool AssertLoadingFinished()
+	private bool IsLoadingFinished()
 	{
 		bool isFinished = false;
 		
