@@ -7,7 +7,7 @@ using UnityEngine;
 public class Game3Step5 : MonoBehaviour {
 
 	private GameObject glass;
-	private SnailBehaviour[] snail;
+	private SnailBehaviour[] snails;
 	private AudioSource snailLaughSound;
 	private AreaSparkle endSparkle;
 
@@ -31,19 +31,19 @@ public class Game3Step5 : MonoBehaviour {
 	}
 	private void PrepareStep (){
 		// Taken once when the step is prepared, so snails spawned later are not counted.
-		snail = FindObjectsOfType(typeof(SnailBehaviour)) as SnailBehaviour[];
-		snailCount = snail.Length;
+		snails = FindObjectsOfType(typeof(SnailBehaviour)) as SnailBehaviour[];
+		snailCount = snails.Length;
 	}
 	private void StartStep (){
 		state = GameState.running;
 		iTween.MoveTo(glass,iTween.Hash("y",-0.6621952f,"islocal",true,"time",1,"easetype",iTween.EaseType.linear));
 		// With no snails the laugh loop is never started, and Update marks the step complete on
 		// its first frame.
-		if(snail.Length > 0){
+		if(snails.Length > 0){
 			PlaySnailLaughSound();
 		}
-		foreach(SnailBehaviour e in snail){
-			e.PlayFadeAnimation();
+		foreach(SnailBehaviour snail in snails){
+			snail.PlayFadeAnimation();
 		}
 	}
 
@@ -68,15 +68,15 @@ public class Game3Step5 : MonoBehaviour {
 	}
 
 	private void NextToStep (){
-		GameStepManager manage = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
-		manage.StepComplete();
+		GameStepManager manager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
+		manager.StepComplete();
 	}
 
 	private void PlaySnailLaughSound (){
 		snailLaughSound.Play();
 		// The next laugh comes 7 to 12 seconds after this one.
-		float x = Random.Range(7.0f,12.0f);
-		Invoke("PlaySnailLaughSound",x);
+		float laughDelay = Random.Range(7.0f,12.0f);
+		Invoke("PlaySnailLaughSound",laughDelay);
 	}
 
 	public void DecreaseSnailCount (){

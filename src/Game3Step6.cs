@@ -39,7 +39,7 @@ public class Game3Step6 : MonoBehaviour {
 	}
 
 	private void NextToStep (){
-		GameStepManager manage = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
-		manage.StepComplete();
+		GameStepManager manager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
+		manager.StepComplete();
 	}
 }

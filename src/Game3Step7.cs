@@ -15,8 +15,8 @@ public class Game3Step7 : MonoBehaviour {
 	}
 	
 	private void PrepareStep (){
-		RandomTomatoRotation[] rotate = GetComponentsInChildren<RandomTomatoRotation>();
-		foreach(RandomTomatoRotation item in rotate){
+		RandomTomatoRotation[] tomatoes = GetComponentsInChildren<RandomTomatoRotation>();
+		foreach(RandomTomatoRotation item in tomatoes){
 			item.PrepareForEndSequence();
 		}
 

@@ -54,18 +54,18 @@ public class Game4Step3 : MonoBehaviour {
 	}
 	
 	private void PrepareFruitType() {
-		Vector3 scaleCarrot = new Vector3(0.0f, 0.0f, 1.0f);
+		Vector3 hiddenScale = new Vector3(0.0f, 0.0f, 1.0f);
         Vector3 scalePotato = new Vector3(1.0f, 1.0f, 1.0f);
 		
 		// Both branches set both carrot and potato art to zero scale.
-		foreach(GameObject yxx in vegetables) {
+		foreach(GameObject vegetable in vegetables) {
 			if (manager.fruitType == FruitType.Carrot) {
-		        yxx.transform.Find("Carrot").localScale = scaleCarrot;
-				yxx.transform.Find("Potato").localScale = scaleCarrot;
+		        vegetable.transform.Find("Carrot").localScale = hiddenScale;
+				vegetable.transform.Find("Potato").localScale = hiddenScale;
 		    }
 			else {
-			    yxx.transform.Find("Potato").localScale = scaleCarrot;  
-				yxx.transform.Find("Carrot").localScale = scaleCarrot; 
+			    vegetable.transform.Find("Potato").localScale = hiddenScale;  
+				vegetable.transform.Find("Carrot").localScale = hiddenScale; 
 			}
 		}
 		

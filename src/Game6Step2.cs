@@ -46,8 +46,8 @@ public class Game6Step2 : MonoBehaviour {
 	/// <summary>
 	/// Name is a "Row/Wheat" path below "Wheats", as built by the sack's trigger.
 	/// </summary>
-	public void GrowWheat(string name) {
-		AnimationStepPlayer ap = transform.Find("Wheats/"+name).GetComponent<AnimationStepPlayer>();
+	public void GrowWheat(string wheatPath) {
+		AnimationStepPlayer ap = transform.Find("Wheats/"+wheatPath).GetComponent<AnimationStepPlayer>();
 		// Only wheats still in the list advance, so a seed hitting the same wheat twice grows it
 		// once.
 		if(players.Contains(ap)) {

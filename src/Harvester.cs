@@ -27,12 +27,12 @@ public class Harvester : MonoBehaviour {
 	int completedWheats = 0;
 	
 	const int NumPileFrames = 3;
-	AudioSource cutWheatDeafaltSound;
+	AudioSource cutWheatDefaultSound;
 	AudioSource cutedWheatSound;
 	bool isOnFarmland = false;
 	
 	void Start () {
-		cutWheatDeafaltSound = transform.Find("CutWheatDefaltSound").GetComponent<AudioSource>(); //找到并赋值机器默认割小麦音效
+		cutWheatDefaultSound = transform.Find("CutWheatDefaltSound").GetComponent<AudioSource>(); //找到并赋值机器默认割小麦音效
 		cutedWheatSound = transform.Find("CutedWheatSound").audio;//找到并赋值割铃铛音效
 		emitters = GetComponentsInChildren<ParticleEmitter>();
 		harvestPoint = transform.Find("harvestpoint");
@@ -44,7 +44,7 @@ public class Harvester : MonoBehaviour {
 		ToggleWheatEmitters(false);
 		
 		#region 收割机音效循环播放，选择性播放，默认必须处于循环播放状态
-		cutWheatDeafaltSound.loop = true;
+		cutWheatDefaultSound.loop = true;
 		cutedWheatSound.loop = true;
 		#endregion
 		// Started and frozen at speed 0; MoveTo later sets speed plus or minus 1 to play forward
@@ -58,10 +58,10 @@ public class Harvester : MonoBehaviour {
 	void Update () {
 		if(moving) {
 			Vector3 diff = target - transform.position;
-			float step = speed * Time.deltaTime;
+			float frameStep = speed * Time.deltaTime;
 			// Snaps to the target when within one frame's step, so it cannot overshoot or never
 			// arrive.
-			if(diff.magnitude <= step) {
+			if(diff.magnitude <= frameStep) {
 				transform.position = target;
 				moving = false;
 				ToggleWheatEmitters(false);
@@ -72,7 +72,7 @@ public class Harvester : MonoBehaviour {
 				// safely.
 				callback();
 			} else {
-				transform.position = Vector3.MoveTowards(transform.position, target, step);
+				transform.position = Vector3.MoveTowards(transform.position, target, frameStep);
 			}
 			
 			
@@ -145,7 +145,7 @@ public class Harvester : MonoBehaviour {
 			}
 			else
 			{
-				PlayMachineDefaltSound();
+				PlayMachineDefaultSound();
 			}
 		}
 		#endregion
@@ -194,13 +194,13 @@ public class Harvester : MonoBehaviour {
 	{
 		isStepStarted = true;
 	}
-	void PlayMachineDefaltSound()
+	void PlayMachineDefaultSound()
 	{
 
 		// Checked so a repeated call does not restart a sound already playing.
-		if (!cutWheatDeafaltSound.isPlaying)
+		if (!cutWheatDefaultSound.isPlaying)
 		{
-			cutWheatDeafaltSound.Play();
+			cutWheatDefaultSound.Play();
 			cutedWheatSound.Stop();
 		}
 	}
@@ -210,7 +210,7 @@ public class Harvester : MonoBehaviour {
 		
 		if (!cutedWheatSound.isPlaying)
 		{
-			cutWheatDeafaltSound.Stop();
+			cutWheatDefaultSound.Stop();
 			cutedWheatSound.Play();
 		}
 	}
@@ -218,7 +218,7 @@ public class Harvester : MonoBehaviour {
 	public void HarvestComplete()
 	{
 		isStepFinished = true;
-		cutWheatDeafaltSound.Stop();
+		cutWheatDefaultSound.Stop();
 		
 	}
 }

@@ -52,11 +52,11 @@ public void MoveTo(Vector3 position) {
 void Update () {
 	if(mowing) {
 		// A positive return is taken to mean grass was cut, so clippings are emitted only then.
-		int value = field.CutOutAt (point.transform.position);
+		int cutCells = field.CutOutAt (point.transform.position);
 		
 		float diffx = transform.position.x - oldposition.x;
 		float diffy = transform.position.y - oldposition.y;
-		if(value > 0) {
+		if(cutCells > 0) {
 			foreach(ParticleEmitter grassEmitter in grass) {
 				grassEmitter.particleEmitter.Emit (2);
 			}

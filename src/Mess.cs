@@ -26,11 +26,11 @@ public class Mess : MonoBehaviour {
 	public void SpawnLeaves() {
 		
 		for(int i = 0; i < totalleaves; i++) {
-			Vector3 pos = transform.rotation.eulerAngles;
-			pos.z = Mathf2.BetterRandomInt(0,360);
-			Debug.Log(i+ " "+pos.z);
+			Vector3 euler = transform.rotation.eulerAngles;
+			euler.z = Mathf2.BetterRandomInt(0,360);
+			Debug.Log(i+ " "+euler.z);
 			// Random spot within the bounds and a random z turn, kept for later fading.
-			GameObject go = Instantiate(leaves, newRandomVector(), Quaternion.Euler(pos)) as GameObject;
+			GameObject go = Instantiate(leaves, newRandomVector(), Quaternion.Euler(euler)) as GameObject;
 			clutter.Add(go);
 		}
 	}

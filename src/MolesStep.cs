@@ -48,14 +48,14 @@ public class MolesStep : MonoBehaviour {
 	}
 	
 	private List<GameObject> FindMolesFromHoles(string gameObjectName) {
-		List<GameObject> child = new List<GameObject>();
+		List<GameObject> foundMoles = new List<GameObject>();
 		
 		Transform parentObject = transform.Find(gameObjectName);
-		foreach (Transform _child in parentObject) {
-			GameObject mole = _child.FindChild("Mole").gameObject;
-			child.Add(mole);
+		foreach (Transform hole in parentObject) {
+			GameObject mole = hole.FindChild("Mole").gameObject;
+			foundMoles.Add(mole);
 		}
-		return child;
+		return foundMoles;
 	}
 	
 	private List<GameObject> GetChildsFrom(string parentObjectName) {

@@ -117,8 +117,8 @@ public class NewShovelBehaviour : MonoBehaviour {
 		// The first point of the current path is where each dig starts.
 		targetPoint = sequence.sequence[0].transform.position;
 		targetPoint.z = transform.position.z;
-		object[] objClip = new object[]{"position",targetPoint,"time",0.7f,"oncomplete","OnTween","oncompletetarget",this.gameObject};
-		iTween.MoveTo(gameObject,iTween.Hash(objClip));
+		object[] tweenArgs = new object[]{"position",targetPoint,"time",0.7f,"oncomplete","OnTween","oncompletetarget",this.gameObject};
+		iTween.MoveTo(gameObject,iTween.Hash(tweenArgs));
 	}
 	
 	private void TweenToTarget (){
@@ -127,9 +127,9 @@ public class NewShovelBehaviour : MonoBehaviour {
 		sand.renderer.enabled = true;
 		Vector3 target = hole.GetDumpTargetPos();
 		// Speed, not time, so the trip takes longer the farther the dump point is.
-		object[] objClip = new object[]{"position",target,"speed",1.5f,"easetype","linear","oncomplete","DumpEarth","oncompletetarget",gameObject};
+		object[] tweenArgs = new object[]{"position",target,"speed",1.5f,"easetype","linear","oncomplete","DumpEarth","oncompletetarget",gameObject};
 		Debug.Log("Tweening to Target");
-		iTween.MoveTo(gameObject,iTween.Hash(objClip));
+		iTween.MoveTo(gameObject,iTween.Hash(tweenArgs));
 	}
 	
 	/// <summary>

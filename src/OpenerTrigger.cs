@@ -7,7 +7,7 @@ using UnityEngine;
 public class OpenerTrigger : MonoBehaviour
 {
 	private Game1Step1 step;
-	private GameObject obj1, obj2, obj3;
+	private GameObject openPoint1, openPoint2, openPoint3;
 	private bool startedToOpen;
 	private bool openFromLeftToRight = true;
 	private int stepCount;
@@ -20,9 +20,9 @@ public class OpenerTrigger : MonoBehaviour
 		step = FindObjectOfType(typeof(Game1Step1)) as Game1Step1;
 		ripsound = GameObject.Find("sound09").GetComponent<AudioSource>();
 		
-		obj1 = GameObject.Find("open-1");
-		obj2 = GameObject.Find("open-2");
-		obj3 = GameObject.Find("open-3");
+		openPoint1 = GameObject.Find("open-1");
+		openPoint2 = GameObject.Find("open-2");
+		openPoint3 = GameObject.Find("open-3");
 	}
 
 	void Update() {}
@@ -30,7 +30,7 @@ public class OpenerTrigger : MonoBehaviour
 	void OnTriggerEnter(Collider other)
 	{
 		// Objects are matched by their ToString text (name and type), not by reference.
-		if (other.gameObject.ToString() == obj1.ToString()) {
+		if (other.gameObject.ToString() == openPoint1.ToString()) {
 			if (!startedToOpen) {
 				startedToOpen = true;
 				openFromLeftToRight = true;
@@ -45,7 +45,7 @@ public class OpenerTrigger : MonoBehaviour
 			}
 		}
 		
-		if (other.gameObject.ToString() == obj2.ToString()) {
+		if (other.gameObject.ToString() == openPoint2.ToString()) {
 			if (!startedToOpen) return;
 			// The middle point counts only as the second touch, after exactly one end point has
 			// been hit.
@@ -63,7 +63,7 @@ public class OpenerTrigger : MonoBehaviour
 			}
 		}
 		
-		if (other.gameObject.ToString() == obj3.ToString()) {
+		if (other.gameObject.ToString() == openPoint3.ToString()) {
 			if (!startedToOpen) {
 				startedToOpen = true;
 				openFromLeftToRight = false;

@@ -13,7 +13,7 @@ public class PeelCornBehavior : MonoBehaviour {
 	private tk2dSprite leaf2;
 	private tk2dSprite leaf3;
 	private tk2dSprite leaf4;
-	private int spriteId = 1;
+	private int leafStage = 1;
 	private tk2dSprite currentVisibleLeaf;
 	private Transform leafObj;
 	private GameObject corn;
@@ -43,7 +43,7 @@ public class PeelCornBehavior : MonoBehaviour {
 	void Update () {
 		// Only after the first two leaves are peeled does releasing the button switch peeling to
 		// the right side. Until then, release has no effect.
-		if(spriteId > 2){
+		if(leafStage > 2){
 			if(Input.GetMouseButtonUp(0)){
 				peelState = PeelState.Right;
 			}
@@ -58,31 +58,31 @@ public class PeelCornBehavior : MonoBehaviour {
 	public void DoSweepAction(){
 		currentVisibleLeaf.renderer.enabled = false;
 		if(peelState == PeelState.Left){
-			switch(spriteId){
+			switch(leafStage){
 			case 1:
 				currentVisibleLeaf = leaf1;
 				soundPeel.Play();
-				spriteId++;
+				leafStage++;
 				break;
 			case 2:
 				currentVisibleLeaf = leaf2;
 				soundPeel.Play();
-				spriteId++;
+				leafStage++;
 				break;
 			}
 		}else{
-			switch(spriteId){
+			switch(leafStage){
 			case 3:
 				currentVisibleLeaf = leaf3;
 				soundPeel.Play();
-				spriteId++;
+				leafStage++;
 				break;
 			case 4:
 				currentVisibleLeaf = leaf4;
 				soundPeel.Play();
 				// The fourth leaf falls off, and the cob drops 1s later.
 				DropLeaf();
-				spriteId++;
+				leafStage++;
 				break;
 			}
 		}

@@ -47,14 +47,14 @@ public class PersistentData
 
         foreach (string part in parts)
         {
-            string[] p = part.Split('=');
+            string[] keyValue = part.Split('=');
             // A value containing '=' also fails here, e.g. "a=b=c" splits into three parts.
-            if (p.Length != 2)
+            if (keyValue.Length != 2)
             {
                 return false;
             }
             // A repeated key keeps its last value.
-            dict[p[0]] = p[1];
+            dict[keyValue[0]] = keyValue[1];
         }
 
         try

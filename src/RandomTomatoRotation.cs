@@ -38,8 +38,8 @@ public class RandomTomatoRotation : MonoBehaviour {
 
 	void RandomVisibility (){
 		// With integers from 0 to 100, both included, values 0 to 9 hide the tomatoes.
-		float num = Mathf2.BetterRandomInt (0, 100);
-		bool isVisible = num >= 10f;
+		float roll = Mathf2.BetterRandomInt (0, 100);
+		bool isVisible = roll >= 10f;
 		string path = GetPath ();
 		// A stored choice wins over the new roll, so the roll only matters the first time a path
 		// is seen.

@@ -96,8 +96,8 @@ public class RavenBehavior : MonoBehaviour {
 		}else{
 			flyPosX = Random.Range(ravenPos3.x, ravenPos4.x);
 		}
-		Vector3 pos2 = new Vector3(flyPosX, ravenPos1.y, transform.position.z);
-		iTween.MoveTo(transform.gameObject,pos2,4);
+		Vector3 flyAwayPosition = new Vector3(flyPosX, ravenPos1.y, transform.position.z);
+		iTween.MoveTo(transform.gameObject,flyAwayPosition,4);
 	}
 	private void RavenWink(){
 		wink.Play();

@@ -56,13 +56,13 @@ public class RavensStep : MonoBehaviour {
 	}
 	
 	List<GameObject> GetChildObjectsInGameObject(string gameObjectName){
-		List<GameObject> l = new List<GameObject>();
+		List<GameObject> children = new List<GameObject>();
 		
 		Transform parent = transform.Find(gameObjectName);
 		foreach(Transform child in parent){
-			l.Add(child.gameObject);
+			children.Add(child.gameObject);
 		}
-		return l;
+		return children;
 	}
 	
 	void GiveRandomStartPosition(GameObject birdie){

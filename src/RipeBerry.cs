@@ -37,14 +37,14 @@ public class RipeBerry : MonoBehaviour
 
 		if (!isRipe) {
 			// The overlay sits 0.01 units in front so it draws over the ripe sprite.
-			GameObject o = new GameObject();
-	        o.transform.parent = transform;
-	        o.name = "unripeberry";
-	        o.transform.localPosition = new Vector3(0, 0, -0.01f);
-	        o.transform.localScale = Vector3.one;
-	        o.transform.localRotation = new Quaternion();
+			GameObject overlay = new GameObject();
+	        overlay.transform.parent = transform;
+	        overlay.name = "unripeberry";
+	        overlay.transform.localPosition = new Vector3(0, 0, -0.01f);
+	        overlay.transform.localScale = Vector3.one;
+	        overlay.transform.localRotation = new Quaternion();
 
-	        unripeSprite = o.AddComponent<tk2dSprite>();
+	        unripeSprite = overlay.AddComponent<tk2dSprite>();
 			
 			int id = sprite.collection.GetSpriteIdByName(spritename+"Unripe");
 			

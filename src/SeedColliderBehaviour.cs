@@ -4,7 +4,7 @@ public class SeedColliderBehaviour : MonoBehaviour
 {
 
 	GameObject seed;
-	int index=0;
+	int seedsPlaced=0;
 	Game3Step2 step2;
 	// Use this for initialization
 	void Start ()
@@ -29,7 +29,7 @@ public class SeedColliderBehaviour : MonoBehaviour
 			seed.GetComponent<Drag>().StopDragging();		//Seed停止Drag
 			co.enabled = false;					//Collider2的Collider关闭
 
-			index += 1;
+			seedsPlaced += 1;
 			// The seed slides onto the hole in 0.25 s, then FallDowned runs on the hole object,
 			// not here.
 			iTween.MoveTo(seed,iTween.Hash(

@@ -47,7 +47,7 @@ public class SeedContainer : MonoBehaviour
 		
 		instances.Add(this);
 		
-		Transform wateringPositionsGO = transform.Find("areasparkle");
+		Transform areaSparkle = transform.Find("areasparkle");
 		growsound = GameObject.Find("sound02").GetComponent<AudioSource>();
 		growsound2 = GameObject.Find("sound03").GetComponent<AudioSource>();
 		turnsound = GameObject.Find("sound14").GetComponent<AudioSource>();
@@ -55,7 +55,7 @@ public class SeedContainer : MonoBehaviour
 		changeColorSound = GameObject.Find ("sound15").GetComponent<AudioSource>();
 		
 		// Only containers with an "areasparkle" child get an emitter, and EmitStars requires it.
-		if (wateringPositionsGO != null) {
+		if (areaSparkle != null) {
 			emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
 			emitter.emit = false;
 		}

@@ -19,19 +19,19 @@ public class SeedsInHolesStep : MonoBehaviour
 		manager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
 		
 		seeds = transform.Find("Seeds").gameObject;
-		GameObject tc1 = transform.Find("containers/container1").gameObject;
-		GameObject tc2 = transform.Find("containers/container2").gameObject;
-		GameObject tc3 = transform.Find("containers/container3").gameObject;
+		GameObject container1 = transform.Find("containers/container1").gameObject;
+		GameObject container2 = transform.Find("containers/container2").gameObject;
+		GameObject container3 = transform.Find("containers/container3").gameObject;
 
-		GameObject tc4 = transform.Find("containers/container4").gameObject;
-		GameObject tc5 = transform.Find("containers/container5").gameObject;
+		GameObject container4 = transform.Find("containers/container4").gameObject;
+		GameObject container5 = transform.Find("containers/container5").gameObject;
 		
 		
-		containersList.Add(tc1);
-		containersList.Add(tc2);
-		containersList.Add(tc3);
-		containersList.Add(tc4);
-		containersList.Add(tc5);
+		containersList.Add(container1);
+		containersList.Add(container2);
+		containersList.Add(container3);
+		containersList.Add(container4);
+		containersList.Add(container5);
 		
 		EnableContainerColliders();
 		

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SeedsPackage : MonoBehaviour
 {
-	const float AutoRotateRate = 3f;
+	const float AutoRotateDelay = 3f;
 	
 	Timer timer;
 	
@@ -67,6 +67,6 @@ public class SeedsPackage : MonoBehaviour
 	{
 		// Stopped before restarting so that only one countdown runs.
 		timer.StopTimer();
-		timer.StartTimer(AutoRotateRate);
+		timer.StartTimer(AutoRotateDelay);
 	}
 }

@@ -129,8 +129,8 @@ public class ShovelBehaviour : MonoBehaviour
 		fromPoint = sequence.sequence[0].transform.position;
 		//先将 fromPoint 的 Z 设置为与铲子相等
 		fromPoint.z = transform.position.z;
-		object[] t = new object[]{"position", fromPoint, "time", 0.7f, "oncomplete", "OnTween", "oncompletetarget", gameObject};
-		iTween.MoveTo(this.gameObject, iTween.Hash(t));
+		object[] tweenArgs = new object[]{"position", fromPoint, "time", 0.7f, "oncomplete", "OnTween", "oncompletetarget", gameObject};
+		iTween.MoveTo(this.gameObject, iTween.Hash(tweenArgs));
 	}
 
 	void OnTween(){
@@ -151,9 +151,9 @@ public class ShovelBehaviour : MonoBehaviour
 		Debug.Log("Tweening to Target");
 		
 		
-		object[] t = new object[] {"position", target, "speed", 1.5f, 
+		object[] tweenArgs = new object[] {"position", target, "speed", 1.5f, 
 				 "easetype", "linear", "oncomplete", "DumpEarth", "oncompletetarget", gameObject};
-		iTween.MoveTo (gameObject, iTween.Hash (t));
+		iTween.MoveTo (gameObject, iTween.Hash (tweenArgs));
 	}
 
 	void DumpEarth(){	//扔沙子

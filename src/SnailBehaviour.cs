@@ -85,13 +85,13 @@ public class SnailBehaviour : MonoBehaviour
 	// 在每次FixedUpdate的时候施加力
 	void FixedUpdate(){
 		if(isDragging){
-			var v = Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
-			v.z = 0f;
+			var pointerPosition = Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
+			pointerPosition.z = 0f;
 
 			var center = collider.bounds.center;
 			center.z = 0f;
 
-			var dir = v - center;
+			var dir = pointerPosition - center;
 			// Dividing by the frame time turns the gap to the pointer into the speed needed to
 			// close it in one step, e.g. 0.1 units over 0.02 s is 5, capped to 3.
 			dir *= 1.0f/Time.deltaTime;
@@ -146,9 +146,9 @@ public class SnailBehaviour : MonoBehaviour
 			aniSprite.Play ();
 			aniSprite.SetFrame (0);
 			aniSprite.Pause ();
-			float n = UnityEngine.Random.Range (0.5f, 3f);
+			float openTime = UnityEngine.Random.Range (0.5f, 3f);
 
-			Invoke ("CloseEyes", n);
+			Invoke ("CloseEyes", openTime);
 		}
 	}
 
@@ -166,8 +166,8 @@ public class SnailBehaviour : MonoBehaviour
 	void RandomMyScale ()
 	{
 		// BetterRandomInt includes both bounds, so this gives 1 or 2.
-		int num = Mathf2.BetterRandomInt (1, 2);
-		if (num == 1) {
+		int facing = Mathf2.BetterRandomInt (1, 2);
+		if (facing == 1) {
 			transform.localScale = new Vector3 (1f, 1f, 1f);
 			isFront = true;
 		} else {
@@ -178,9 +178,9 @@ public class SnailBehaviour : MonoBehaviour
 
 	void RandomVisibility ()
 	{
-		float num = Mathf2.BetterRandomInt (0, 100);
+		float roll = Mathf2.BetterRandomInt (0, 100);
 		// Values below 30 remove the snail, about a 30 in 100 chance.
-		bool isVisible = num >= 30;
+		bool isVisible = roll >= 30;
 		if (!isVisible) {
 			Destroy (gameObject);
 			return;
@@ -203,11 +203,11 @@ public class SnailBehaviour : MonoBehaviour
 			minx = -0.05f;		
 			maxx = -0.2f;
 		}
-		float n = UnityEngine.Random.Range (minx, maxx);
+		float crawlOffset = UnityEngine.Random.Range (minx, maxx);
 		float minTime = 4f, maxTime = 7f;
 		float time = UnityEngine.Random.Range(minTime, maxTime);
 		iTween.ValueTo(gameObject, iTween.Hash("from", transform.position.x,
-		                                       "to", transform.position.x + n,
+		                                       "to", transform.position.x + crawlOffset,
 		                                       "time", time,
 		                                       "easetype", iTween.EaseType.easeInOutSine,
 		                                       "onupdate", "SetX",
@@ -216,7 +216,7 @@ public class SnailBehaviour : MonoBehaviour
 		                                       "oncompletetarget",gameObject));
 
 		// The return leg waits the same time before starting, then MoveToLeft repeats the cycle.
-		iTween.ValueTo(gameObject, iTween.Hash("from", transform.position.x + n,
+		iTween.ValueTo(gameObject, iTween.Hash("from", transform.position.x + crawlOffset,
 		                                       "to", transform.position.x,
 		                                       "time", time,
 		                                       "easetype", iTween.EaseType.easeInOutSine,

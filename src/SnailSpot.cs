@@ -26,8 +26,8 @@ public class SnailSpot : MonoBehaviour {
 		aniSprite.Pause();
 	}
 	
-	public void IsRenderHole(bool r) {
-		renderer.enabled = r;
+	public void IsRenderHole(bool visible) {
+		renderer.enabled = visible;
 	}
 	
 	public void AppearSparkle() {

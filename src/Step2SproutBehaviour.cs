@@ -52,9 +52,9 @@ public class Step2SproutBehaviour : MonoBehaviour
 	/// Only the renderer changes; the collider keeps working, which is why the panel sits on a
 	/// separate object.
 	/// </summary>
-	void SetRenderer (Transform trans, bool bo)
+	void SetRenderer (Transform trans, bool visible)
 	{								//Renderer不能关闭collider，所以将白色的Panel分离到Collider物体下，
-		trans.renderer.enabled = bo;
+		trans.renderer.enabled = visible;
 	}
 
 	public void DisableCollider ()
@@ -62,11 +62,11 @@ public class Step2SproutBehaviour : MonoBehaviour
 		collider.enabled = false; 
 	}
 
-	public void SetChildRenderer (bool bo)
+	public void SetChildRenderer (bool visible)
 	{
 		treePlantedNum ++;
-		SetRenderer (tree, bo);										//<--当触发机制的时候执行DisableCollider
-		SetRenderer (soil, bo);
+		SetRenderer (tree, visible);										//<--当触发机制的时候执行DisableCollider
+		SetRenderer (soil, visible);
 		DisableCollider ();
 		AppearEmitters ();
 		// Two plantings finish the step; before that the hand is shown again for the next seed.

@@ -7,14 +7,14 @@ public class Step6TomatoTreeBehaviour : MonoBehaviour
 {
 	AreaSparkle sparkle;
 	AudioSource growSound;
-	tk2dAnimatedSprite leaveAnimation;
+	tk2dAnimatedSprite yellowLeafAnimation;
 	
 	// Use this for initialization
 	void Start ()
 	{
 		growSound = transform.Find ("GrowSound").GetComponent<AudioSource>();
 		sparkle = GetComponentInChildren<AreaSparkle> ();
-		leaveAnimation = GetComponentInChildren<tk2dAnimatedSprite> ();						//黄叶子动画
+		yellowLeafAnimation = GetComponentInChildren<tk2dAnimatedSprite> ();						//黄叶子动画
 	}
 
 	public void PlayTomatoGrowUpAnimation (){
@@ -26,7 +26,7 @@ public class Step6TomatoTreeBehaviour : MonoBehaviour
 
 	public void PlayYellowLeafGrowUpAnimation (){
 		// The yellow leaves must already be visible, since this only starts the animation.
-		leaveAnimation.Play ();														//在黄叶子开始播放动画之前已经是Visible；
+		yellowLeafAnimation.Play ();														//在黄叶子开始播放动画之前已经是Visible；
 		Debug.Log("PlayYellowLeafGrowUpAnimation");
 	}
 }

@@ -66,26 +66,26 @@ public class VegetableParent : MonoBehaviour {
 	
 	void OnDrag() {
 		// Only upward motion counts: x is dropped and downward moves are ignored.
-		Vector3 position = transform.position - lastPosition;
+		Vector3 displacement = transform.position - lastPosition;
 		
-		position.x = 0.0f;
-		position.y = Mathf.Max (0.0f, position.y);
+		displacement.x = 0.0f;
+		displacement.y = Mathf.Max (0.0f, displacement.y);
 		
 		// Caps speed at 0.5 units per second. At 0.02 s per frame a step is at most 0.01 units.
-		position.y /= Time.deltaTime;
+		displacement.y /= Time.deltaTime;
 		
-		position.y = Mathf.Min (position.y, 0.5f);
+		displacement.y = Mathf.Min (displacement.y, 0.5f);
 		
-		position.y *= Time.deltaTime;
+		displacement.y *= Time.deltaTime;
 		
-		transform.position = lastPosition + position;
-		lastPosition += position;
+		transform.position = lastPosition + displacement;
+		lastPosition += displacement;
 		
 		
-		position = transform.position - startPosition;
+		displacement = transform.position - startPosition;
 		
 		// Check on shake or drag success
-		if (position.magnitude >= MaxDragDistance) {
+		if (displacement.magnitude >= MaxDragDistance) {
 			
 			SetVegetableOffset (0.0f);
 			

@@ -8,7 +8,7 @@ public class WaterHoseTree : MonoBehaviour {
     private bool hit;
     private Animation animation;
     private Animation fruitgrow;
-    private AudioSource grow;
+    private AudioSource growSound;
 
     private AudioSource SoundWater;
 
@@ -23,7 +23,7 @@ public class WaterHoseTree : MonoBehaviour {
         spray = GameObject.Find("sprayarea").gameObject;
         
         SoundWater = GameObject.Find("hose").GetComponentInChildren<AudioSource>();
-        grow = GameObject.Find("SoundBiggrow").GetComponent<AudioSource>();
+        growSound = GameObject.Find("SoundBiggrow").GetComponent<AudioSource>();
 
         GameObject tree = null;
 
@@ -87,9 +87,9 @@ public class WaterHoseTree : MonoBehaviour {
         Toggle(false);
 
         // Grow sound starts silent and stopped; PlayGrowSound fades it in.
-        grow.GetComponent<AudioVolumeControl>().SetRelativeVolume(0f);
-        grow.audio.loop = false;
-        grow.audio.Stop();
+        growSound.GetComponent<AudioVolumeControl>().SetRelativeVolume(0f);
+        growSound.audio.loop = false;
+        growSound.audio.Stop();
 	}
 
     private void TryDestroy(string name) {
@@ -184,14 +184,14 @@ public class WaterHoseTree : MonoBehaviour {
     private void FadeOut() {
         allowPlayGrowSound = true;
 
-        grow.GetComponent<AudioVolumeControl>().FadeOut(0.25f, false);
+        growSound.GetComponent<AudioVolumeControl>().FadeOut(0.25f, false);
         // The pause waits 0.5 s, after the 0.25 s fade, so it cuts no audible sound; a new hit
         // cancels it.
         Invoke("StopGrowSound", 0.5f);
     }
 
     private void StopGrowSound() {
-        grow.audio.Pause();
+        growSound.audio.Pause();
     }
 
     private void ReachTarget() {
@@ -204,8 +204,8 @@ public class WaterHoseTree : MonoBehaviour {
 
             CancelInvoke("StopGrowSound");
 
-            grow.audio.Play();
-            grow.GetComponent<AudioVolumeControl>().FadeIn(0.5f);
+            growSound.audio.Play();
+            growSound.GetComponent<AudioVolumeControl>().FadeIn(0.5f);
         }
     }
 

@@ -25,7 +25,7 @@ public class clouds : MonoBehaviour
 	const float maxPower = 0.9f; //assumes 0.9m max distance from point to center
 	
 	
-	private float ComeInSpeed = 2f;
+	private float comeInTime = 2f;
 	private Vector3 onFieldPosition = new Vector3();
 	
 	public Transform startPosition;
@@ -131,7 +131,7 @@ public class clouds : MonoBehaviour
 		this.rigidbody.velocity = Vector3.zero;
 		
 		object[] hash = new object[] {"position", onFieldPosition, 
-			"time", ComeInSpeed,
+			"time", comeInTime,
 			"oncomplete", "OnTheField",
 			"easetype", "easeOutSine"};
 		

@@ -6,7 +6,7 @@ public class spiderspawner : MonoBehaviour
 	public GameObject Spiders;
 	int totalSpiders = 2;
 	Bounds bounds;
-	Vector3 pos1;
+	Vector3 lastSpawnPosition;
 	Vector3 pos2;
 	
 	void Start () 
@@ -57,22 +57,22 @@ public class spiderspawner : MonoBehaviour
 		// front of it.
 		int randomnumber = Mathf2.BetterRandomInt(-5, 5);
 		float distrange = randomnumber * 0.2f;
-		Vector3 randvect = Camera.main.transform.position;
-		randvect.z += 1f; 
-		randvect.x += distrange;
-		// pos1 is the previous spawn; a spawn at its x moves 0.2 toward x = 0 (one at 0 stays).
-		if (randvect.x == pos1.x)
+		Vector3 spawnPosition = Camera.main.transform.position;
+		spawnPosition.z += 1f; 
+		spawnPosition.x += distrange;
+		// A spawn at the previous spawn's x moves 0.2 toward x = 0 (one at 0 stays).
+		if (spawnPosition.x == lastSpawnPosition.x)
 		{
-			if (randvect.x > 0)
+			if (spawnPosition.x > 0)
 			{
-				randvect.x -= 0.2f;
+				spawnPosition.x -= 0.2f;
 			}
-			if (randvect.x < 0)
+			if (spawnPosition.x < 0)
 			{
-				randvect.x += 0.2f;
+				spawnPosition.x += 0.2f;
 			}
 		}
-		pos1 = randvect;
-		return randvect;
+		lastSpawnPosition = spawnPosition;
+		return spawnPosition;
 	}
 }

@@ -20,8 +20,8 @@ public class spidertest : MonoBehaviour
 	void OnTouch()
 	{
 		Debug.Log("Run Spider");
-		GameObject logoanim = GameObject.Find("ZenleTixLogo");
-		Animation logo = logoanim.GetComponent<Animation>();
-		logo.Play();
+		GameObject logoObject = GameObject.Find("ZenleTixLogo");
+		Animation logoAnimation = logoObject.GetComponent<Animation>();
+		logoAnimation.Play();
 	}
 }
