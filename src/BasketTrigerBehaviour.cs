@@ -50,7 +50,6 @@ public class BasketTrigerBehaviour : MonoBehaviour {
 	/// </summary>
 	public void MissedBasket(Collider col)
 	{
-		collectfruit target= col.GetComponent<collectfruit>();
 		fruitCollider fruitListener=col.GetComponentInChildren<fruitCollider>();
 		
 		

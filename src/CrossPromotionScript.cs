@@ -150,14 +150,7 @@ public class CrossPromotionScript : MonoBehaviour
 	 /// </summary>
 	 private bool TextureRedownloadLimitReached()
 	 {
-		bool _yes = false;
-		
-		if(textureRedownloads >= textureRedownloadsLimit)
-		{
-			_yes = true;	
-		}
-		 
-		return _yes;
+		return textureRedownloads >= textureRedownloadsLimit;
 	 }
 	
 	 public string getFullVersionUrl()

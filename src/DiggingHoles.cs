@@ -124,7 +124,6 @@ public class DiggingHoles : MonoBehaviour {
 		}
 		checking = false;
 		sequence.StopChecking();
-		Vector3 endpos = Camera.mainCamera.ScreenToWorldPoint(Vector3.zero);
 		// Reports one finished row to the step; checking is already false, so later frames do
 		// nothing.
 		step.SoilRowComplited();

@@ -179,9 +179,7 @@ public class EndSequenceBasket : MonoBehaviour {
 
 	{
 
-		bool yo = remaining.Contains( endSequenceFruitPiece );
-
-		return yo;
+		return remaining.Contains( endSequenceFruitPiece );
 
 	}
 

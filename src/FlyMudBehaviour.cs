@@ -11,7 +11,7 @@ public class FlyMudBehaviour : MonoBehaviour {
 	void Start () {
         sprite = transform.Find("Sprite");
 
-        pile    =   (PileBehaviour)transform.parent.GetComponent<PileBehaviour>();
+        pile    =   transform.parent.GetComponent<PileBehaviour>();
 
         IsAppearSprite(false);
     }

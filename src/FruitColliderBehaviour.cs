@@ -17,7 +17,7 @@ public class FruitColliderBehaviour : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        PlayDragFallSound fallSound = (PlayDragFallSound)other.GetComponent<PlayDragFallSound>();
+        PlayDragFallSound fallSound = other.GetComponent<PlayDragFallSound>();
 
         if (fallSound)
         {

@@ -76,8 +76,7 @@ public class Game1Step4 : MonoBehaviour
 	bool AllContainersWatered()
 	{
 		foreach(SeedContainer ct in containerList) {
-			bool b = ct.IsPlantWatered();
-			if (!b) return false;
+			if (!ct.IsPlantWatered()) return false;
 		}
 		return true;
 	}

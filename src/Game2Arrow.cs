@@ -11,8 +11,7 @@ public class Game2Arrow : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Renderer[] array = GetComponentsInChildren<Renderer>();	
-		renderers = new List<Renderer>(array);
+		renderers = new List<Renderer>(GetComponentsInChildren<Renderer>());
 		Toggle(on);
 	}
 	

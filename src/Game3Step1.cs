@@ -9,7 +9,7 @@ public class Game3Step1 : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        pandaHand   =   (PandaHand)transform.Find("PandaHand").GetComponent<PandaHand>();
+        pandaHand   =   transform.Find("PandaHand").GetComponent<PandaHand>();
 
         shovel      =   transform.Find("shovel").gameObject;
     }

@@ -11,8 +11,8 @@ public class Game3Step2 : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        pandaHand   =   (PandaHand)GetComponentInChildren<PandaHand>();
-        seed        =   (GameObject)GetComponentInChildren<Drag>().gameObject;
+        pandaHand   =   GetComponentInChildren<PandaHand>();
+        seed        =   GetComponentInChildren<Drag>().gameObject;
     }
 
     // Update is called once per frame

@@ -8,7 +8,7 @@ public class Game3Step4 : MonoBehaviour {
     // Use this for initialization
     void Start () {
         jug     =   transform.Find("jug").gameObject;
-        hand    =   (PandaHand) GetComponentInChildren<PandaHand>();
+        hand    =   GetComponentInChildren<PandaHand>();
     }
     
     // Update is called once per frame

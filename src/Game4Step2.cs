@@ -153,10 +153,8 @@ public class Game4Step2 : MonoBehaviour {
     }
 	
     public void PandaHandAway() {
-        Vector3 movement = Vector3.zero;
-        movement.x += 1.0f;
         // Moves the hand one unit right over half a second, relative to where it is.
-        iTween.MoveBy(pandaHand.gameObject, iTween.Hash("amount", movement, "time", 0.5f));
+        iTween.MoveBy(pandaHand.gameObject, iTween.Hash("amount", Vector3.right, "time", 0.5f));
     }
     
 	public void EmitJumpingStars(Vector3 emiterPosition) {

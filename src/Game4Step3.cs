@@ -55,7 +55,6 @@ public class Game4Step3 : MonoBehaviour {
 	
 	private void PrepareFruitType() {
 		Vector3 hiddenScale = new Vector3(0.0f, 0.0f, 1.0f);
-        Vector3 scalePotato = new Vector3(1.0f, 1.0f, 1.0f);
 		
 		// Both branches set both carrot and potato art to zero scale.
 		foreach(GameObject vegetable in vegetables) {

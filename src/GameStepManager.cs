@@ -103,8 +103,6 @@ public class GameStepManager : MonoBehaviour {
 
 	private void FindSteps() {
 
-		GameStepManager gameStepManager = FindObjectOfType( typeof( GameStepManager ) ) as GameStepManager;
-
 
 
 		

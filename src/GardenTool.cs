@@ -91,9 +91,8 @@ public class GardenTool : MonoBehaviour {
 			return;
 		}
 	
-		Vector3 tollScale = new Vector3(1,1,1);
 		GameObject toolPart = toolTarget.transform.Find("tool").gameObject;
-		toolPart.transform.localScale = tollScale;
+		toolPart.transform.localScale = Vector3.one;
 		placed = true;
 		step.ToolPlacedTo(toolPart.transform.position);
 		soundplace = GameObject.Find("soundplace").GetComponent<AudioSource>();
@@ -105,6 +104,6 @@ public class GardenTool : MonoBehaviour {
 	}
 	
 	void AddStartRotation() {
-		rigidbody.AddTorque(0, 0 , torque*1);
+		rigidbody.AddTorque(0, 0 , torque);
 	}
 }

@@ -114,7 +114,7 @@ public class Harvester : MonoBehaviour {
 			AnimationHelper.SetPlaySpeed(this.animation, movingLeft ? 1 : -1);
 		}
 		// Cut effects and cut sound are on only at normal speed, not on fast drives.
-		ToggleWheatEmitters(fast ? false : true);
+		ToggleWheatEmitters(!fast);
 	}
 	
 	void OnAccel(float val) {
@@ -178,7 +178,7 @@ public class Harvester : MonoBehaviour {
 		completedWheats++;
 		
 		// Pile grows every 7 wheats: 6 gives -1 (hidden), 7 gives 0, 21 and above cap at frame 2.
-		int frameId = (int)(completedWheats/7)-1;
+		int frameId = completedWheats/7-1;
 		Debug.Log ("set frame " + frameId);
 		frameId = Mathf.Min(frameId, NumPileFrames-1);
 				

@@ -54,8 +54,6 @@ void Update () {
 		// A positive return is taken to mean grass was cut, so clippings are emitted only then.
 		int cutCells = field.CutOutAt (point.transform.position);
 		
-		float diffx = transform.position.x - oldposition.x;
-		float diffy = transform.position.y - oldposition.y;
 		if(cutCells > 0) {
 			foreach(ParticleEmitter grassEmitter in grass) {
 				grassEmitter.particleEmitter.Emit (2);

@@ -38,8 +38,7 @@ public class Mess : MonoBehaviour {
 	Vector3 newRandomVector() {
 		float x = Random.Range(bounds.min.x, bounds.max.x);
 		float y = Random.Range(bounds.min.y, bounds.max.y);
-		Vector3 rVal = new Vector3(x,y,transform.position.z);
-		return rVal;
+		return new Vector3(x,y,transform.position.z);
 	}
 	
 	public void LeafRemoved(GameObject leaf) {

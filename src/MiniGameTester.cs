@@ -51,8 +51,6 @@ public class MiniGameTester : MonoBehaviour {
 		{
 			manager.StepComplete();
 		}
-		
-		tk2dTextureLoader x = FindObjectOfType(typeof(tk2dTextureLoader)) as tk2dTextureLoader;
 	}
 	
 	private void Update(){

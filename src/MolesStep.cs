@@ -137,9 +137,8 @@ public class MolesStep : MonoBehaviour {
 	}
 	
 	private void HideTheMoles() {
-		Vector3 zero = Vector3.zero;
 		foreach (GameObject hole in holes) {
-			hole.transform.Find("Mole").localScale = zero;
+			hole.transform.Find("Mole").localScale = Vector3.zero;
 			hole.animation.Play();
 		}
 	}

@@ -46,7 +46,7 @@ public class Mouse : MonoBehaviour {
 		if (name == "topbot") {			
 			// topbot flips the vertical direction; sides flips the horizontal direction and faces
 			// the mouse the other way.
-			movement.y = movement.y = -movement.y;
+			movement.y = -movement.y;
 		}
 		else if (name == "sides") {
 			movement.x = -movement.x;

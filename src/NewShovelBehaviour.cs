@@ -113,9 +113,8 @@ public class NewShovelBehaviour : MonoBehaviour {
 
 	private void TweenToStart (){
 		collider.enabled = false;
-		Vector3 targetPoint = new Vector3();
 		// The first point of the current path is where each dig starts.
-		targetPoint = sequence.sequence[0].transform.position;
+		Vector3 targetPoint = sequence.sequence[0].transform.position;
 		targetPoint.z = transform.position.z;
 		object[] tweenArgs = new object[]{"position",targetPoint,"time",0.7f,"oncomplete","OnTween","oncompletetarget",this.gameObject};
 		iTween.MoveTo(gameObject,iTween.Hash(tweenArgs));

@@ -21,8 +21,6 @@ public class OBBStatus : MonoBehaviour {
 			textToShow = LanguageManager.GetSnippet("obbnoextstorage");
 		} else {
 			
-			string path = string.Empty;
-			
 			Debug.Log("OBBStatus calling fetchOBB");
 		}
 		
@@ -34,7 +32,6 @@ public class OBBStatus : MonoBehaviour {
 	/// Always returns false here.
 	/// </summary>
 	public static bool NeedOBBDownload() {
-		bool rValue = false;
-		return rValue;
+		return false;
 	}
 }

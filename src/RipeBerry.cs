@@ -71,7 +71,6 @@ public class RipeBerry : MonoBehaviour
 	
 	void OnTriggerEnter(Collider other)
 	{
-		string something = other.ToString();
 		MakeBerryRipe();
 	}
 	

@@ -29,7 +29,7 @@ public class Shovel : MonoBehaviour {
 		// Start throws.
 		step1 = GameObject.Find("step1").GetComponent<Game2Step1>();
 
-        particleEmitter = (ParticleEmitter) GetComponentInChildren<ParticleEmitter>();
+        particleEmitter = GetComponentInChildren<ParticleEmitter>();
         particleEmitter.emit = false;
         
         scoopSand = transform.Find("sand").gameObject;

@@ -124,9 +124,7 @@ public class ShovelBehaviour : MonoBehaviour
 	void TweenToStart (){		//移动到SEQUENCE的初始位置
 		collider.enabled = false;
 		isTakeShovel = true;
-		Vector3 fromPoint;
-		fromPoint = new Vector3();
-		fromPoint = sequence.sequence[0].transform.position;
+		Vector3 fromPoint = sequence.sequence[0].transform.position;
 		//先将 fromPoint 的 Z 设置为与铲子相等
 		fromPoint.z = transform.position.z;
 		object[] tweenArgs = new object[]{"position", fromPoint, "time", 0.7f, "oncomplete", "OnTween", "oncompletetarget", gameObject};
@@ -188,7 +186,6 @@ public class ShovelBehaviour : MonoBehaviour
 		hole.AppearPile();
 		scoopSand.renderer.enabled = false;
 		Debug.Log ("sequence complete");
-		Vector3 rightMapExtent = Camera.mainCamera.ScreenToWorldPoint(Vector3.zero);
 		Debug.Log("extents " + collider.bounds.extents.x * 2.5f);
 		hole.AppearEmitters();
 		

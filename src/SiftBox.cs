@@ -26,11 +26,10 @@ public class SiftBox : MonoBehaviour {
 	// Update is called once per frame
 	void Update(){
 		if(dragging){
-			Vector3 tempForce = Vector3.zero;
 			// The per-frame mouse delta in pixels is squared in magnitude: a 100px move becomes
 			// 50. The result is capped at 1, then multiplied by MaxForceStrength, so the force is
 			// at most 5.
-			tempForce = Input.mousePosition - lastInput;
+			Vector3 tempForce = Input.mousePosition - lastInput;
 			lastInput = Input.mousePosition; //record the last mouse position
 			tempForce *= tempForce.magnitude/200.0f; //use 200 as the threshold
 			// This check avoids dividing by zero when the mouse has not moved.
@@ -38,9 +37,7 @@ public class SiftBox : MonoBehaviour {
 				float clampMagnitude = Mathf.Min(tempForce.magnitude, 1f) / tempForce.magnitude;
 				tempForce *= clampMagnitude;
 			}
-			Vector3 biggerForce = tempForce*MaxForceStrength;	
-			force = Vector3.zero;
-			force = biggerForce;
+			force = tempForce*MaxForceStrength;
 		}else{
 		}
 	}

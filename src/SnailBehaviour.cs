@@ -271,8 +271,7 @@ public class SnailBehaviour : MonoBehaviour
 	void FadeBackToOldPos(){
 		isFalled = false;
 		rigidbody.isKinematic = true;
-		Color c = new Color (1f, 1f, 1f, 0f);
-		aniSprite.GetComponent<tk2dAnimatedSprite> ().color = c;
+		aniSprite.GetComponent<tk2dAnimatedSprite> ().color = new Color (1f, 1f, 1f, 0f);
 		aniSprite.SetFrame (0);
 		aniSprite.renderer.enabled = true;
 		scaredTrans.renderer.enabled = false;

@@ -17,7 +17,7 @@ public class WaterHose : MonoBehaviour {
     void Start () {
         tree = (WaterHoseTree) FindObjectOfType(typeof(WaterHoseTree));
 
-        emitter = (ParticleEmitter) transform.Find("particles").particleEmitter;
+        emitter = transform.Find("particles").particleEmitter;
         emitter.emit = false;
     }
 

@@ -33,10 +33,9 @@ public class Wheat : MonoBehaviour
 		}
 		
 		float dist = this.transform.position.x+0.04922462f-position.x;
-		float percent = 0f;
 		// Example: dist 0 gives (0.27+0)/0.54 = 0.5; dist -0.27 gives 0, dist 0.27 gives 1,
 		// clamped outside.
-		percent = (harvestDistance+dist) / (2*harvestDistance);
+		float percent = (harvestDistance+dist) / (2*harvestDistance);
 		percent = Mathf.Max(0f, percent);
 		percent = Mathf.Min(1f, percent);
 		// Moving right plays the mirror clip, so progress runs the other way.

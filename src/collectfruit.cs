@@ -15,7 +15,7 @@ public class collectfruit : MonoBehaviour {
 		body = gameObject.GetComponent<Rigidbody>();
 		// Frozen on every axis until released, so the fruit hangs where it grew.
 		body.constraints = RigidbodyConstraints.FreezeAll;
-		box = (Collider) GetComponent<Collider>();
+		box = GetComponent<Collider>();
 		box.enabled = false;
 		Invoke ("boxOn", 2f);
 	}

@@ -27,9 +27,7 @@ namespace LorleMex
 		{
 			Vector2 scale = material.mainTextureScale;
 			
-			float range = Mathf.Max(scale.x, scale.y);
-
-			return range;
+			return Mathf.Max(scale.x, scale.y);
 		}
 		
 		// Update is called once per frame
@@ -48,9 +46,7 @@ namespace LorleMex
 			float offsetX = offset.x % offsetRange;
 			float offsetY = offset.y % offsetRange;
 
-			offset = new Vector2(offsetX, offsetY);
-
-			return offset;
+			return new Vector2(offsetX, offsetY);
 		}
 	}
 
