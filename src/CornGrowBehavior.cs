@@ -14,8 +14,7 @@ public class CornGrowBehavior : MonoBehaviour {
 	/// Tweens to unit scale over 4 seconds from whatever scale the object has now.
 	/// </summary>
 	public void CornGrowUp(){
-		Vector3 YesScale = new Vector3(1f,1f,1f);
-		iTween.ScaleTo(gameObject, YesScale, 4);
+		iTween.ScaleTo(gameObject, Vector3.one, 4);
 	}
 
 	private void RandomRotate(){

@@ -190,7 +190,7 @@ public class ShovelBehaviour : MonoBehaviour
 		hole.AppearEmitters();
 		
 		theHoleIndex ++;
-		if(theHoleIndex > 2){
+		if(theHoleIndex > HOLECOUNT){
 			collider.enabled = false;
 			iTween.MoveTo(gameObject, iTween.Hash("x", 3, 
 			                                      "islocal", true,

@@ -13,13 +13,13 @@ public class WaterBehaviour : MonoBehaviour
 	void Update ()
 	{
 		// Shrinks at 0.5 per second until zero; only x is checked for the clamp.
-		if (transform.localScale != new Vector3 (0.0f, 0.0f, 0.0f)) {
+		if (transform.localScale != Vector3.zero) {
 
 			transform.localScale -= Vector3.one * Time.deltaTime * 0.5f;
 
 			if (transform.localScale.x <= 0) {
 
-				transform.localScale = new Vector3 (0.0f, 0.0f, 0.0f);
+				transform.localScale = Vector3.zero;
 
 			}
 
